@@ -1,0 +1,20 @@
+using System.Windows;
+using System.Windows.Controls;
+using jalvolio.Cec.ViewModel;
+
+namespace jalvolio.Cec.CeEditorControl
+{
+    /// <summary>
+    /// Interaction logic for AllOpcVarView.xaml
+    /// </summary>
+    public partial class AllOpcVarView : UserControl
+    {
+        /// <summary>
+        /// Editor for OPC variables: one input box, a variable grid and Accept/Cancel.
+        /// </summary>
+        public AllOpcVarView()
+        {
+            InitializeComponent();
+        }
+    }
+}

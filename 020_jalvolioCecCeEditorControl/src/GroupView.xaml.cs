@@ -1,0 +1,24 @@
+using System.Windows;
+using System.Windows.Controls;
+
+
+using jalvolio.Cec.ViewModel;
+
+
+namespace jalvolio.Cec.CeEditorControl
+{
+    /// <summary>
+    /// Interaction logic for GroupView.xaml
+    /// </summary>
+    public partial class GroupView : UserControl
+    {
+        /// <summary>
+        /// Group editor: group list on the left, name, description and cause/effect references on
+        /// the right.
+        /// </summary>
+        public GroupView()
+        {
+            InitializeComponent();
+        }
+    }
+}

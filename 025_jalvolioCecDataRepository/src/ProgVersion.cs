@@ -1,0 +1,56 @@
+using System;
+using System.Reflection;
+
+namespace jalvolio.Cec.DataRepository
+{
+    public static class ProgVersion
+    {
+        /// <summary>
+        /// "Readonly" auto property zur sprachneutralen Ermittlung der Anwendungsversion
+        /// f438827 Ermittlung der Editorversion
+        /// </summary>
+        public static string ProgInformation
+        {
+            get { return ProgTitle + ", V." + ProgID + " [" + BuildID + "]"; }
+            private set { }
+        }
+
+        /// <summary>
+        /// "Readonly" auto property zur sprachneutralen Ermittlung des Anwendungsnamens
+        /// </summary>
+        public static string ProgTitle
+        {
+            get { return "jalvolio C&E Editor"; }
+            private set { }
+        }
+
+        /// <summary>
+        /// "Readonly" auto property zur sprachneutralen Ermittlung der Anwendungsversion
+        /// </summary>
+        public static string ProgID
+        {
+            get
+            {
+                // GetExecutingAssembly returns the assembly that contains this class, not the
+                // started executable, so the version shown is this library's.
+                Version sV = Assembly.GetExecutingAssembly().GetName().Version;
+                return sV.Major.ToString() + "." + sV.Minor.ToString();
+            }
+            private set { }
+        }
+        /// <summary>
+        /// "Readonly" auto property zur sprachneutralen Ermittlung der Anwendungsversion
+        /// </summary>
+        public static string BuildID
+        {
+            get
+            {
+                // The version is read fresh on each call and is not cached. It must stay
+                // consistent with ProgID.
+                Version sV = Assembly.GetExecutingAssembly().GetName().Version;
+                return sV.Build.ToString() + "." + sV.Revision.ToString();
+            }
+            private set { }
+        }
+    } // class
+} // namespace
