@@ -31,7 +31,7 @@ namespace NsSTEditor
 
             // add know scopes
             cbScope.Items.Add("VAR");
-            if (pt == POUTYPE.ST)
+            if (pt == POUTYPE.Program)
             {
                 cbScope.Items.Add("VAR_GLOBAL");
             }
@@ -44,7 +44,7 @@ namespace NsSTEditor
                 cbScope.Items.Add("VAR_IN_OUT");
                 cbScope.Items.Add("VAR_OUTPUT");
             }
-            if (pt == POUTYPE.ST || pt == POUTYPE.FunctionBlock)
+            if (pt == POUTYPE.Program || pt == POUTYPE.FunctionBlock)
             {
                 cbScope.Items.Add("VAR_EXTERNAL");
             }

@@ -13,6 +13,8 @@ namespace NsSTEditor
     /// </summary>
     public partial class EditorConfigWindow : Window
     {
+        System.Windows.Data.XmlDataProvider xmlData { get { return (System.Windows.Data.XmlDataProvider)FindResource("xmlData"); } }
+
         /// <summary>
         /// The colours shown are the stored settings, applied over the ST xshd; an empty setting
         /// clears the foreground.
