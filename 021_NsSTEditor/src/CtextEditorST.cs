@@ -568,7 +568,7 @@ namespace NsSTEditor
                 trimmedString.StartsWith("FOR ") || trimmedString.StartsWith("FOR\t") ||
                 trimmedString.StartsWith("(*") && !trimmedString.Contains("*)")) // partial comment
             {
-              IECtextEditorFoldStart elt = CreateElementFoldStart(s, lineStartaddress, lineAddress);
+              IECtextEditorFoldStart elt = CreateElementFoldStart(s, lineAddress, lineStartaddress);
               stack.Push(elt);
 
               if (trimmedString.StartsWith("(*"))
@@ -582,7 +582,7 @@ namespace NsSTEditor
                 IECtextEditorFoldStart o = stack.Pop();
                 if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("IF"))
                 {
-                  CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                  CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
                 }
               }
               if (trimmedString.Contains("END_CASE"))
@@ -590,7 +590,7 @@ namespace NsSTEditor
                 IECtextEditorFoldStart o = stack.Pop();
                 if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("CASE"))
                 {
-                  CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                  CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
                 }
               }
 
@@ -599,7 +599,7 @@ namespace NsSTEditor
                 IECtextEditorFoldStart o = stack.Pop();
                 if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("REPEAT"))
                 {
-                  CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                  CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
                 }
               }
 
@@ -608,7 +608,7 @@ namespace NsSTEditor
                 IECtextEditorFoldStart o = stack.Pop();
                 if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("WHILE"))
                 {
-                  CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                  CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
                 }
               }
 
@@ -617,7 +617,7 @@ namespace NsSTEditor
                 IECtextEditorFoldStart o = stack.Pop();
                 if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("FOR"))
                 {
-                  CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                  CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
                 }
               }
             }
@@ -626,7 +626,7 @@ namespace NsSTEditor
               IECtextEditorFoldStart o = stack.Pop();
               if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("IF"))
               {
-                CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               }
             }
             else if (trimmedString.StartsWith("END_CASE"))
@@ -634,7 +634,7 @@ namespace NsSTEditor
               IECtextEditorFoldStart o = stack.Pop();
               if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("CASE"))
               {
-                CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               }
             }
             else if (trimmedString.StartsWith("END_REPEAT"))
@@ -642,7 +642,7 @@ namespace NsSTEditor
               IECtextEditorFoldStart o = stack.Pop();
               if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("REPEAT"))
               {
-                CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               }
             }
 
@@ -651,7 +651,7 @@ namespace NsSTEditor
               IECtextEditorFoldStart o = stack.Pop();
               if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("WHILE"))
               {
-                CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               }
             }
             else if (trimmedString.StartsWith("END_FOR"))
@@ -659,7 +659,7 @@ namespace NsSTEditor
               IECtextEditorFoldStart o = stack.Pop();
               if (null != o && o.Name.TrimStart('\t', ' ').ToUpper().StartsWith("FOR"))
               {
-                CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+                CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               }
             }
           }
@@ -669,7 +669,7 @@ namespace NsSTEditor
             IECtextEditorFoldStart o = stack.Pop();
             if (null != o && o.Name.TrimStart('\t', ' ').StartsWith("(*"))
             {
-              CreateElementFold(newFoldings, lineStartaddress, lineAddress + s.Length, o);
+              CreateElementFold(newFoldings, lineAddress, lineStartaddress + s.Length, o);
               comment = false;
             }
           }
