@@ -28,6 +28,7 @@ namespace ICSharpCode.AvalonEdit
         private LineNumberMargin lineNumberMargin;
         private System.Windows.Threading.DispatcherTimer hoverTimer;
         private bool hovering;
+        private readonly System.Windows.Documents.AdornerDecorator decorator;
 
         public TextEditor() : this(new TextArea()) { }
 
@@ -35,8 +36,9 @@ namespace ICSharpCode.AvalonEdit
         {
             TextArea = textArea;
             Content = textArea;
-            AddVisualChild(textArea);
-            AddLogicalChild(textArea);
+            // the decorator gives the text area an adorner layer (for the search panel)
+            decorator = new System.Windows.Documents.AdornerDecorator { Child = textArea };
+            AddVisualChild(decorator);
             TextArea.Document.TextChanged += DocumentTextChanged;
             Focusable = true;
         }
@@ -49,18 +51,18 @@ namespace ICSharpCode.AvalonEdit
         protected override System.Windows.Media.Visual GetVisualChild(int index)
         {
             if (index != 0) throw new ArgumentOutOfRangeException("index");
-            return TextArea;
+            return decorator;
         }
 
         protected override Size MeasureOverride(Size constraint)
         {
-            TextArea.Measure(constraint);
-            return TextArea.DesiredSize;
+            decorator.Measure(constraint);
+            return decorator.DesiredSize;
         }
 
         protected override Size ArrangeOverride(Size arrangeBounds)
         {
-            TextArea.Arrange(new Rect(arrangeBounds));
+            decorator.Arrange(new Rect(arrangeBounds));
             return arrangeBounds;
         }
 
