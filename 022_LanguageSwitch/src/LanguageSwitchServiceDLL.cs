@@ -161,9 +161,9 @@ namespace LanguageSwitch
         public bool ExecuteBatchFile()
         {
             string sInstallDir = GetInstallDir("OpenPCS", "");
-            // The install directory must end with a separator. The quotes keep paths with spaces
-            // intact.
-            string theCommand = "\"" + sInstallDir + "RegisterOpenPCS.bat\"";
+            // The install directory must end with a separator. The path goes unquoted: Process
+            // quotes it itself where a command line is built, and Mono takes quotes as part of it.
+            string theCommand = sInstallDir + "RegisterOpenPCS.bat";
             m_SWLogFile.WriteLine("(" + DateTime.Now.ToString() + ") Fileinfo: " + theCommand);
             var proc1 = new System.Diagnostics.Process();
             proc1.StartInfo.FileName = theCommand;

@@ -37,7 +37,7 @@ namespace LanguageSwitch
 				return 0;
 			}
 
-			LanguageSwitchServiceDLL.LanguageSwitchServiceDLL LanguageSwitchServiceObj = null;
+			LanguageSwitchServiceDLL LanguageSwitchServiceObj = null;
 
 			if (IsRunningOpenPCS())
 			{
@@ -51,7 +51,7 @@ namespace LanguageSwitch
 
 			// Activator.GetObject only builds a proxy and makes no connection, so this check is
 			// passed and a server that is down surfaces as an exception from SwitchLanguage.
-			LanguageSwitchServiceObj = (LanguageSwitchServiceDLL.LanguageSwitchServiceDLL)Activator.GetObject(typeof(LanguageSwitchServiceDLL.LanguageSwitchServiceDLL), "tcp://localhost:8089/myLanguageSwitch");
+			LanguageSwitchServiceObj = (LanguageSwitchServiceDLL)Activator.GetObject(typeof(LanguageSwitchServiceDLL), "tcp://localhost:8089/myLanguageSwitch");
 			Boolean bSwitched = false;
 
 			if (LanguageSwitchServiceObj != null)
