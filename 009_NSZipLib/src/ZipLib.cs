@@ -59,7 +59,7 @@ namespace NSZipLib
             // Check if subdirectory exist and it is not empty.
             if (Directory.Exists(targetPath) && di.GetFiles().Length + di.GetDirectories().Length > 0)
             {
-                MessageBox.Show(String.Format(Properties.Resources.String_Msg_Subdirectory_Exist, prjVarFileName), Properties.Resources.String_Title_Error, MessageBoxButton.OK, MessageBoxImage.Hand);
+                ShowErrorMessage(String.Format(Properties.Resources.String_Msg_Subdirectory_Exist, prjVarFileName), Properties.Resources.String_Title_Error);
                 return 2;
             }
             // This point is reached only when the folder is missing or empty, so nothing with
@@ -80,6 +80,16 @@ namespace NSZipLib
                 return 1;
             }
             return 0;
+        }
+
+        /// <summary>
+        /// The WPF message box stands in its own method, so DecompressFile itself compiles where
+        /// the WPF assemblies are missing (Mono) and only this path needs them.
+        /// </summary>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private static void ShowErrorMessage(string text, string caption)
+        {
+            MessageBox.Show(text, caption, MessageBoxButton.OK, MessageBoxImage.Hand);
         }
 
     }

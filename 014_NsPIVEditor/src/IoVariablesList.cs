@@ -47,6 +47,11 @@ namespace NsPIVEditor
             {
                 foreach (IoVariable r in this)
                 {
+                    // Every name must be a valid IEC identifier and unique in the list.
+                    if (!IsValidIECIdentifier(r.Name) || !this.IsUniqueIdentifier(r.Name, r))
+                    {
+                        return false;
+                    }
                 }
 
                 return true;
@@ -55,7 +60,13 @@ namespace NsPIVEditor
 
         private string GetUniqueName()
         {
-            return string.Empty;
+            int number = 1;
+            while (this.NameExists("VAR" + number.ToString()))
+            {
+                number++;
+            }
+
+            return "VAR" + number.ToString();
         }
 
         /// <summary>
@@ -65,6 +76,7 @@ namespace NsPIVEditor
         public void AddNewIoVar(IoVariablesList parentList = null)
         {
             IoVariable newVariable = new IoVariable();
+            newVariable.Name = this.GetUniqueName();
             this.Add(newVariable);
         }
 
@@ -74,6 +86,11 @@ namespace NsPIVEditor
         /// <param name="variableName">variablename</param>
         public void RemoveIoVar(string variableName)
         {
+            IoVariable variable = this.GetVariableByName(variableName);
+            if (variable != null)
+            {
+                this.Remove(variable);
+            }
         }
 
         /// <summary>
@@ -84,6 +101,15 @@ namespace NsPIVEditor
         public IoVariable GetVariableByName(string name)
         {
             IoVariable returnValue = null;
+            foreach (IoVariable variable in this)
+            {
+                // Same comparison as NameExists: the case of the name is ignored.
+                if (variable.Name.ToUpper() == name.ToUpper())
+                {
+                    returnValue = variable;
+                    break;
+                }
+            }
 
             return returnValue;
         }
@@ -174,6 +200,8 @@ namespace NsPIVEditor
         public bool IsUniqueIdentifier(string name, IoVariable variable)
         {
             bool unique = false;
+            // The variable being updated does not count against its own new name.
+            unique = !this.Any(v => v != variable && v.Name.ToUpper() == name.ToUpper());
 
             return unique;
         }

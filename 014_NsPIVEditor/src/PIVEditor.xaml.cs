@@ -424,6 +424,7 @@ namespace NsPIVEditor
         /// </summary>
         public bool Init(string filePath, bool readOnly)
         {
+            this.filePath = filePath;
             this.editorDockPanel.IsEnabled = true;
             return isModified;
         }
