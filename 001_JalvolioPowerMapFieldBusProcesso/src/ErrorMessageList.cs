@@ -4,8 +4,6 @@ using System.Collections;
 
 namespace Jalvolio.PowerMap.FieldBusProcessor
 {
-	public delegate void newErrorMessageInList_delegate();
-
 	/// <summary>
 	/// Keeps separate warning and error counters next to the list; both counters change only
 	/// through the Add methods below.

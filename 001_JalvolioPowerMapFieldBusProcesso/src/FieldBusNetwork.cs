@@ -197,7 +197,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
         {
             switch (reason)
             {
-                case Defines.eSaveReason.eAddNode:
+                case Defines.eSaveReason.AddNode:
                     Trace.WriteLine("FieldbusProcessor:SaveNetwork (AddNode)");                    
                     // Assumes the node just added is the last element; an empty list throws here.
                     DataInfoElement lastElem = (DataInfoElement)networkElements[networkElements.Count - 1];
@@ -216,10 +216,10 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                             lastElem.SaveConfiguration();
                     }
                     break;
-                case Defines.eSaveReason.eSaveNetworkFile:
+                case Defines.eSaveReason.OnlyNetwork:
                     pmcData.SaveNetwork();
                     break;
-                case Defines.eSaveReason.eSaveAll:
+                case Defines.eSaveReason.SaveAll:
                     Trace.WriteLine("FieldbusProcessor:SaveNetwork (SaveAll)");
                     for (int i = 0; i < networkElements.Count; i++)
                     {
@@ -238,7 +238,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                     pmcData.SetDescription(canOpenNetworkDescription);
                     pmcData.SetSynchronization(canOpenSynchronization);
                     break;
-                case Defines.eSaveReason.eRenameNetwork:
+                case Defines.eSaveReason.RenameNode:
                     for (int i = 0; i < networkElements.Count; i++)
                     {
                         ((DataInfoElement)networkElements[i]).WorkingPath = workingPath + "$" + GetNetworkName() + "$\\";
@@ -693,10 +693,17 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
 
         public void RemoveAllMapTxPDO(int internalID)
         {
+            foreach (string mapIndex in pmcData.GetPDOMapMainIndices(internalID, false))
+                foreach (string mapSubIndex in pmcData.GetPDOMapSubIndices(internalID, mapIndex, false))
+                    pmcData.RemoveMappingObjectFromPDO(internalID, mapSubIndex, false);
         }
 
         public void RemoveAllComParameter(int internalID)
         {
+            foreach (string comIndex in pmcData.GetTxPDOComParameterIndices(internalID))
+                pmcData.RemoveTxPDOComParameter(internalID, comIndex);
+            foreach (string comIndex in pmcData.GetRxPDOComParameterIndices(internalID))
+                pmcData.RemoveTxPDOComParameter(internalID, comIndex);
         }
 
         public void RemoveAllNetworkVariables(int internalID)

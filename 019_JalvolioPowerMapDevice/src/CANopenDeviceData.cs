@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections;
 using System.Resources;
 
-using SettingsLib;
 
 namespace Jalvolio.PowerMap.Device
 {

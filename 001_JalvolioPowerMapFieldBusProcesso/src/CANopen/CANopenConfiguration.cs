@@ -60,7 +60,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
 			// A new device data object is created on every load, and only it gets the COB-ID
 			// handler; the old object is no longer referenced here.
 			this.deviceSerialize = new Jalvolio.PowerMap.Device.CANopenDeviceData();
-			this.deviceSerialize.changeCobIDValue_event += new Jalvolio.PowerMap.Device.changeCobId_delegate(this.OnChangeCobIdValue);
+			this.deviceSerialize.changeCobIDValue_event += new Jalvolio.PowerMap.Device.CANopenDeviceData.changeCobId_delegate(this.OnChangeCobIdValue);
 			this.deviceSerialize.LoadConfiguration(filename);
 		}
 

@@ -1,0 +1,46 @@
+using System;
+using System.Collections;
+
+namespace Jalvolio.PowerMap.Device
+{
+    /// <summary>
+    /// The sections of one INI file, stored under their uppercased names.
+    /// </summary>
+    public class IniSectionDictionary : DictionaryBase
+    {
+      public IniFileSection this[string key]
+      {
+          get
+          {
+              return ((IniFileSection)(Dictionary[key]));
+          }
+          set
+          {
+              Dictionary[key] = value;
+          }
+      }
+      public ICollection Values
+      {
+          get
+          {
+              return Dictionary.Values;
+          }
+      }
+      public void Add(string key, IniFileSection value)
+      {
+          Dictionary.Add(key, value);
+      }
+      public bool Contains(string key)
+      {
+          return (Dictionary.Contains (key));
+      }
+      protected override void OnValidate(Object key, Object value)
+      {
+          if (key.GetType() != typeof(System.String))
+              throw new ArgumentException("key must be of type String.", "key");
+          if (value.GetType() != typeof(IniFileSection))
+              throw new ArgumentException(
+                  "value must be of type IniFileSection.", "value");
+      }
+    }
+}
