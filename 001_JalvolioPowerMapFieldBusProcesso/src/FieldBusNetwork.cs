@@ -154,7 +154,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                     dataInfo.RemoveMappedObjectFromPDO_event += new tPDOObjectByID_delegate(datainfo_removeMappedObjectFromPDO_event);
 
                     // Each node's files live in a subfolder named "$<network name>$" below the
-                    // working path; a rename must update this, see eRenameNetwork.
+                    // working path; a rename must update this, see eSaveReason.RenameNode.
                     dataInfo.WorkingPath = WorkingPath + "$" + GetNetworkName() + "$\\";
                     dataInfo.SetInternalIndex(pmcData.GetNodeIndex(i));
                     dataInfo.SetLevel(pmcData.GetNodeLevel(i));                    
@@ -249,7 +249,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                     break;
             }
 
-            // The network file is written on every call, including the eSaveNetworkFile case,
+            // The network file is written on every call, including the OnlyNetwork case,
             // which therefore saves twice.
             return pmcData.SaveNetwork();
         }

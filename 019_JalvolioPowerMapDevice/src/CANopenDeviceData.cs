@@ -127,7 +127,7 @@ namespace Jalvolio.PowerMap.Device
 		/// <returns>True wenn Device-Data gefüllt ist</returns>
 		public bool IsValidEDS()
 		{
-			return true;
+			return deviceXmlDoc != null && (convertINI2XML == null || convertINI2XML.IsValidEDS());
 		}
 
 		/// <summary>

@@ -88,7 +88,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 				}
 
 				// Remove all network variables
-				this.RemoveAllNetworkVariables(elem.GetInternalIndex());
+				this.network.RemoveAllNetworkVariables(elem.GetInternalIndex());
 
 				// The loop trusts this count; if the list holds fewer entries, the index throws
 				// ArgumentOutOfRangeException.
@@ -235,7 +235,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 							string strDataType = this.eplConfig.GetAttributeValue(strParameter, "dataType");
 							string[] strTPDOMapObj = new string[]{strParameter, strName, strAccType, strDataType};
 
-							this.SetPDOMapObject(this.currentDataInfoElement.GetInternalIndex(), alTxPDOMapObj[nPDO].ToString(), strIndex, strTPDOMapObj, isRxPDOMappingObjects);
+							this.network.SetPDOMapObject(this.currentDataInfoElement.GetInternalIndex(), alTxPDOMapObj[nPDO].ToString(), strIndex, strTPDOMapObj, isRxPDOMappingObjects);
 						}
 					}
 				}
