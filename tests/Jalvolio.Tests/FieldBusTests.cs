@@ -1,0 +1,216 @@
+using System;
+using System.Collections;
+using System.IO;
+using Jalvolio.PowerMap;
+using Jalvolio.PowerMap.Device;
+using Jalvolio.PowerMap.FieldBusProcessor;
+using Jalvolio.PowerMap.FieldBusProcessor.CANopen;
+using Xunit;
+
+namespace Jalvolio.Tests
+{
+    /// <summary>
+    /// Device descriptions (019) and the field bus network model (001) on hand-made EDS files:
+    /// Controller.eds (node 1, network variables A000, TxPDO $NODEID+0x180, RxPDO 0x181),
+    /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s) and Broken.eds (lists an object it lacks).
+    /// </summary>
+    public class FieldBusTests : IDisposable
+    {
+        private readonly string dir;
+
+        public FieldBusTests()
+        {
+            dir = Path.Combine(Path.GetTempPath(), "fieldbus" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir + "$Net1$");
+            foreach (string file in Directory.GetFiles(Path.Combine("Data", "FieldBus")))
+                File.Copy(file, dir + "$Net1$" + Path.DirectorySeparatorChar + Path.GetFileName(file));
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(dir, true);
+        }
+
+        private string DeviceFile(string name)
+        {
+            return dir + "$Net1$\\" + name;
+        }
+
+        private FieldBusNetwork OpenNetwork(string file)
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            net.WorkingPath = dir;
+            net.SetErrorMessageList(new ErrorMessageList());
+            Assert.Equal("", net.LoadNetwork(file));
+            return net;
+        }
+
+        private FieldBusNetwork NewNetworkWithTwoNodes()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.Equal("", net.NewNetwork(dir + "Net1.pmc", "CANopen"));
+            net = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal(1, net.AddNode(DeviceFile("Controller.eds"), true));
+            Assert.Equal(2, net.AddNode(DeviceFile("Pump.eds"), true));
+            Assert.True(net.SaveNetwork(Defines.eSaveReason.SaveAll));
+            return net;
+        }
+
+        [Fact]
+        public void DeviceData_ConvertsEdsToXdcAndReadsObjects()
+        {
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Pump.eds"));
+
+            Assert.True(File.Exists(DeviceFile("Pump.eds") + ".xdc"));
+            Assert.True(device.IsValidEDS());
+            Assert.Equal("0x12345678", device.GetAttributeValue("1018sub1", "DefaultValue"));
+            Assert.Equal("Identity Object", device.GetAttributeValue("1018", "name"));
+            Assert.Equal(new[] { "1800" }, device.GetTxPDOComIndexList());
+            Assert.Equal(new[] { "1A00sub1" }, device.GetSubIndexList("1A00"));
+            Assert.Equal(new ArrayList { "125", "250" }, device.GetSupportedBautrate());
+            Assert.Equal("5", device.GetNodeID());
+        }
+
+        [Fact]
+        public void DeviceData_SetNodeIdEvaluatesNodeIdFormulaAndSaves()
+        {
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Controller.eds"));
+            Assert.True(device.SetNodeID(3));
+            Assert.Equal("0x183", device.GetAttributeValue("1800sub1", "actualValue"));
+
+            CANopenDeviceData reloaded = new CANopenDeviceData();
+            reloaded.LoadConfiguration(DeviceFile("Controller.eds"));
+            Assert.Equal("3", reloaded.GetNodeID());
+            Assert.Equal("0x183", reloaded.GetAttributeValue("1800sub1", "actualValue"));
+        }
+
+        [Fact]
+        public void Network_AddedNodesSurviveSaveAndReload()
+        {
+            NewNetworkWithTwoNodes();
+
+            FieldBusNetwork net = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal(2, net.GetDataInfoCount());
+            IFieldBusDataInfo controller = net.GetFieldBusDataInfoAt(1);
+            IFieldBusDataInfo pump = net.GetFieldBusDataInfoAt(2);
+            Assert.Equal("Controller", controller.GetConfigurationName());
+            Assert.Equal(1, controller.GetDeviceNodeID());
+            Assert.True(((DataInfoElement)controller).IsMaster());
+            Assert.Equal("Pump", pump.GetConfigurationName());
+            Assert.Equal(5, pump.GetDeviceNodeID());
+
+            Assert.Equal(2, controller.GetDataPointCount());
+            Assert.Equal("PumpIn", controller.GetDataPointByAdress("A000sub1").GetName());
+            Assert.True(controller.GetDataPointByAdress("A000sub1").IsInput);
+            Assert.Equal("PumpOut", controller.GetDataPointByAdress("A000sub2").GetName());
+
+            COBIdInformation pumpCob = (COBIdInformation)pump.CobIdList[0];
+            Assert.Equal("1800sub1", pumpCob.Index);
+            Assert.Equal("0x181", pumpCob.CobID);
+            Assert.Equal(2, controller.CobIdList.Count);
+            Assert.Equal(2, net.ExistTxPDOCOBIdInNetwork("0x181"));
+
+            Assert.Equal(new ArrayList { "1600" }, net.GetPDOMapMainIndices(1, true));
+            Assert.Equal("6000sub1", net.GetPDOMapParameter(2, "1A00sub1", "IO_odIndex"));
+
+            // The commissioning data went into the device's XDC.
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Controller.eds"));
+            Assert.Equal("0x181", device.GetAttributeValue("1800sub1", "actualValue"));
+        }
+
+        [Fact]
+        public void SyntaxCheck_ReportsCobIdClashAndBaudrate()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            ErrorMessageList messages = new ErrorMessageList();
+            net.SetErrorMessageList(messages);
+
+            new CANopenSyntaxcheck(net, -1).CheckSyntax();
+
+            Assert.Contains("Device 'Controller': COB-ID 0x181 is also used by device 'Pump'.", messages.ToArray());
+            Assert.Contains("Device 'Pump' does not support the baud rate 500 kBit/s.", messages.ToArray());
+            Assert.Equal(3, messages.ErrorMessageCount);
+        }
+
+        [Fact]
+        public void AddNode_InvalidDeviceFileIsRefused()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+
+            Assert.Equal(-1, net.AddNode(DeviceFile("Broken.eds"), true));
+            Assert.Equal(2, net.GetDataInfoCount());
+            Assert.Equal(2, OpenNetwork(dir + "Net1.pmc").GetDataInfoCount());
+        }
+
+        [Fact]
+        public void PdoConnection_LeadsToNetworkVariableAndGoesWithDeletedNode()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+
+            net.SetConRxPDOToTxPDOMapIndex(1, "1400", 2, "1A00");
+            Assert.True(net.ExistConTxPDOToRxPDO(1, "1400"));
+            Assert.True(net.ExistConRxPDOToTxPDO(2, "1800"));
+            Assert.Equal(1, net.GetConInternalNodeIdByPDO(2, "1800", true));
+            Assert.Equal("1600", net.GetConPDOMapIndexByPDO(2, "1800", true));
+            Assert.Equal(new ArrayList { "PumpIn", "A000sub1" }, net.GetMappedIOInformation(2, "Pressure 1"));
+
+            net.DeleteNode(2);
+            Assert.False(net.ExistConTxPDOToRxPDO(1, "1400"));
+            Assert.Equal(1, net.GetDataInfoCount());
+        }
+
+        [Fact]
+        public void RenameNetwork_MovesFileAndDeviceFolder()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+
+            net.SetNetworkName("Line2", true);
+            Assert.True(net.SaveNetwork(Defines.eSaveReason.RenameNode));
+
+            Assert.Equal(dir + "Line2.pmc", net.GetNetworkFile());
+            Assert.False(File.Exists(dir + "Net1.pmc"));
+            Assert.Equal(dir + "$Line2$\\Pump.eds", net.GetFieldBusDataInfoAt(2).GetConfigurationFile());
+            FieldBusNetwork reloaded = OpenNetwork(dir + "Line2.pmc");
+            Assert.Equal("Line2", reloaded.GetNetworkName());
+            Assert.Equal(5, reloaded.GetFieldBusDataInfoAt(2).GetDeviceNodeID());
+        }
+
+        [Fact]
+        public void LoadNetworkEtherCAT_ReadsProcessImage()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.Equal("", net.LoadNetworkEtherCAT(DeviceFile("Process.xml")));
+
+            Assert.Equal("EtherCAT", net.GetBusProtocolName());
+            IFieldBusDataInfo image = net.GetDataInfoAtByCountIdx(0);
+            Assert.Equal(3, image.GetDataPointCount());
+            Assert.True(image.GetDataPointAtCount(0).IsInput);
+            Assert.Equal("Term 2.Channel 2.Output", image.GetDataPointAtCount(2).GetAddress());
+            Assert.False(image.GetDataPointAtCount(2).IsInput);
+        }
+
+        [Fact]
+        public void LoadNetwork_MissingFileGivesError()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.NotEqual("", net.LoadNetwork(dir + "None.pmc"));
+            Assert.Equal(0, net.GetDataInfoCount());
+        }
+
+        [Fact]
+        public void IniFile_WritesAndReadsBackSections()
+        {
+            IniFile ini = new IniFile(dir + "t.ini");
+            ini.WriteIniValue("Device", "NodeID", "5");
+            Assert.True(ini.WriteBufferedIniFile());
+
+            IniFile reread = new IniFile(dir + "t.ini");
+            Assert.Equal("5", reread.GetIniValue("device", "NODEID"));
+            Assert.True(reread.isSectionAvailable("Device"));
+            Assert.Null(reread.GetIniValue("Other", "NodeID"));
+        }
+    }
+}
