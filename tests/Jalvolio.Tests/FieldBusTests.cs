@@ -12,7 +12,8 @@ namespace Jalvolio.Tests
     /// <summary>
     /// Device descriptions (019) and the field bus network model (001) on hand-made EDS files:
     /// Controller.eds (node 1, network variables A000, TxPDO $NODEID+0x180, RxPDO 0x181),
-    /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s) and Broken.eds (lists an object it lacks).
+    /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s), Broken.eds (lists an object it lacks) and
+    /// the EPL device Drive.dcf (an XDC).
     /// </summary>
     public class FieldBusTests : IDisposable
     {
@@ -176,6 +177,22 @@ namespace Jalvolio.Tests
             FieldBusNetwork reloaded = OpenNetwork(dir + "Line2.pmc");
             Assert.Equal("Line2", reloaded.GetNetworkName());
             Assert.Equal(5, reloaded.GetFieldBusDataInfoAt(2).GetDeviceNodeID());
+        }
+
+        [Fact]
+        public void EplNetwork_AddNodeStoresPdoMapping()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.Equal("", net.NewNetwork(dir + "Net1.pmc", "EPL"));
+            net = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal(256, net.MaxDevicesNumber);
+
+            Assert.Equal(1, net.AddNode(DeviceFile("Drive.dcf"), true));
+
+            FieldBusNetwork reloaded = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal("Drive", reloaded.GetFieldBusDataInfoAt(1).GetConfigurationName());
+            Assert.Equal("6000sub1", reloaded.GetPDOMapParameter(1, "1A00sub1", "IO_odIndex"));
+            Assert.Equal("0x1A1", reloaded.GetPDOComParameter(1, "1800", "sub1"));
         }
 
         [Fact]
