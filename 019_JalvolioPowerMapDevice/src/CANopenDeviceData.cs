@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections;
 using System.Resources;
 
-using SettingsLib;
 
 namespace Jalvolio.PowerMap.Device
 {
@@ -128,7 +127,7 @@ namespace Jalvolio.PowerMap.Device
 		/// <returns>True wenn Device-Data gefüllt ist</returns>
 		public bool IsValidEDS()
 		{
-			return true;
+			return deviceXmlDoc != null && (convertINI2XML == null || convertINI2XML.IsValidEDS());
 		}
 
 		/// <summary>
