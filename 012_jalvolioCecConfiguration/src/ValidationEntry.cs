@@ -27,9 +27,9 @@ namespace jalvolio.Cec.Configuration
         public override string ToString()
         {
             string _result = String.Empty;
-            // Fields are joined unseparated; CRC is omitted.
-            return String.Format(new CultureInfo("de-DE"), "{0}{1}{2}{3}{4}{5}", 
-                ValidationId, TargetId, CanEmpty.ToString(), RegularExpression, MessageRefId, Description);
+            // Fields are joined unseparated; CRC and Description are omitted.
+            return String.Format(new CultureInfo("de-DE"), "{0}{1}{2}{3}{4}", 
+                ValidationId, TargetId, CanEmpty.ToString(), RegularExpression, MessageRefId);
         }
     }
 }

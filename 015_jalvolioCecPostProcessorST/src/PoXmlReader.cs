@@ -44,7 +44,8 @@ namespace jalvolio.Cec.PostProcessorST
       using (XmlTextReader reader = new XmlTextReader(this.currentstream) { XmlResolver = null })
       {
         this.xDocument = XDocument.Load(reader);
-        CheckMatrixCrc();
+        if (!CheckMatrixCrc())
+          throw new Exception("Invalid CRC in XML Document");
         reader.Close();
       }
     }

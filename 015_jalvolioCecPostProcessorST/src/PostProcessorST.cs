@@ -189,7 +189,7 @@ namespace jalvolio.Cec.PostProcessorST
                 FileStream awaFileStream = (FileStream)outputStream; // convert sourceString to FileSteam
                 string outputPath = awaFileStream.Name; // complete filename of the source
                 outputFileName = outputPath.Substring(0, outputPath.LastIndexOf('.'));
-                outputFileName = outputFileName.Substring(outputFileName.LastIndexOf('\\') + 1);
+                outputFileName = outputFileName.Substring(outputFileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             }
 
             // First add the program name to the program.

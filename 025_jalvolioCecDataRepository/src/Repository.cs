@@ -611,8 +611,8 @@ namespace jalvolio.Cec.DataRepository
                 chartscope = new ConfigEntryScope { ScopeValue = "LOCAL", Id = "sc0000", IsInternal = true };
             }
 
-            // generiere die timervariablen
-            foreach (IecVariable ivar in this.iecVariables)
+            // generiere die timervariablen (over a copy: the loop adds variables)
+            foreach (IecVariable ivar in new List<IIecVariable>(this.iecVariables))
             {
                 bool ibool = false;
                 bool obool = false;
@@ -638,12 +638,11 @@ namespace jalvolio.Cec.DataRepository
                     // prüfe ob es die schon gibt
                     if (this.iecVariables.Find(v => v.CecName == newTmpVarName) is IecVariable)
                     {
-                        break;
+                        continue;
                     }
 
                     // füge neue iecVars dazu
                     this.AddNewIecVariable(newTmpVarName, string.Empty, ivar.DataType, isboolean, ConfigImporter.StaticLocalVarString, ivar.CecName, ivar.Id, ivar.Id, string.Empty, string.Empty, chartscope.ScopeValue, string.Empty, string.Empty);
-                    break;
                 }
             }
 
