@@ -566,7 +566,7 @@ namespace Jalvolio.PowerMap
             for (int i = 0; i < this.fieldBusData.Count; i++)
             {
                 // Stops at the first network that is not saved. Networks before it stay saved.
-                bool actuallysaved = fieldBusData[i].SaveNetwork(Defines.eSaveReason.saveNetworkAtClose);
+                bool actuallysaved = fieldBusData[i].SaveNetwork(Defines.eSaveReason.SaveAll);
 
                 if (!actuallysaved)
                 {
@@ -623,7 +623,7 @@ namespace Jalvolio.PowerMap
                         // last entries belong to the new network.
                         fieldBusData[fieldBusData.Count - 1].SetNetworkID(networkID);
                         fieldBusData[fieldBusData.Count - 1].SetNetworkName(netName[0], this.isOpenPCS);
-                        fieldBusData[fieldBusData.Count - 1].SaveNetwork(Defines.eSaveReason.saveNetworkAtClose);
+                        fieldBusData[fieldBusData.Count - 1].SaveNetwork(Defines.eSaveReason.SaveAll);
 
                         string strNodeName = netName[0] + "(" + fieldBusData[fieldBusData.Count - 1].GetBusProtocolName() + ")";
 
@@ -805,8 +805,8 @@ namespace Jalvolio.PowerMap
 
                         if (bSave)
                         {
-                            SaveNetwork(selectedFieldbus, Defines.eSaveReason.setMasterAtClose);
-                            SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.saveNetworkDataBeforeClose);
+                            SaveNetwork(selectedFieldbus, Defines.eSaveReason.SetMasterOrDescription);
+                            SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.SetMasterOrDescription);
                         }
 
                         if (OneAndOnlyMasterChanged_Event != null)
@@ -834,7 +834,7 @@ namespace Jalvolio.PowerMap
 
                         if (bSave)
                         {
-                            SaveNetwork(selectedFieldbus, Defines.eSaveReason.setMasterAtClose);
+                            SaveNetwork(selectedFieldbus, Defines.eSaveReason.SetMasterOrDescription);
                         }
                     }
                 }
@@ -842,7 +842,7 @@ namespace Jalvolio.PowerMap
 
             if (bSave)
             {
-                SaveNetwork(selectedFieldbus, Defines.eSaveReason.setMasterAtClose);
+                SaveNetwork(selectedFieldbus, Defines.eSaveReason.SetMasterOrDescription);
             }
         }
 
@@ -1270,11 +1270,11 @@ namespace Jalvolio.PowerMap
                 }
                 else if (bChangeInfo)
                 {
-                    SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.saveNetworkDataBeforeClose);
+                    SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.SetMasterOrDescription);
 
                     if ((tmpMasterNode != null) && (tmpMasterNode.Parent.Index != activeNetwork))
                     {
-                        SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.saveNetworkDataBeforeClose);
+                        SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.SetMasterOrDescription);
                     }
                 }
             }
@@ -1367,11 +1367,11 @@ namespace Jalvolio.PowerMap
                 OneAndOnlyMasterChanged_Event(devicePath, dataBusInfo.Name);
             }
 
-            SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.saveNetworkDataBeforeClose);
+            SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.SetMasterOrDescription);
 
             if ((tmpMasterNode != null) && (tmpMasterNode.Parent.Index != activeNetwork))
             {
-                SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.saveNetworkDataBeforeClose);
+                SaveNetwork(fieldBusData[tmpMasterNode.Parent.Index], Defines.eSaveReason.SetMasterOrDescription);
             }
         }
 
@@ -1496,7 +1496,7 @@ namespace Jalvolio.PowerMap
 
                 fieldBusData[activeNetwork].DeleteNode(selectedNode.GetIndex());
 
-                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.deleteNode);
+                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.DeleteNode);
             }
 
             // Runs for both networks and devices. Cancel returns earlier and leaves both tree and
@@ -1719,7 +1719,7 @@ namespace Jalvolio.PowerMap
                 selectedNode = clipboardNode;
                 this.menuDeleteNode_Click(null, null);
 
-                this.fieldBusData[clipboardOriginNetwork].SaveNetwork(Defines.eSaveReason.deleteNode);
+                this.fieldBusData[clipboardOriginNetwork].SaveNetwork(Defines.eSaveReason.DeleteNode);
             }
         }
 
@@ -1924,7 +1924,7 @@ namespace Jalvolio.PowerMap
                                 // the composed text set next is shown instead.
                                 e.CancelEdit = true;
                                 editedNode.Text = e.Label + " (" + fieldBusData[activeNetwork].GetBusProtocolName() + ")";
-                                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.renameNetworkName);
+                                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.RenameNode);
 
                                 if (tmpfieldBus.IsLinkedToActiveResource && LinkToActiveResource_event != null)
                                 {
@@ -1961,7 +1961,7 @@ namespace Jalvolio.PowerMap
                                 int id = fieldBusData[activeNetwork].GetDeviceIDByInternalID(editedNode.GetIndex());
                                 editedNode.Text = e.Label + " (" + id + ")";
                                 fieldBusData[activeNetwork].RenameNode(editedNode.GetIndex(), e.Label);
-                                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.renameNetworkName);
+                                SaveNetwork(fieldBusData[activeNetwork], Defines.eSaveReason.RenameNode);
                                 break;
                         }
                     }
