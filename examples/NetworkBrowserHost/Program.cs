@@ -1,0 +1,67 @@
+// Does the host's part for the network browser control (the IDE that hosted it is not part of
+// this repository): creates the control on a form, calls Initialize with the project folder from
+// the command line, answers its question for the active resource's fieldbus, and shows each event
+// the control raises in the status line and on standard output.
+using System;
+using System.IO;
+using System.Windows.Forms;
+
+using Jalvolio.PowerMap;
+
+namespace NetworkBrowserHost
+{
+    public class HostForm : Form
+    {
+        private readonly NetworkTreeCtrl networkTree = new NetworkTreeCtrl();
+        private readonly StatusBar statusLine = new StatusBar();
+
+        public HostForm(string projectDir)
+        {
+            Text = "Network browser - " + projectDir;
+            ClientSize = new System.Drawing.Size(420, 520);
+
+            // The control's paths are joined as projectDir + name, so the folder ends in a separator.
+            if (!projectDir.EndsWith("\\") && !projectDir.EndsWith("/"))
+                projectDir += "\\";
+
+            networkTree.Dock = DockStyle.Fill;
+            networkTree.DoubleClick_Event += msg => Show("DoubleClick", msg);
+            networkTree.NetworkVarToIEC_event += (bus, name, address, dataType, readOnly) =>
+                Show("NetworkVarToIEC", bus + " " + name + " " + address + " " + dataType + (readOnly ? " read-only" : ""));
+            networkTree.LinkToActiveResource_event += (msg, link) => Show("LinkToActiveResource", msg + " " + link);
+            networkTree.OpenDialog_Event += msg => Show("OpenDialog", msg);
+            networkTree.SendNewMessageToFrame_event += msg => Show("Message", msg);
+            networkTree.OneAndOnlyMasterChanged_Event += (dcf, net) => Show("OneAndOnlyMasterChanged", dcf + " " + net);
+            networkTree.PrintDevice_Event += msg => Show("PrintDevice", msg);
+            networkTree.PrintPreviewDevice_Event += msg => Show("PrintPreviewDevice", msg);
+            networkTree.NetworkIdHasChange_event += () => Show("NetworkIdHasChange", "");
+            // the IDE answered with the fieldbus of its active resource
+            networkTree.GetActiveHardwareSetting_event += () => networkTree.SetActiveFieldbusFromResource("CANopen");
+
+            statusLine.Text = "Ready";
+            Controls.Add(networkTree);
+            Controls.Add(statusLine);
+
+            networkTree.Initialize(projectDir, false, "");
+        }
+
+        private void Show(string eventName, string text)
+        {
+            string line = eventName + ": " + text;
+            statusLine.Text = line;
+            Console.WriteLine(line);
+        }
+
+        [STAThread]
+        public static void Main(string[] args)
+        {
+            if (args.Length < 1 || !Directory.Exists(args[0]))
+            {
+                Console.Error.WriteLine("usage: NetworkBrowserHost.exe <project folder holding *.pmc files>");
+                Environment.Exit(1);
+            }
+            Application.EnableVisualStyles();
+            Application.Run(new HostForm(Path.GetFullPath(args[0])));
+        }
+    }
+}
