@@ -1,0 +1,154 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+
+using Jalvolio.PowerMap;
+using Jalvolio.PowerMap.FieldBusProcessor;
+using Jalvolio.PowerMap.PMNetworkBrw;
+using Jalvolio.PowerMap.ReportPrinting;
+using Xunit;
+
+namespace Jalvolio.Tests
+{
+    /// <summary>
+    /// The network browser control (002) on a project folder made from the EDS files in
+    /// Data/PowerMap: one CANopen network "Net1" with the devices Gateway (master, two network
+    /// variables) and Valve.
+    /// </summary>
+    public class PowerMapTests : IDisposable
+    {
+        private static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PowerMap");
+        private readonly string projectDir;
+
+        public PowerMapTests()
+        {
+            projectDir = Path.Combine(Path.GetTempPath(), "pmtest_" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            string netDir = Path.Combine(projectDir, "$Net1$");
+            Directory.CreateDirectory(netDir);
+            string pmc = Path.Combine(projectDir, "Net1.pmc");
+
+            IFieldBus bus = new FieldBusNetwork();
+            bus.WorkingPath = projectDir;
+            Assert.Equal("", bus.NewNetwork(pmc, "CANopen"));
+            Assert.Equal("", bus.LoadNetwork(pmc));
+            bus.SetErrorMessageList(new ErrorMessageList());
+            foreach (string device in new[] { "Gateway", "Valve" })
+            {
+                string dcf = Path.Combine(netDir, device + ".dcf");
+                File.Copy(Path.Combine(DataDir, device + ".eds"), dcf);
+                Assert.NotEqual(-1, bus.AddNode(dcf, true));
+            }
+            Assert.True(bus.SaveNetwork(Defines.eSaveReason.SaveAll));
+        }
+
+        public void Dispose()
+        {
+            try { Directory.Delete(projectDir, true); } catch { }
+        }
+
+        private NetworkTreeCtrl Open()
+        {
+            NetworkTreeCtrl ctrl = new NetworkTreeCtrl();
+            ctrl.Initialize(projectDir, false, "");
+            return ctrl;
+        }
+
+        private static TreeNode NetworkRow(NetworkTreeCtrl ctrl)
+        {
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            Assert.Single(tree.Nodes);
+            return tree.Nodes[0].Nodes[0];
+        }
+
+        [Fact]
+        public void Initialize_ShowsNetworkDevicesAndNetworkVariables()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            TreeNode net = NetworkRow(ctrl);
+
+            Assert.Equal("Net1 (CANopen)", net.Text);
+            Assert.Equal(new[] { "Gateway (2)", "Valve (6)" }, net.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            // master and slave icons
+            Assert.Equal(3, net.Nodes[0].ImageIndex);
+            Assert.Equal(2, net.Nodes[1].ImageIndex);
+            // the gateway's network variables: "ro" reads into the controller (Write folder first)
+            TreeNode gateway = net.Nodes[0];
+            Assert.Equal("Write", gateway.Nodes[0].Text);
+            Assert.Equal("Read", gateway.Nodes[1].Text);
+            Assert.StartsWith("LevelIn (A000sub1", gateway.Nodes[0].Nodes[0].Text);
+            Assert.StartsWith("ValveOut (A000sub2", gateway.Nodes[1].Nodes[0].Text);
+        }
+
+        [Fact]
+        public void AddDeviceNode_AddsRowModelEntryAndNetworkFileEntry()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            string eds = Path.Combine(projectDir, "$Net1$", "Pump.eds");
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), eds);
+
+            ctrl.AddDeviceNode(eds, true);
+
+            TreeNode net = NetworkRow(ctrl);
+            Assert.Equal("Pump (7)", net.Nodes[2].Text);
+            // the .eds is taken over as the device's .dcf, with its XDC beside it
+            Assert.False(File.Exists(eds));
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Pump.dcf")));
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Pump.dcf.xdc")));
+
+            IFieldBus reloaded = new FieldBusNetwork();
+            reloaded.WorkingPath = projectDir;
+            Assert.Equal("", reloaded.LoadNetwork(Path.Combine(projectDir, "Net1.pmc")));
+            Assert.Equal(3, reloaded.GetDataInfoCount());
+            Assert.Equal(7, reloaded.GetDataInfoAtByCountIdx(2).GetDeviceNodeID());
+        }
+
+        [Fact]
+        public void RenameNetwork_RenamesNetworkFileAndDeviceFolder()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            IFieldBus bus = (IFieldBus)GetNetwork(ctrl);
+            ctrl.SetActiveNetwork(bus.GetNetworkID());
+
+            ctrl.RenameNode("Net1", "Line2");
+
+            Assert.Equal("Line2 (CANopen)", NetworkRow(ctrl).Text);
+            Assert.False(File.Exists(Path.Combine(projectDir, "Net1.pmc")));
+            Assert.True(File.Exists(Path.Combine(projectDir, "Line2.pmc")));
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Line2$", "Valve.dcf")));
+
+            NetworkTreeCtrl again = Open();
+            Assert.Equal("Line2 (CANopen)", NetworkRow(again).Text);
+            Assert.Equal(2, NetworkRow(again).Nodes.Count);
+        }
+
+        [Fact]
+        public void NetworkReport_RendersPagesWithTheNodes()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            IFieldBus bus = (IFieldBus)GetNetwork(ctrl);
+            ReportDocument doc = new ReportDocument();
+            doc.ReportMaker = new NetworkInformationReportMaker(bus);
+            doc.PrintController = new System.Drawing.Printing.PreviewPrintController();
+
+            doc.Print();
+
+            Assert.True(doc.Pages.Count > 0);
+            string[] texts = doc.Pages.SelectMany(p => p.OfType<TextItem>()).Select(t => t.Text).ToArray();
+            Assert.Contains("    +-- Valve (6)", texts);
+            Assert.Contains("Gateway", texts);
+            Assert.Contains(texts, t => t.StartsWith("CANopen network: \"Net1\""));
+        }
+
+        private static object GetNetwork(NetworkTreeCtrl ctrl)
+        {
+            ctrl.SetActiveNetwork(NetworkIDOf(ctrl));
+            return ctrl.GetFieldBus();
+        }
+
+        private static int NetworkIDOf(NetworkTreeCtrl ctrl)
+        {
+            return ctrl.GetNetworkID("Net1");
+        }
+    }
+}
