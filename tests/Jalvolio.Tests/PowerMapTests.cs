@@ -109,6 +109,10 @@ namespace Jalvolio.Tests
             NetworkTreeCtrl ctrl = Open();
             IFieldBus bus = (IFieldBus)GetNetwork(ctrl);
             ctrl.SetActiveNetwork(bus.GetNetworkID());
+            // the user's label edit that the host's rename finishes
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            tree.LabelEdit = true;
+            NetworkRow(ctrl).BeginEdit();
 
             ctrl.RenameNode("Net1", "Line2");
 
@@ -127,17 +131,42 @@ namespace Jalvolio.Tests
         {
             NetworkTreeCtrl ctrl = Open();
             IFieldBus bus = (IFieldBus)GetNetwork(ctrl);
-            ReportDocument doc = new ReportDocument();
+            PagedReport doc = new PagedReport();
             doc.ReportMaker = new NetworkInformationReportMaker(bus);
-            doc.PrintController = new System.Drawing.Printing.PreviewPrintController();
 
-            doc.Print();
+            int pages = doc.PrintOnBitmaps();
 
-            Assert.True(doc.Pages.Count > 0);
+            Assert.True(pages > 0);
+            Assert.Equal(pages, doc.Pages.Count);
             string[] texts = doc.Pages.SelectMany(p => p.OfType<TextItem>()).Select(t => t.Text).ToArray();
             Assert.Contains("    +-- Valve (6)", texts);
             Assert.Contains("Gateway", texts);
             Assert.Contains(texts, t => t.StartsWith("CANopen network: \"Net1\""));
+        }
+
+        /// <summary>
+        /// Runs the print job onto letter-size bitmaps: Mono's print controllers and page settings
+        /// refuse to work without an installed printer.
+        /// </summary>
+        private class PagedReport : ReportDocument
+        {
+            public int PrintOnBitmaps()
+            {
+                OnBeginPrint(new System.Drawing.Printing.PrintEventArgs());
+                System.Drawing.Printing.PageSettings settings = new System.Drawing.Printing.PageSettings();
+                System.Drawing.Printing.PrintPageEventArgs e;
+                int pages = 0;
+                do
+                {
+                    System.Drawing.Bitmap page = new System.Drawing.Bitmap(850, 1100);
+                    e = new System.Drawing.Printing.PrintPageEventArgs(System.Drawing.Graphics.FromImage(page),
+                        new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), settings);
+                    OnPrintPage(e);
+                    pages++;
+                } while (e.HasMorePages && pages < 100);
+                OnEndPrint(new System.Drawing.Printing.PrintEventArgs());
+                return pages;
+            }
         }
 
         private static object GetNetwork(NetworkTreeCtrl ctrl)
