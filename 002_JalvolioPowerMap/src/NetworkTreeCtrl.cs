@@ -2412,12 +2412,12 @@ namespace Jalvolio.PowerMap
                 }
 
                 FileInfo file = (FileInfo)fileInfo[dialog.getSelectedIndex()];
-                String path = filePath[0] + "\\" + fieldBusData[activeNetwork].GetNetworkName();
+                String path = filePath[0] + "\\$" + fieldBusData[activeNetwork].GetNetworkName() + "$";
                 String src = file.FullName;
                 String dest = path + "\\" + file.Name;
 
-                // The chosen file is copied under a free name into the project subfolder named
-                // after the active network, unless it already lies there.
+                // The chosen file is copied under a free name into the network's "$name$" folder,
+                // unless it already lies there.
                 if (!file.DirectoryName.Equals(path))
                 {
                     //check if directory exists otherwise this method will throw exception
@@ -2433,12 +2433,9 @@ namespace Jalvolio.PowerMap
                 // "C:\p\Net1\Pump_00.dcf" gives "Pump_00".
                 String name = dest.Substring((dest.LastIndexOf("\\") + 1), (dest.LastIndexOf(".") - dest.LastIndexOf("\\") - 1));
 
-                int elementId = fieldBusData[activeNetwork].AddNode(((FileInfo)fileInfo[dialog.getSelectedIndex()]).FullName, true);
-                PMTreeNode pNode = new PMTreeNode(name);
-
-                pNode.ImageIndex = pNode.SelectedImageIndex = (int)eNodeTypes.CANopenNetwork; 
-                pNode.SetIndex(elementId);
-                node.Nodes.Add(pNode);
+                int elementId = fieldBusData[activeNetwork].AddNode(dest, true);
+                // AddNode raises UpdateVisibleData, whose handler shows the device as "name (id)"
+                // under its network.
             }
         }
 
