@@ -1,0 +1,18 @@
+using System;
+using jalvolio.Cec.CeContracts;
+
+namespace jalvolio.Cec.Helper
+{
+    /// <summary>
+    /// Raised while a cause is being edited in its detail view.
+    /// </summary>
+    public class CauseEditedEventArgs : EventArgs
+    {
+        public CauseEditedEventArgs(ICEObject cause)
+        {
+            this.EditedCause = cause;
+        }
+
+        public ICEObject EditedCause { get; private set; }
+    }
+}

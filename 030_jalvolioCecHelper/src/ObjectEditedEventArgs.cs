@@ -1,0 +1,11 @@
+using System;
+
+namespace jalvolio.Cec.Helper
+{
+    /// <summary>
+    /// Raised when an edited object (CE information, groups, view options) changes.
+    /// </summary>
+    public class ObjectEditedEventArgs : EventArgs
+    {
+    }
+}
