@@ -140,7 +140,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             // Leaving online mode first disconnects the online view model and restores the columns
             // before everything else is released.
-            if (this.CeChartState == CEChartState.online)
+            if (this.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
               this.SetEditMode();
             }
@@ -336,7 +336,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.isCutRequested = false;
             // InitializeController always leaves the chart editable, including when it is called
             // from SetEditMode to leave online mode.
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
         }
 
         private void UpdateGroups()
@@ -395,7 +395,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.mydgHelper = new DataGridHelper();
 
             // CeChart is created
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
 
             this.IsFilter = false;
 
@@ -466,49 +466,49 @@ namespace jalvolio.Cec.CeEditorControl
             // Causes
             /////////////////////////////////
             // cause changed
-            myMediator.Register(ViewModelMessages.CauseEdit, (s) => this.OnCauseEdit(s as CauseViewModel));
+            myMediator.Register(ViewModelMessages.CauseEdited, (s) => this.OnCauseEdit(s as CauseViewModel));
             // cauchanges are saved after verify
-            myMediator.Register(ViewModelMessages.CauseSave, (s) => this.OnCauseSaved(s as CauseViewModel));
+            myMediator.Register(ViewModelMessages.CauseSaved, (s) => this.OnCauseSaved(s as CauseViewModel));
             // undo/redo/
-            myMediator.Register(ViewModelMessages.CausesaveUndoRedo, (s) => this.OnCauseSavedUndoRedo(s as CauseViewModel));
+            myMediator.Register(ViewModelMessages.CauseSavedUndoRedo, (s) => this.OnCauseSavedUndoRedo(s as CauseViewModel));
             // new cause added by the user
-            myMediator.Register(ViewModelMessages.CauseAdd, (s) => this.OnCauseAdded());
+            myMediator.Register(ViewModelMessages.CauseAdded, (s) => this.OnCauseAdded());
             // a cause is pasted or a cause with intersection list is inserted
             // remove paste command from command list, if command is from command manager of main controller.
             // only changes at the list and not at repository
-            myMediator.Register(ViewModelMessages.CauseInsert, (s) => this.OnCauseInserted(s as CauseViewModel));
+            myMediator.Register(ViewModelMessages.CauseInserted, (s) => this.OnCauseInserted(s as CauseViewModel));
 
 
-            myMediator.Register(ViewModelMessages.CauseDelete, (s) => this.OnCauseDeleted());
-            myMediator.Register(ViewModelMessages.CauseCancel, (s) => this.OnCauseCanceled());
+            myMediator.Register(ViewModelMessages.CauseDeleted, (s) => this.OnCauseDeleted());
+            myMediator.Register(ViewModelMessages.CauseCanceled, (s) => this.OnCauseCanceled());
 
 
 
             // cause verify is requested by verify button
             myMediator.Register(ViewModelMessages.CauseDoVerify, (s) => this.OnCauseDoVerify(s as CauseViewModel));
             //cause verified as a main controller notification
-            myMediator.Register(ViewModelMessages.CauseVerify, (s) => this.OnCauseVerified());
+            myMediator.Register(ViewModelMessages.CauseVerified, (s) => this.OnCauseVerified());
 
             //////////////////////////////////
             // Effects
             /////////////////////////////////
             // effect changed
-            myMediator.Register(ViewModelMessages.EffectEdit, (s) => this.OnEffectEdit(s as EffectViewModel));
+            myMediator.Register(ViewModelMessages.EffectEdited, (s) => this.OnEffectEdit(s as EffectViewModel));
             // effect changed are saved
-            myMediator.Register(ViewModelMessages.EffectSave, (s) => this.OnEffectSaved(s as EffectViewModel));
+            myMediator.Register(ViewModelMessages.EffectSaved, (s) => this.OnEffectSaved(s as EffectViewModel));
             // undo/redo
-            myMediator.Register(ViewModelMessages.EffectSaveUndoRedo, (s) => this.OnEffectSavedUndoRedo(s as EffectViewModel));
+            myMediator.Register(ViewModelMessages.EffectSavedUndoRedo, (s) => this.OnEffectSavedUndoRedo(s as EffectViewModel));
             // new effect added
-            myMediator.Register(ViewModelMessages.EffectAdd, (s) => this.OnEffectAdded());
+            myMediator.Register(ViewModelMessages.EffectAdded, (s) => this.OnEffectAdded());
             // paste or intersection list is added
             // remove paste command from command list, if command is from command manager of main controller.
             // only changes at the list and not at repository
-            myMediator.Register(ViewModelMessages.EffectInsert, (s) => this.OnEffectInserted(s as EffectViewModel));
-            myMediator.Register(ViewModelMessages.EffectDelete, (s) => this.OnEffectDeleted());
-            myMediator.Register(ViewModelMessages.EffectCancel, (s) => this.OnEffectCanceled());
+            myMediator.Register(ViewModelMessages.EffectInserted, (s) => this.OnEffectInserted(s as EffectViewModel));
+            myMediator.Register(ViewModelMessages.EffectDeleted, (s) => this.OnEffectDeleted());
+            myMediator.Register(ViewModelMessages.EffectCanceled, (s) => this.OnEffectCanceled());
 
             myMediator.Register(ViewModelMessages.EffectDoVerify, (s) => this.OnEffectDoVerify(s as EffectViewModel));
-            myMediator.Register(ViewModelMessages.EffectVerify, (s) => this.OnEffectVerified());
+            myMediator.Register(ViewModelMessages.EffectVerified, (s) => this.OnEffectVerified());
 
 
             //////////////////////////////////
@@ -516,19 +516,19 @@ namespace jalvolio.Cec.CeEditorControl
             /////////////////////////////////
 
             // intersection edit
-            myMediator.Register(ViewModelMessages.IntersectionEdit, (s) => this.OnIntersectionEdit(s as CurrentSingleIntersectionViewModel));
+            myMediator.Register(ViewModelMessages.IntersectionEdited, (s) => this.OnIntersectionEdit(s as CurrentSingleIntersectionViewModel));
             // the intersections are changed (will be done in allintersections view model)
             myMediator.Register(ViewModelMessages.IntersectionChanged, (s) => this.OnIntersectionChanged());
 
             // intersection changes are saved
-            myMediator.Register(ViewModelMessages.IntersectionSave, (s) => this.OnIntersectionSaved(s as CurrentSingleIntersectionViewModel));
+            myMediator.Register(ViewModelMessages.IntersectionSaved, (s) => this.OnIntersectionSaved(s as CurrentSingleIntersectionViewModel));
             // undo/redo
-            myMediator.Register(ViewModelMessages.IntersectionSaveUndoRedo, (s) => this.OnIntersectionSavedUndoRedo(s as CurrentSingleIntersectionViewModel));
-            myMediator.Register(ViewModelMessages.IntersectionCancel, (s) => this.OnIntersectionCanceled());
+            myMediator.Register(ViewModelMessages.IntersectionSavedUndoRedo, (s) => this.OnIntersectionSavedUndoRedo(s as CurrentSingleIntersectionViewModel));
+            myMediator.Register(ViewModelMessages.IntersectionCanceled, (s) => this.OnIntersectionCanceled());
 
 
             myMediator.Register(ViewModelMessages.IntersectionDoVerify, (s) => this.OnIntersectionDoVerify(s as CurrentSingleIntersectionViewModel));
-            myMediator.Register(ViewModelMessages.IntersectionVerify, (s) => this.OnIntersectionVerified(s as CurrentSingleIntersectionViewModel));
+            myMediator.Register(ViewModelMessages.IntersectionVerified, (s) => this.OnIntersectionVerified(s as CurrentSingleIntersectionViewModel));
 
 
             //////////////////////////////////
@@ -536,35 +536,35 @@ namespace jalvolio.Cec.CeEditorControl
             /////////////////////////////////
 
             // ceinformation changes are canceled
-            myMediator.Register(ViewModelMessages.CEInformationCancel, (s) => this.OnCEInformationCanceled());
+            myMediator.Register(ViewModelMessages.CEInformationCanceled, (s) => this.OnCEInformationCanceled());
             // ceinformation changes are saved
-            myMediator.Register(ViewModelMessages.CEInformationSave, (s) => this.OnCEInformationSaved(s as CEInformationViewModel));
+            myMediator.Register(ViewModelMessages.CEInformationSaved, (s) => this.OnCEInformationSaved(s as CEInformationViewModel));
             // undo/redo
-            myMediator.Register(ViewModelMessages.CEInformationSaveUndoRedo, (s) => this.OnCEInformationSavedUndoRedo(s as CEInformationViewModel));
+            myMediator.Register(ViewModelMessages.CEInformationSavedUndoRedo, (s) => this.OnCEInformationSavedUndoRedo(s as CEInformationViewModel));
             myMediator.Register(ViewModelMessages.CEInformationDoVerify, (s) => this.OnCEInformationDoVerify());
-            myMediator.Register(ViewModelMessages.CEInformationVerify, (s) => this.OnCEInformationVerified());
+            myMediator.Register(ViewModelMessages.CEInformationVerified, (s) => this.OnCEInformationVerified());
 
             //////////////////////////////////
             // Groupings
             /////////////////////////////////
 
             // grouping is cancel, 
-            myMediator.Register(ViewModelMessages.GroupingCancel, (s) => this.OnGroupingCanceled());
+            myMediator.Register(ViewModelMessages.GroupingCanceled, (s) => this.OnGroupingCanceled());
             // changes are really saved, 
-            myMediator.Register(ViewModelMessages.GroupingSave, (s) => this.OnGroupingSaved());
+            myMediator.Register(ViewModelMessages.GroupingSaved, (s) => this.OnGroupingSaved());
             // a group is added
-            myMediator.Register(ViewModelMessages.GroupingAdd, (s) => this.OnGroupingAdded());
+            myMediator.Register(ViewModelMessages.GroupingAdded, (s) => this.OnGroupingAdded());
 
             //////////////////////////////////
             // IecVarMappings
             /////////////////////////////////
 
             // iecvar changes are canceled, 
-            myMediator.Register(ViewModelMessages.IecVarCancel, (s) => this.OnIecVarCanceled());
+            myMediator.Register(ViewModelMessages.IecVarCanceled, (s) => this.OnIecVarCanceled());
             // changes are really saved, 
-            myMediator.Register(ViewModelMessages.IecVarSave, (s) => this.OnIecVarSaved());
+            myMediator.Register(ViewModelMessages.IecVarSaved, (s) => this.OnIecVarSaved());
             // an iecvar is added
-            myMediator.Register(ViewModelMessages.IecVarAdd, (s) => this.OnIecVarAdded());
+            myMediator.Register(ViewModelMessages.IecVarAdded, (s) => this.OnIecVarAdded());
 
 
             //////////////////////////////////
@@ -572,9 +572,9 @@ namespace jalvolio.Cec.CeEditorControl
             /////////////////////////////////
 
             // OPC_VAR changes, 
-            myMediator.Register(ViewModelMessages.OpcVarCancel, (s) => this.OnOpcVarCanceled());
+            myMediator.Register(ViewModelMessages.OpcVarCanceled, (s) => this.OnOpcVarCanceled());
             // changes are really saved, 
-            myMediator.Register(ViewModelMessages.OpcVarSave, (s) => this.OnOpcVarSaved());
+            myMediator.Register(ViewModelMessages.OpcVarSaved, (s) => this.OnOpcVarSaved());
 
 
             //////////////////////////
@@ -606,7 +606,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             // Any unexpected command error puts the chart into editable_error, which blocks
             // editing commands until a new chart is created or opened.
-            this.CeChartState = CEChartState.editable_error; 
+            this.CeChartState = CEChartState.ST_INVALID; 
             OnPropertyChanged("CeChartState");
 
             if (this.CeVMCommandExecuted != null)
@@ -618,7 +618,7 @@ namespace jalvolio.Cec.CeEditorControl
         private void OnWrongCrcOccurred(WrongCrcException wex)
         {
             // A checksum mismatch locks editing in the same way and is reported as WrongChecksum.
-            this.CeChartState = CEChartState.editable_error;
+            this.CeChartState = CEChartState.ST_INVALID;
             OnPropertyChanged("CeChartState");
 
             if (this.CeVMCommandExecuted != null)
@@ -635,11 +635,11 @@ namespace jalvolio.Cec.CeEditorControl
             // challenged marks unsaved edits in a detail view, and the grids are disabled until
             // that edit is saved, verified or canceled. Once challenged, or in read-only mode,
             // further change notices are ignored, so DisableGrids runs only once per edit.
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             } 
-           this.CeChartState = CEChartState.challenged;
+           this.CeChartState = CEChartState.ST_CHANGED_MODE;
            this.DisableGrids();
         }
         /// <summary>
@@ -648,11 +648,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void cloneGuiVm_OptionChanged(object sender, ObjectEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             } 
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
         }
         /// <summary>
@@ -660,11 +660,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void AllGroupsVm_GroupsChanged(object sender, ObjectEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             } 
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
         }
 
@@ -674,11 +674,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void CeEditorVmController_CEInformationChanged(object sender, ObjectEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             } 
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
         }
 
@@ -687,11 +687,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void IntersectionViewModel_IntersectionChanged(object sender, IntersectionEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             } 
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
 
         }
@@ -701,11 +701,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void CauseViewModel_CauseChanged(object sender, CauseEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             }
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
         }
 
@@ -714,11 +714,11 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void EffectViewModel_EffectChanged(object sender, EffectEditedEventArgs e)
         {
-            if (CeChartState == CEChartState.challenged || CeChartState == CEChartState.editable_readonly)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
                 return;
             }
-            this.CeChartState = CEChartState.challenged;
+            this.CeChartState = CEChartState.ST_CHANGED_MODE;
             this.DisableGrids();
         }
 
@@ -1669,7 +1669,7 @@ namespace jalvolio.Cec.CeEditorControl
             // Editing commands are refused while an edit is pending (challenged), in read-only
             // mode, after an error, and while online. New, open, close and save check only
             // challenged, so they stay available after an error.
-            if(CeChartState == CEChartState.challenged || CeChartState ==CEChartState.editable_readonly || CeChartState == CEChartState.editable_error || CeChartState ==CEChartState.online)
+            if(CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState ==CEChartState.ST_READONLY_MODE || CeChartState == CEChartState.ST_INVALID || CeChartState ==CEChartState.ST_ONLINE_MODE)
             {
                 return false;
             }
@@ -2059,7 +2059,7 @@ namespace jalvolio.Cec.CeEditorControl
         public bool CanNewCEC()
         {
             // A new chart is refused only while an edit is pending.
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 return false;
             }
@@ -2077,9 +2077,9 @@ namespace jalvolio.Cec.CeEditorControl
             }
             try
             {
-                // The external configuration is read before the stream is attached. Its result is
-                // not used further in this method.
-                Configuration.Configuration currentConfiguration = this.CeRepository.GetExternalCEConfig();
+                // The external configuration is read before the stream is attached; OpenCeChart
+                // compares the chart against it.
+                this.CeRepository.GetExternalCEConfig();
             
                 this.myCeReader.SetSource(mystream);
                 // A false result from OpenCeChart puts the chart into editable_error.
@@ -2087,7 +2087,7 @@ namespace jalvolio.Cec.CeEditorControl
                 // the repository now holds.
                 if (!this.CeRepository.OpenCeChart(this.myCeReader))
                 {
-                    this.CeChartState = CEChartState.editable_error;
+                    this.CeChartState = CEChartState.ST_INVALID;
                     this.OnPropertyChanged("CeChartState");
                     return;
 
@@ -2118,7 +2118,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <returns></returns>
         public bool CanOpenCEC()
         {
-            if (CeChartState == CEChartState.challenged)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 return false;
             }
@@ -2139,7 +2139,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <returns></returns>
         public bool CanCloseCEC()
         {
-            if (CeChartState == CEChartState.challenged)
+            if (CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 return false;
             }
@@ -2189,7 +2189,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <returns></returns>
         public bool CanSaveCEC()
         {
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 return false;
             }
@@ -2231,7 +2231,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <returns></returns>
         public bool CanSaveAsCEC()
         {
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 return false;
             }
@@ -2276,7 +2276,7 @@ namespace jalvolio.Cec.CeEditorControl
 
             // IsFunctionAvailible already excludes challenged. An undo is never allowed while an
             // edit is pending.
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
 
                 return false;
@@ -2322,7 +2322,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             if (!this.IsFunctionAvailible()) { return false; }
 
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
 
                 return false;
@@ -2342,7 +2342,7 @@ namespace jalvolio.Cec.CeEditorControl
                 return false;
             }
             bool result = false;
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 result = false;
             }
@@ -2417,7 +2417,7 @@ namespace jalvolio.Cec.CeEditorControl
                 return false;
             }
             bool result = false;
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 result = false;
             }
@@ -2455,7 +2455,7 @@ namespace jalvolio.Cec.CeEditorControl
             }
 
             bool result = false;
-            if (this.CeChartState == CEChartState.challenged)
+            if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
                 result= false;
             }
@@ -2522,7 +2522,7 @@ namespace jalvolio.Cec.CeEditorControl
             bool result = false;
             // A paste needs a stored object. The copied kind must match the kind currently being
             // edited: cause onto cause, effect onto effect.
-            if (this.copyObject == null || ((this.isEffectCopy || this.isCauseCopy) == false) || (this.CeChartState == CEChartState.challenged))
+            if (this.copyObject == null || ((this.isEffectCopy || this.isCauseCopy) == false) || (this.CeChartState == CEChartState.ST_CHANGED_MODE))
             {
                 return false;
             }
@@ -2616,7 +2616,7 @@ namespace jalvolio.Cec.CeEditorControl
                 return;
             }
             this.ChangeReadOnlyModeInProps(true);
-            this.CeChartState = CEChartState.editable_readonly;
+            this.CeChartState = CEChartState.ST_READONLY_MODE;
             this.OnPropertyChanged("CeChartState");
         }
         /// <summary>
@@ -2625,7 +2625,7 @@ namespace jalvolio.Cec.CeEditorControl
         public void SetEditMode()
         {
             // if there is a existing AllCeObjectsOnlineViewModel, then reset 
-            if (this.CeChartState == CEChartState.online)
+            if (this.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 // Leaving online mode disconnects the online view model and rebuilds all regular
                 // view models from the repository, because online mode bound the lists to a
@@ -2655,7 +2655,7 @@ namespace jalvolio.Cec.CeEditorControl
             {
                 this.allCausesView.causeGrid.SelectedIndex = 0;
             }
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
             this.OnPropertyChanged("CeChartState");
         }
         /// <summary>
@@ -2678,7 +2678,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.allEffectsView.DataContext = null;
             this.allCausesView.DataContext = AllCeObjectsOnlineVm;
             this.allEffectsView.DataContext = AllCeObjectsOnlineVm;
-            this.CeChartState = CEChartState.online;
+            this.CeChartState = CEChartState.ST_ONLINE_MODE;
             this.OnPropertyChanged("CeChartState");
 
 
@@ -2863,7 +2863,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.isCauseDeleteRequested = false;
             this.isEffectDeleteRequested = false;
             this.isCutRequested = false;
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
         }
         /// <summary>
         /// to check whether it can be exited from the filter mode
@@ -2943,7 +2943,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.isCauseDeleteRequested = false;
             this.isEffectDeleteRequested = false;
             this.isCutRequested = false;
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
         }
         #endregion
 
@@ -2963,7 +2963,7 @@ namespace jalvolio.Cec.CeEditorControl
             }
             // Enabling the grids also ends the challenged state by forcing editable. Every save,
             // verify and cancel handler relies on this to unlock the editor.
-            this.CeChartState = CEChartState.editable;
+            this.CeChartState = CEChartState.ST_EDIT_MODE;
             this.allCausesView.IsHitTestVisible = true;
             this.allCausesView.IsEnabled = true;
             this.allIsView.IsHitTestVisible = true;

@@ -106,7 +106,7 @@ namespace jalvolio.Cec.CeEditorControl
             {
                 // The importer can return false without throwing; its message is then passed on
                 // unchanged.
-                return ConfigImporter.InitConfiguration(currentConfiguration, ref message);
+                return ConfigImporter.InitConfiguration(currentConfiguration, out message);
             }
             catch (Exception e)
             {
@@ -660,7 +660,7 @@ namespace jalvolio.Cec.CeEditorControl
                 return false;
             }
 
-            if (this.vmcontroller.CeChartState == CEChartState.EditMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE)
             {
                 return true;
             }
@@ -704,7 +704,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             // In online mode a click only brings up the information tab and the click is not
             // handled here, so grids are not put into edit state.
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -739,7 +739,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         void EffectsView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -770,7 +770,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         void AllIsView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -1234,7 +1234,7 @@ namespace jalvolio.Cec.CeEditorControl
                 {
                     returnValue = false;
                 }
-                else if (this.vmcontroller.CeChartState == CEChartState.OnlineModeRawDataLoaded)
+                else if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE)
                 {
                     returnValue = true;
                 }
@@ -1270,7 +1270,7 @@ namespace jalvolio.Cec.CeEditorControl
             if (this.vmcontroller != null)
             {
                 // Edit mode can be entered only from ReadDateMode or OnlineMode.
-                if (this.vmcontroller.CeChartState == CEChartState.ReadDateMode || this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+                if (this.vmcontroller.CeChartState == CEChartState.ST_READONLY_MODE || this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
                 {
                     returnValue = true;
                 }
@@ -1288,7 +1288,7 @@ namespace jalvolio.Cec.CeEditorControl
 
             // The online styles and the variable range are applied only when the view model has
             // actually switched to online mode.
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.causesView.causeGrid.Style = (Style)FindResource("OnlineDGStyle");
                 this.effectsView.effectGrid.Style = (Style)FindResource("OnlineDGStyle");
@@ -1334,7 +1334,7 @@ namespace jalvolio.Cec.CeEditorControl
                 {
                     returnValue = false;
                 }
-                else if (this.vmcontroller.CeChartState == CEChartState.OnlineModeRawDataLoaded && this.vmcontroller.CanSetOnlineMode())
+                else if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE && this.vmcontroller.CanSetOnlineMode())
                 {
                     returnValue = true;
                 }

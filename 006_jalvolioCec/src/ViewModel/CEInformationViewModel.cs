@@ -210,18 +210,18 @@ namespace jalvolio.Cec.ViewModel
                 // checks below run in priority order: invalid beats changed, and changed beats
                 // verified.
                 if (IsEdited || null == CurrentInformation)
-                    return CEObjectState.ok;
+                    return CEObjectState.ST_UNDEFINED;
                 // The cast assumes the concrete type is CEInformation. Any other ICEInformation
                 // implementation gives null here and fails on the next line.
                 CEInformation model = CurrentInformation as CEInformation;
                 if (!model.IsValid)
-                    return CEObjectState.invalid;
+                    return CEObjectState.ST_INVALID;
                 else if (model.IsChanged)
-                    return CEObjectState.changed;
+                    return CEObjectState.ST_CHANGED;
                 else if (model.IsVerified)
-                    return CEObjectState.verified;
+                    return CEObjectState.ST_VERIFIED;
                 else
-                    return CEObjectState.ok;
+                    return CEObjectState.ST_UNDEFINED;
             }
             private set
             {
@@ -569,7 +569,7 @@ namespace jalvolio.Cec.ViewModel
                 return false;
             // Verification is offered only for stored data in the changed state with no unsaved
             // edits in between. Edits must be saved before they can be verified.
-            if (CeState == CEObjectState.changed && !IsEdited)
+            if (CeState == CEObjectState.ST_CHANGED && !IsEdited)
                 return true;
             return false;
         }

@@ -267,7 +267,7 @@ namespace jalvolio.Cec.ViewModel {
         /// </summary>
         public CEObjectState CeState {
             get {
-                if (this.IsEdited) return CEObjectState.OK;
+                if (this.IsEdited) return CEObjectState.ST_UNDEFINED;
 
                 var cause = CurrentCEObject as Cause;
                 
@@ -277,22 +277,22 @@ namespace jalvolio.Cec.ViewModel {
                     c++;
                     // A disabled variable that is invalid does not make the row an error.
                     if (!variableViewModel.IsValid && variableViewModel.Enabled) {
-                        return CEObjectState.Error;
+                        return CEObjectState.ST_INVALID;
                     }
                 }
-                if (c == 0) return CEObjectState.Error;
+                if (c == 0) return CEObjectState.ST_INVALID;
 
                 foreach (VariableViewModel variableViewModel in this.VarVmList) {
                     if (variableViewModel.IsEdited && variableViewModel.Enabled) {
-                        return CEObjectState.Changed;
+                        return CEObjectState.ST_CHANGED;
                     }
                 }
 
-                if (!cause.IsValid) return CEObjectState.Error;
-                if (cause.IsChanged) return CEObjectState.Changed;
-                if (cause.IsVerified) return CEObjectState.Verified;
+                if (!cause.IsValid) return CEObjectState.ST_INVALID;
+                if (cause.IsChanged) return CEObjectState.ST_CHANGED;
+                if (cause.IsVerified) return CEObjectState.ST_VERIFIED;
 
-                return CEObjectState.OK;
+                return CEObjectState.ST_UNDEFINED;
             }
             private set { }
         }
@@ -440,7 +440,7 @@ namespace jalvolio.Cec.ViewModel {
             else {
                 // Verifying is offered only for a changed row that is not being edited at the
                 // moment.
-                if (this.CeState == CEObjectState.Changed && !IsEdited)
+                if (this.CeState == CEObjectState.ST_CHANGED && !IsEdited)
                     return true;
                 else
                     return false;

@@ -222,24 +222,24 @@ namespace jalvolio.Cec.ViewModel
             {
                 if (!CurrentSingleIntersection.IsValid)
                 {
-                    return CEObjectState.INVALID;
+                    return CEObjectState.ST_INVALID;
                 }
                 if (CurrentSingleIntersection.IsChanged)
                 {
-                    return CEObjectState.CHANGED;
+                    return CEObjectState.ST_CHANGED;
                 }
                 // Verified wins over empty only when a value is set; a verified but empty cell
                 // falls through and reports EMPTY. Validity and change are checked first, so an
                 // invalid or changed cell never shows as verified.
                 if (CurrentSingleIntersection.IsVerified && CurrentSingleIntersection.IntersectionValue != string.Empty)
                 {
-                    return CEObjectState.VERIFIED;
+                    return CEObjectState.ST_VERIFIED;
                 }
                 if (CurrentSingleIntersection.IntersectionValue == string.Empty )
                 {
-                    return CEObjectState.EMPTY;
+                    return CEObjectState.ST_VERIFIED_EMPTY;
                 }
-                return CEObjectState.NORMAL;
+                return CEObjectState.ST_UNDEFINED;
             }
 
             private set
@@ -593,7 +593,7 @@ namespace jalvolio.Cec.ViewModel
 
             // Verification is offered only for a cell that is marked changed but no longer being
             // edited, that is after a save has cleared IsEdited while IsChanged stayed true.
-            if (CeState == CEObjectState.CHANGED && !IsEdited)
+            if (CeState == CEObjectState.ST_CHANGED && !IsEdited)
             {
                 return true;
             }

@@ -325,7 +325,7 @@ namespace jalvolio.Cec.ViewModel
                 // changed states until the edit ends.
                 if (IsEdited)
                 {
-                    return CEObjectState.NORMAL;
+                    return CEObjectState.ST_UNDEFINED;
                 }
 
                 var curEffect = CurrentCEObject as Effect;
@@ -338,7 +338,7 @@ namespace jalvolio.Cec.ViewModel
                     {
                         if(vmivm.Enabled)
                         {
-                            return CEObjectState.INVALID;
+                            return CEObjectState.ST_INVALID;
                         }
                     }
                 }
@@ -348,7 +348,7 @@ namespace jalvolio.Cec.ViewModel
                     {
                         if (vmivm.Enabled)
                         {
-                            return CEObjectState.CHANGED;
+                            return CEObjectState.ST_CHANGED;
                         }
                     }
                 }
@@ -356,18 +356,18 @@ namespace jalvolio.Cec.ViewModel
                 // variable wins over a changed effect.
                 if (!curEffect.IsValid)
                 {
-                    return CEObjectState.INVALID;
+                    return CEObjectState.ST_INVALID;
                 }
                 if (CurrentCEObject.IsChanged)
                 {
-                    return CEObjectState.CHANGED;
+                    return CEObjectState.ST_CHANGED;
                 }
 
                 if (CurrentCEObject.IsVerified)
                 {
-                    return CEObjectState.VERIFIED;
+                    return CEObjectState.ST_VERIFIED;
                 }
-                return CEObjectState.NORMAL;
+                return CEObjectState.ST_UNDEFINED;
             }
             private set
             {}
@@ -601,7 +601,7 @@ namespace jalvolio.Cec.ViewModel
 
             // Verification is offered only after a save, when the effect is still marked changed
             // but no longer edited.
-            if (CeState == CEObjectState.CHANGED && !IsEdited)
+            if (CeState == CEObjectState.ST_CHANGED && !IsEdited)
             {
                 return true;
             }

@@ -179,24 +179,24 @@ namespace jalvolio.Cec.ViewModel
                 // before VERIFIED, and NORMAL when none of them applies.
                 if (this.IsEdited == true)
                 {
-                    return CEObjectState.NORMAL;
+                    return CEObjectState.ST_UNDEFINED;
                 }
                 else
                 {
                     if (IsValid == false)
                     {
-                        return CEObjectState.ERROR;
+                        return CEObjectState.ST_INVALID;
                     }
                     if (this.IsChanged == true)
                     {
-                        return CEObjectState.CHANGED;
+                        return CEObjectState.ST_CHANGED;
                     }
                     if (this.IsVerified == true)
                     {
-                        return CEObjectState.VERIFIED;
+                        return CEObjectState.ST_VERIFIED;
                     }
 
-                    return CEObjectState.NORMAL;
+                    return CEObjectState.ST_UNDEFINED;
                 }                
             }
             private set { }

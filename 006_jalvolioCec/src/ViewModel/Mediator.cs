@@ -20,7 +20,7 @@ namespace jalvolio.Cec.ViewModel
             internalList.AddValue(message, callback);
         }
 
-        public void NotifyColleagues(ViewModelMessages message, Object args)
+        public void NotifyColleagues(ViewModelMessages message, Object args = null)
         {
             if (internalList.ContainsKey(message))
             {
