@@ -1470,6 +1470,26 @@ namespace jalvolio.Cec.CeEditorControl
             }
 
         }
+        /// <summary>
+        /// ceinformation changes are saved: the save is put on the undo stack and the controller
+        /// refreshes the ceinformationview
+        /// </summary>
+        private void OnCEInformationSaved(CEInformationViewModel viewModel)
+        {
+            try
+            {
+                CEInformationViewModel oldViewModel = new CEInformationViewModel(viewModel.OldInformation, this.CeRepository, myMediator);
+                this.manager.Execute(new SaveCEInformationCommand(this.CeRepository, viewModel, oldViewModel));
+                this.EnableGrids();
+                this.CEInfoVm = new CEInformationViewModel(this.CeRepository, myMediator);
+                this.infoView.DataContext = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+            }
+            catch (WrongCrcException e)
+            {
+                this.OnWrongCrcOccurred(e);
+                return;
+            }
+        }
         private void OnCEInformationSavedUndoRedo(CEInformationViewModel viewModel)
         {
             try

@@ -17,7 +17,7 @@ namespace jalvolio.Cec.Helper
             string message;
             if (!ConfigImporter.InitConfiguration(null, out message))
             {
-                throw new WrongCrcException("Built-in configuration can't be read: " + message, "InternalConfigData");
+                throw new WrongCrcException("InternalConfigData", message);
             }
 
             AllConfigEntries entries = new AllConfigEntries
@@ -33,7 +33,7 @@ namespace jalvolio.Cec.Helper
             };
             if (!IntegrityChecker.CheckCeConfigEntries(entries))
             {
-                throw new WrongCrcException("Built-in configuration has a wrong CRC", "InternalConfigData");
+                throw new WrongCrcException("InternalConfigData", "configuration");
             }
         }
     }
