@@ -74,11 +74,11 @@ namespace jalvolio.Cec.ViewModel {
             // With no configured functions, a fixed fallback list is shown. Its first entry stands
             // for "no function".
             if (CecRepository.AllMatrixConfigEntries.ConfigFunctions == null) {
-                FunctionList = new ListCollectionView(
+                FunctionList = 
                     new List<string> {"[null]",
                                       "OR",
                                       "AND",
-                                      "XOR"});
+                                      "XOR"};
             }
             else {
                 // The first entry is always the configured null string, so index 0 always means
@@ -94,14 +94,14 @@ namespace jalvolio.Cec.ViewModel {
                         IsFunctionSyncAvailible = true;
                     }
                 }
-                FunctionList = new ListCollectionView(funclist);
+                FunctionList = funclist;
             }
             if (CecRepository.AllMatrixConfigEntries.ConfigTimeFunctions == null) {
-                TimeFunctionList = new ListCollectionView(
+                TimeFunctionList = 
                     new List<string> { "[null]",
                                        "TON",
                                        "TOF",
-                                       "TP"});
+                                       "TP"};
             }
             else {
                 var timefunclist = new List<string>();
@@ -116,7 +116,7 @@ namespace jalvolio.Cec.ViewModel {
                     }
 
                 }
-                TimeFunctionList = new ListCollectionView(timefunclist);
+                TimeFunctionList = timefunclist;
             }
         }
 
@@ -343,8 +343,8 @@ namespace jalvolio.Cec.ViewModel {
             private set { }
         }
 
-        public ListCollectionView FunctionList { get; set; }
-        public ListCollectionView TimeFunctionList { get; set; }
+        public List<string> FunctionList { get; set; }
+        public List<string> TimeFunctionList { get; set; }
 
         #endregion
 

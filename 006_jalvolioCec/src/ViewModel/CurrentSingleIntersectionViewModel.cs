@@ -32,7 +32,7 @@ namespace jalvolio.Cec.ViewModel
         /// Used to transfer the values from the configuration file to the FE.
         /// </summary>
         /// <value>The intersection value list.</value>
-        public ListCollectionView IntersectionValueList { get; set; }
+        public List<string> IntersectionValueList { get; set; }
 
         /// <summary>
         /// This event is raised when the content of the intersection was changed (editing).
@@ -110,14 +110,14 @@ namespace jalvolio.Cec.ViewModel
                         InterStringList.Add(cev.IntersectionValue);
                         InterList.Add(cev.IntersectionValue,cev.Description);
                     }
-                    IntersectionValueList = new ListCollectionView(InterStringList);
+                    IntersectionValueList = InterStringList;
                 }
             }
             else
             {
                 // Fallback choices when no matrix configuration is loaded; InterList stays null,
                 // so no descriptions are shown.
-                IntersectionValueList = new ListCollectionView(new List<string> { string.Empty, "R", "S", "N" }); 
+                IntersectionValueList = new List<string> { string.Empty, "R", "S", "N" }; 
             }
             
         }

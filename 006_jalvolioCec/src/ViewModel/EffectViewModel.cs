@@ -78,7 +78,7 @@ namespace jalvolio.Cec.ViewModel
             if (CecRepository.AllMatrixConfigEntries.ConfigTimeFunctions == null)
             {
                 // Fallback choices used when the configuration holds no time functions.
-                TimeFunctionList = new ListCollectionView(new List<string>{"no","TON","TOF","TP"} );   
+                TimeFunctionList = new List<string>{"no","TON","TOF","TP"} ;   
             }
             else
             {
@@ -94,7 +94,7 @@ namespace jalvolio.Cec.ViewModel
                         TFList.Add(tf2.TimeFunctionValue);
                     }
                 }
-                TimeFunctionList = new ListCollectionView(TFList);   
+                TimeFunctionList = TFList;   
             }
         }
 
@@ -377,7 +377,7 @@ namespace jalvolio.Cec.ViewModel
         /// Gets or sets the time function list.
         /// </summary>
         /// <value>The time function list.</value>
-        public ListCollectionView TimeFunctionList { get; set; }
+        public List<string> TimeFunctionList { get; set; }
 
         /// <summary>
         /// Gets or sets the PID list.

@@ -187,21 +187,21 @@ namespace jalvolio.Cec.ViewModel
                             anaConds.Add(actcond.ActCondValue);
                         }
                     }
-                    this.RealActCondList = new ListCollectionView(anaConds);
-                    this.BoolActCondList = new ListCollectionView(boolConds);
+                    this.RealActCondList = anaConds;
+                    this.BoolActCondList = boolConds;
                 }
             }
             else
             {
-                RealActCondList = new ListCollectionView(new List<string> {
+                RealActCondList = new List<string> {
                     string.Empty, 
                     "High Level",
-                    "Low Level"});
+                    "Low Level"};
 
-                BoolActCondList = new ListCollectionView(new List<string> {
+                BoolActCondList = new List<string> {
                     string.Empty,
                     "ETT",
-                    "DTT"});
+                    "DTT"};
             }
 
             //Variablenname List und Effektvariablenname List
@@ -232,7 +232,7 @@ namespace jalvolio.Cec.ViewModel
                 }
             }
 
-            this.VariableNameList = new ListCollectionView(variablenames);
+            this.VariableNameList = variablenames;
 
             var effvariablenames = new List<string>();
 
@@ -263,7 +263,7 @@ namespace jalvolio.Cec.ViewModel
                 }
             }
 
-            this.EffectVariableNameList = new ListCollectionView(effvariablenames);
+            this.EffectVariableNameList = effvariablenames;
         }
 
         #region ListCollectionView_VariableProperties
@@ -276,22 +276,22 @@ namespace jalvolio.Cec.ViewModel
         /// <summary>
         /// List of Variablename Value
         /// </summary>
-        public ListCollectionView VariableNameList { get; set; }
+        public List<string> VariableNameList { get; set; }
 
         /// <summary>
         /// List of Effectvariablename Value
         /// </summary>
-        public ListCollectionView EffectVariableNameList { get; set; }
+        public List<string> EffectVariableNameList { get; set; }
 
         /// <summary>
         /// List of Bool Actioncondition Value
         /// </summary>
-        public ListCollectionView BoolActCondList { get; set; }
+        public List<string> BoolActCondList { get; set; }
 
         /// <summary>
         /// List of Real Actioncondition Value
         /// </summary>
-        public ListCollectionView RealActCondList { get; set; }
+        public List<string> RealActCondList { get; set; }
 
         #endregion
 
