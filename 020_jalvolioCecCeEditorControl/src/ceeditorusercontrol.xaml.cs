@@ -33,7 +33,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         /// <summary>The end command flag</summary>
         private bool isEndCommand;
-        private string currentFileName;
+        private string currentFileName = string.Empty;
 
         private Stream variableStream;
         private Stream configStream;
@@ -1616,9 +1616,10 @@ namespace jalvolio.Cec.CeEditorControl
         public void SaveCEC(string filePath)
         {
             // SaveCEC clears isNew, which together with a clean data state enables code
-            // generation. The file is opened with FileMode.Open, so it must already exist.
+            // generation. The saved file becomes the current file; it is created or overwritten.
             this.isNew = false;
-            using (FileStream fileStream = new FileStream(filePath, FileMode.Open))
+            this.currentFileName = filePath;
+            using (FileStream fileStream = new FileStream(filePath, FileMode.Create))
             {
                 this.vmcontroller.SaveCEC(fileStream);
             }
@@ -2294,7 +2295,7 @@ namespace jalvolio.Cec.CeEditorControl
                             // CE_IO_DEF.POE is written into the folder of the chart. The header
                             // lines come first, then the generated definitions wrapped in PROGRAM
                             // CE_IO_DEF ... END_PROGRAM.
-                            StreamWriter sw = new StreamWriter(new FileStream(Path.GetDirectoryName(currentFileName) + "\\CE_IO_DEF.POE", FileMode.Create));
+                            StreamWriter sw = new StreamWriter(new FileStream(Path.Combine(Path.GetDirectoryName(currentFileName), "CE_IO_DEF.POE"), FileMode.Create));
                             sw.Write("$BEGIN_IT_HEADER\r\n");
                             sw.Write("DIRECTGLOBALDEFINITIONS = 1\r\n");
                             sw.Write("$END_IT_HEADER\r\n");
