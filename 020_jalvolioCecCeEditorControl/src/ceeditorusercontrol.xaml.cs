@@ -33,7 +33,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         /// <summary>The end command flag</summary>
         private bool isEndCommand;
-        private string currentFileName;
+        private string currentFileName = string.Empty;
 
         private Stream variableStream;
         private Stream configStream;
@@ -106,7 +106,7 @@ namespace jalvolio.Cec.CeEditorControl
             {
                 // The importer can return false without throwing; its message is then passed on
                 // unchanged.
-                return ConfigImporter.InitConfiguration(currentConfiguration, ref message);
+                return ConfigImporter.InitConfiguration(currentConfiguration, out message);
             }
             catch (Exception e)
             {
@@ -660,7 +660,7 @@ namespace jalvolio.Cec.CeEditorControl
                 return false;
             }
 
-            if (this.vmcontroller.CeChartState == CEChartState.EditMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE)
             {
                 return true;
             }
@@ -704,7 +704,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             // In online mode a click only brings up the information tab and the click is not
             // handled here, so grids are not put into edit state.
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -739,7 +739,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         void EffectsView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -770,7 +770,7 @@ namespace jalvolio.Cec.CeEditorControl
 
         void AllIsView_PreviewMouseDown(object sender, MouseButtonEventArgs e)
         {
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.TabMain.SelectedItem = this.infoTab;
                 return;
@@ -1234,7 +1234,7 @@ namespace jalvolio.Cec.CeEditorControl
                 {
                     returnValue = false;
                 }
-                else if (this.vmcontroller.CeChartState == CEChartState.OnlineModeRawDataLoaded)
+                else if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE)
                 {
                     returnValue = true;
                 }
@@ -1270,7 +1270,7 @@ namespace jalvolio.Cec.CeEditorControl
             if (this.vmcontroller != null)
             {
                 // Edit mode can be entered only from ReadDateMode or OnlineMode.
-                if (this.vmcontroller.CeChartState == CEChartState.ReadDateMode || this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+                if (this.vmcontroller.CeChartState == CEChartState.ST_READONLY_MODE || this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
                 {
                     returnValue = true;
                 }
@@ -1288,7 +1288,7 @@ namespace jalvolio.Cec.CeEditorControl
 
             // The online styles and the variable range are applied only when the view model has
             // actually switched to online mode.
-            if (this.vmcontroller.CeChartState == CEChartState.OnlineMode)
+            if (this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
             {
                 this.causesView.causeGrid.Style = (Style)FindResource("OnlineDGStyle");
                 this.effectsView.effectGrid.Style = (Style)FindResource("OnlineDGStyle");
@@ -1334,7 +1334,7 @@ namespace jalvolio.Cec.CeEditorControl
                 {
                     returnValue = false;
                 }
-                else if (this.vmcontroller.CeChartState == CEChartState.OnlineModeRawDataLoaded && this.vmcontroller.CanSetOnlineMode())
+                else if (this.vmcontroller.CeChartState == CEChartState.ST_EDIT_MODE && this.vmcontroller.CanSetOnlineMode())
                 {
                     returnValue = true;
                 }
@@ -1616,9 +1616,10 @@ namespace jalvolio.Cec.CeEditorControl
         public void SaveCEC(string filePath)
         {
             // SaveCEC clears isNew, which together with a clean data state enables code
-            // generation. The file is opened with FileMode.Open, so it must already exist.
+            // generation. The saved file becomes the current file; it is created or overwritten.
             this.isNew = false;
-            using (FileStream fileStream = new FileStream(filePath, FileMode.Open))
+            this.currentFileName = filePath;
+            using (FileStream fileStream = new FileStream(filePath, FileMode.Create))
             {
                 this.vmcontroller.SaveCEC(fileStream);
             }
@@ -2294,7 +2295,7 @@ namespace jalvolio.Cec.CeEditorControl
                             // CE_IO_DEF.POE is written into the folder of the chart. The header
                             // lines come first, then the generated definitions wrapped in PROGRAM
                             // CE_IO_DEF ... END_PROGRAM.
-                            StreamWriter sw = new StreamWriter(new FileStream(Path.GetDirectoryName(currentFileName) + "\\CE_IO_DEF.POE", FileMode.Create));
+                            StreamWriter sw = new StreamWriter(new FileStream(Path.Combine(Path.GetDirectoryName(currentFileName), "CE_IO_DEF.POE"), FileMode.Create));
                             sw.Write("$BEGIN_IT_HEADER\r\n");
                             sw.Write("DIRECTGLOBALDEFINITIONS = 1\r\n");
                             sw.Write("$END_IT_HEADER\r\n");
