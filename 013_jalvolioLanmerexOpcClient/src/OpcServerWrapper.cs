@@ -25,7 +25,7 @@ namespace jalvolio.Lanmerex.OpcClient
 
 		#region Variables
 		private string url;
-		private Server server;
+		private Opc.Da.Server server;
 		private Subscription subscription;
 		
 		// lookup table for variables, mapping ids to 
@@ -83,7 +83,7 @@ namespace jalvolio.Lanmerex.OpcClient
 				OpcCom.Factory fact = new OpcCom.Factory();
 
 				// connect server
-				server = new Server(fact, url);
+				server = new Opc.Da.Server(fact, url);
 				server.Connect();
 				// The server may announce shutdown on its own; the handler then releases
 				// everything just as Disconnect does.
