@@ -12,6 +12,12 @@ namespace OpcWatchHost
 		static void Main(string[] args)
 		{
 			Application.EnableVisualStyles();
+			// Mono's ListView starts a label edit on any quick click of a selected row and pumps
+			// messages inside it, which can throw in its own mouse handler; report and go on.
+			Application.ThreadException += delegate(object sender, System.Threading.ThreadExceptionEventArgs e)
+			{
+				Console.Error.WriteLine(e.Exception);
+			};
 			Form form = new Form();
 			form.Text = "OPC watch";
 			form.Width = 760;
