@@ -70,7 +70,7 @@ namespace jalvolio.Opc.OpcWatch
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.lblInfo.Location = new System.Drawing.Point(8, 8);
 			this.lblInfo.Name = "lblInfo";
-			this.lblInfo.Size = new System.Drawing.Size(256, 32);
+			this.lblInfo.Size = new System.Drawing.Size(376, 32);
 			this.lblInfo.TabIndex = 0;
 			// 
 			// lblValue
@@ -86,14 +86,14 @@ namespace jalvolio.Opc.OpcWatch
 				| System.Windows.Forms.AnchorStyles.Right)));
 			this.txtValue.Location = new System.Drawing.Point(8, 60);
 			this.txtValue.Name = "txtValue";
-			this.txtValue.Size = new System.Drawing.Size(256, 20);
+			this.txtValue.Size = new System.Drawing.Size(376, 20);
 			this.txtValue.TabIndex = 0;
 			// 
 			// btnOk
 			// 
 			this.btnOk.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnOk.DialogResult = System.Windows.Forms.DialogResult.OK;
-			this.btnOk.Location = new System.Drawing.Point(104, 92);
+			this.btnOk.Location = new System.Drawing.Point(224, 92);
 			this.btnOk.Name = "btnOk";
 			this.btnOk.TabIndex = 1;
 			this.btnOk.Text = "Ok";
@@ -102,7 +102,7 @@ namespace jalvolio.Opc.OpcWatch
 			// 
 			this.btnCancel.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
 			this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-			this.btnCancel.Location = new System.Drawing.Point(184, 92);
+			this.btnCancel.Location = new System.Drawing.Point(304, 92);
 			this.btnCancel.Name = "btnCancel";
 			this.btnCancel.TabIndex = 2;
 			this.btnCancel.Text = "Cancel";
@@ -112,7 +112,7 @@ namespace jalvolio.Opc.OpcWatch
 			this.AcceptButton = this.btnOk;
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 13);
 			this.CancelButton = this.btnCancel;
-			this.ClientSize = new System.Drawing.Size(272, 129);
+			this.ClientSize = new System.Drawing.Size(392, 129);
 			this.Controls.Add(this.btnCancel);
 			this.Controls.Add(this.btnOk);
 			this.Controls.Add(this.txtValue);
@@ -120,7 +120,7 @@ namespace jalvolio.Opc.OpcWatch
 			this.Controls.Add(this.lblInfo);
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.MinimumSize = new System.Drawing.Size(280, 156);
+			this.MinimumSize = new System.Drawing.Size(400, 156);
 			this.Name = "NewValueDialog";
 			this.ShowInTaskbar = false;
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;

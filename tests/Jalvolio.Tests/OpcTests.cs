@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using jalvolio.Opc.OpcWatch;
+using Xunit;
+using Client = jalvolio.Lanmerex.OpcClient;
+
+namespace Jalvolio.Tests
+{
+    /// <summary>
+    /// OPC watch control (007) in a form under Xvfb and the OPC client library (013), both against
+    /// the simulated DA server of stubs/OpcNetApi loaded from Data/Opc/opcsim.txt.
+    /// </summary>
+    public class OpcTests
+    {
+        private const string Url = "opcda://localhost/Test.Sim.1";
+        private const int ColPath = 1, ColValue = 2, ColDatatype = 3, ColQuality = 4;
+
+        public OpcTests()
+        {
+            string dir = Path.GetDirectoryName(new Uri(typeof(OpcTests).Assembly.CodeBase).LocalPath);
+            Environment.SetEnvironmentVariable("OPCSIM_FILE", Path.Combine(dir, "Data", "Opc", "opcsim.txt"));
+        }
+
+        [Fact]
+        public void AddPath_ShowsRowWhoseValueFollowsAWrite()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+
+                ListViewItem row = (ListViewItem)Assert.Single(host.List.Items);
+                Assert.Equal("Speed", row.Text);
+                Assert.Equal(Url + @"\Plant.Pump.Speed", row.SubItems[ColPath].Text);
+                Assert.Equal("1200", row.SubItems[ColValue].Text);
+                host.WaitFor(() => row.SubItems[ColDatatype].Text == "VT_I4" && row.SubItems[ColQuality].Text == "good");
+
+                Client.OpcServerWrapper other = new Client.OpcServerWrapper(Url);
+                other.Connect();
+                try
+                {
+                    other.Subscribe("Plant.Pump.Speed").Value = 1500;
+                    host.WaitFor(() => row.SubItems[ColValue].Text == "1500");
+                }
+                finally
+                {
+                    other.Disconnect();
+                }
+                Assert.Empty(host.Errors);
+            }
+        }
+
+        [Fact]
+        public void SetValueMenu_WritesEnteredTextToTheItem()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath(Url + @"\Plant.Tank.Level");
+                ListViewItem row = host.List.Items[0];
+                row.Selected = true;
+
+                // Answers the modal NewValueDialog once it is open.
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer.Interval = 50;
+                answer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        if (!(open is NewValueDialog) || !open.Visible) continue;
+                        answer.Stop();
+                        Assert.Contains("Plant.Tank.Level", Find<Label>(open, l => l.Text.StartsWith("ID:")).Text);
+                        Find<TextBox>(open, t => true).Text = "17.25";
+                        Find<Button>(open, b => b.DialogResult == DialogResult.OK).PerformClick();
+                        return;
+                    }
+                };
+                answer.Start();
+                host.Menu("Set value...").PerformClick();
+                answer.Dispose();
+
+                host.WaitFor(() => row.SubItems[ColValue].Text == "17.25");
+                Client.OpcServerWrapper other = new Client.OpcServerWrapper(Url);
+                other.Connect();
+                try
+                {
+                    Assert.Equal(17.25, other.Subscribe("Plant.Tank.Level").Value);
+                }
+                finally
+                {
+                    other.Disconnect();
+                }
+                Assert.Empty(host.Errors);
+            }
+        }
+
+        [Fact]
+        public void RemoveMenu_DropsRowAndSubscription()
+        {
+            using (Host host = new Host())
+            {
+                string path = Url + @"\Plant.Pump.Speed";
+                host.Control.AddPath(path);
+                host.Control.AddPath(Url + @"\Plant.Tank.Level");
+                host.List.Items[0].Selected = true;
+
+                host.Menu("Remove watch").PerformClick();
+
+                ListViewItem left = (ListViewItem)Assert.Single(host.List.Items);
+                Assert.Equal("Level", left.Text);
+                // The id was unsubscribed, so watching it again works.
+                host.Control.AddPath(path);
+                Assert.Equal(2, host.List.Items.Count);
+                Assert.Empty(host.Errors);
+            }
+        }
+
+        [Fact]
+        public void BadPaths_ReportThroughErrorEventAndAddNoRow()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath("opcda://localhost/No.Such.Server\\X");
+                host.Control.AddPath("no server delimiter");
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+
+                Assert.Single(host.List.Items);
+                Assert.Equal(3, host.Errors.Count);
+                Assert.Contains("No.Such.Server", host.Errors[0]);
+                Assert.Equal("Illegal path.", host.Errors[1]);
+                Assert.Equal("Subscription already exists.", host.Errors[2]);
+            }
+        }
+
+        [Fact]
+        public void OpcClient_SubscribeReadWriteRoundTrip()
+        {
+            Client.OpcServerWrapper server = new Client.OpcServerWrapper(Url);
+            server.Connect();
+            try
+            {
+                List<Client.DataChangedEventArgs> changes = new List<Client.DataChangedEventArgs>();
+                AutoResetEvent changed = new AutoResetEvent(false);
+                server.DataChanged += (s, e) => { lock (changes) changes.Add(e); changed.Set(); };
+
+                Client.OpcVariable level = server.Subscribe("Plant.Tank.Level");
+                Assert.Null(server.Subscribe("Plant.Tank.Level"));
+                Assert.Equal(42.5, level.Value);
+                Assert.Equal("VT_R8", level.Datatype);
+                Assert.Equal(Url + @"\Plant.Tank.Level", level.Path);
+                Assert.True(changed.WaitOne(5000));
+
+                level.Value = 3.5;
+                Assert.Equal(3.5, level.Value);
+                Assert.True(changed.WaitOne(5000));
+                lock (changes)
+                {
+                    Client.DataChangedEventArgs last = changes[changes.Count - 1];
+                    Assert.Equal("Plant.Tank.Level", last.Id);
+                    Assert.Equal(3.5, last.NewValue);
+                    Assert.Equal("VT_R8", last.Datatype);
+                }
+
+                Assert.True(server.ChangeUpdateRate(500));
+                Assert.Equal(500, server.GetUpdateRate());
+
+                server.Unsubscribe(level);
+                Assert.Throws<Client.OpcDataSourceException>(() => server.Unsubscribe(level));
+                Assert.NotNull(server.Subscribe("Plant.Tank.Level"));
+            }
+            finally
+            {
+                server.Disconnect();
+            }
+        }
+
+        private static T Find<T>(Control parent, Func<T, bool> match) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                T t = c as T;
+                if (t != null && match(t)) return t;
+            }
+            throw new InvalidOperationException("No " + typeof(T).Name + " found.");
+        }
+
+        /// <summary>A form holding the control, as the IDE did; collects the Error event.</summary>
+        private sealed class Host : IDisposable
+        {
+            internal readonly Form Form = new Form();
+            internal readonly OpcWatchControl Control = new OpcWatchControl();
+            internal readonly ListView List;
+            internal readonly List<string> Errors = new List<string>();
+
+            internal Host()
+            {
+                Control.Dock = DockStyle.Fill;
+                Control.Error += message => Errors.Add(message);
+                Form.Controls.Add(Control);
+                Form.Show();
+                List = (ListView)Control.Controls[0];
+            }
+
+            internal MenuItem Menu(string text)
+            {
+                foreach (MenuItem item in List.ContextMenu.MenuItems)
+                {
+                    if (item.Text == text) return item;
+                }
+                throw new InvalidOperationException(text);
+            }
+
+            internal void WaitFor(Func<bool> condition)
+            {
+                DateTime end = DateTime.Now.AddSeconds(10);
+                while (!condition())
+                {
+                    Assert.True(DateTime.Now < end, "timed out");
+                    Application.DoEvents();
+                    Thread.Sleep(20);
+                }
+            }
+
+            public void Dispose()
+            {
+                Form.Dispose();
+            }
+        }
+    }
+}
