@@ -61,24 +61,14 @@ namespace Jalvolio.Tests
                 ListViewItem row = host.List.Items[0];
                 row.Selected = true;
 
-                // Answers the modal NewValueDialog once it is open.
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
-                answer.Interval = 50;
-                answer.Tick += delegate
+                string info = null;
+                host.Answer<NewValueDialog>(dialog =>
                 {
-                    foreach (Form open in Application.OpenForms)
-                    {
-                        if (!(open is NewValueDialog) || !open.Visible) continue;
-                        answer.Stop();
-                        Assert.Contains("Plant.Tank.Level", Find<Label>(open, l => l.Text.StartsWith("ID:")).Text);
-                        Find<TextBox>(open, t => true).Text = "17.25";
-                        Find<Button>(open, b => b.DialogResult == DialogResult.OK).PerformClick();
-                        return;
-                    }
-                };
-                answer.Start();
+                    info = Find<Label>(dialog, l => l.Text.StartsWith("ID:")).Text;
+                    Find<TextBox>(dialog, t => true).Text = "17.25";
+                });
                 host.Menu("Set value...").PerformClick();
-                answer.Dispose();
+                Assert.Contains("ID: Plant.Tank.Level", info);
 
                 host.WaitFor(() => row.SubItems[ColValue].Text == "17.25");
                 Client.OpcServerWrapper other = new Client.OpcServerWrapper(Url);
@@ -112,6 +102,54 @@ namespace Jalvolio.Tests
                 // The id was unsubscribed, so watching it again works.
                 host.Control.AddPath(path);
                 Assert.Equal(2, host.List.Items.Count);
+                Assert.Empty(host.Errors);
+            }
+        }
+
+        [Fact]
+        public void SetPathMenu_RepointsTheWatch()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+                ListViewItem row = host.List.Items[0];
+                row.Selected = true;
+
+                host.Answer<NewWatchDialog>(dialog => Find<ComboBox>(dialog, c => true).Text = Url + @"\Plant.Tank.Level");
+                host.Menu("Set path...").PerformClick();
+
+                Assert.Equal("Level", row.Text);
+                Assert.Equal(Url + @"\Plant.Tank.Level", row.SubItems[ColPath].Text);
+                host.WaitFor(() => row.SubItems[ColValue].Text == "42.5" && row.SubItems[ColDatatype].Text == "VT_R8");
+                // The old id was released: it can be watched again.
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+                Assert.Empty(host.Errors);
+            }
+        }
+
+        [Fact]
+        public void SetUpdateRateMenu_AppliesToAllWatchesOfTheServer()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+                host.Control.AddPath(Url + @"\Plant.Tank.Level");
+                host.List.Items[0].Selected = true;
+
+                decimal shown = 0;
+                host.Answer<SetUpdateRateDialog>(dialog =>
+                {
+                    NumericUpDown rate = Find<NumericUpDown>(dialog, n => true);
+                    shown = rate.Value;
+                    rate.Value = 250;
+                });
+                host.Menu("Set update rate...").PerformClick();
+                Assert.Equal(1000, shown);
+
+                host.List.Items[1].Selected = true;
+                host.Answer<SetUpdateRateDialog>(dialog => shown = Find<NumericUpDown>(dialog, n => true).Value);
+                host.Menu("Set update rate...").PerformClick();
+                Assert.Equal(250, shown);
                 Assert.Empty(host.Errors);
             }
         }
@@ -210,6 +248,26 @@ namespace Jalvolio.Tests
                     if (item.Text == text) return item;
                 }
                 throw new InvalidOperationException(text);
+            }
+
+            /// <summary>Once the modal dialog T is open, lets fill it, then presses its OK button.</summary>
+            internal void Answer<T>(Action<T> fill) where T : Form
+            {
+                System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                timer.Interval = 50;
+                timer.Tick += delegate
+                {
+                    foreach (Form open in Application.OpenForms)
+                    {
+                        T dialog = open as T;
+                        if (dialog == null || !dialog.Visible) continue;
+                        timer.Dispose();
+                        fill(dialog);
+                        Find<Button>(dialog, b => b.DialogResult == DialogResult.OK).PerformClick();
+                        return;
+                    }
+                };
+                timer.Start();
             }
 
             internal void WaitFor(Func<bool> condition)
