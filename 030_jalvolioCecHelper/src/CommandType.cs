@@ -1,13 +1,12 @@
 namespace jalvolio.Cec.Helper
 {
     /// <summary>
-    /// Kind of a message sent from the repository or the controller to the editor.
+    /// Kind of a message sent from the repository or the controller to the editor. The
+    /// repository's information and message are the editor's single- and multi-line infos.
     /// </summary>
     public enum CommandType
     {
         None,
-        information,
-        message,
         Menu,
         ContextMent,
         InterComm,
@@ -16,7 +15,9 @@ namespace jalvolio.Cec.Helper
         BusyCanCancel,
         BusyCantCancel,
         InfoSingleLine,
+        information = InfoSingleLine,
         InfoMultipleLines,
+        message = InfoMultipleLines,
         BeginScroll,
         EndScroll,
     }
