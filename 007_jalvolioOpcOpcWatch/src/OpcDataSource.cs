@@ -83,7 +83,16 @@ namespace jalvolio.Opc.OpcWatch
 				server.SyncControl = syncControl;
 				servers.Add(server.Url, server);
 				// connect after adding to servers as disconnecting server on connection error triggers an exception that is caught and used to display an error. If not added yet this would lead to an Collection modified error
-				server.Connect();
+				try
+				{
+					server.Connect();
+				}
+				catch
+				{
+					// A wrapper that could not connect is dropped, so the next try connects anew.
+					servers.Remove(server.Url);
+					throw;
+				}
 				// Hooked only after Connect has succeeded. A connect failure propagates to the
 				// caller.
 				server.DataChanged += new DataChangedDelegate(HandleDataChanged);

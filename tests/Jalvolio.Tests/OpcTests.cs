@@ -160,15 +160,17 @@ namespace Jalvolio.Tests
             using (Host host = new Host())
             {
                 host.Control.AddPath("opcda://localhost/No.Such.Server\\X");
+                host.Control.AddPath("opcda://localhost/No.Such.Server\\X");
                 host.Control.AddPath("no server delimiter");
                 host.Control.AddPath(Url + @"\Plant.Pump.Speed");
                 host.Control.AddPath(Url + @"\Plant.Pump.Speed");
 
                 Assert.Single(host.List.Items);
-                Assert.Equal(3, host.Errors.Count);
+                Assert.Equal(4, host.Errors.Count);
                 Assert.Contains("No.Such.Server", host.Errors[0]);
-                Assert.Equal("Illegal path.", host.Errors[1]);
-                Assert.Equal("Subscription already exists.", host.Errors[2]);
+                Assert.Equal(host.Errors[0], host.Errors[1]);
+                Assert.Equal("Illegal path.", host.Errors[2]);
+                Assert.Equal("Subscription already exists.", host.Errors[3]);
             }
         }
 
