@@ -27,5 +27,17 @@ namespace jalvolio.Cec.CeEditorControl
         {
             e.Handled = true;
         }
+
+        /// <summary>
+        /// Selecting a cause, by click or by the controller setting SelectedIndex, opens it for editing.
+        /// </summary>
+        private void CauseGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            AllCausesViewModel vm = this.DataContext as AllCausesViewModel;
+            if (vm != null && vm.EditCauseCommand.CanExecute(null))
+            {
+                vm.EditCauseCommand.Execute(null);
+            }
+        }
     }
 }

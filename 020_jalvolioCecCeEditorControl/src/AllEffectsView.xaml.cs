@@ -1,4 +1,5 @@
 using System.Windows.Controls;
+using jalvolio.Cec.ViewModel;
 
 namespace jalvolio.Cec.CeEditorControl
 {
@@ -10,6 +11,18 @@ namespace jalvolio.Cec.CeEditorControl
         public AllEffectsView()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Selecting an effect, by click or by the controller setting SelectedIndex, opens it for editing.
+        /// </summary>
+        private void EffectGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            AllEffectsViewModel vm = this.DataContext as AllEffectsViewModel;
+            if (vm != null && vm.EditEffectCommand.CanExecute(null))
+            {
+                vm.EditEffectCommand.Execute(null);
+            }
         }
     }
 }

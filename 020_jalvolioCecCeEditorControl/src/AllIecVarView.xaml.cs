@@ -16,5 +16,17 @@ namespace jalvolio.Cec.CeEditorControl
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// A selected variable is copied into the input row for editing.
+        /// </summary>
+        private void IecvarGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            AllIecVariablesViewModel vm = this.DataContext as AllIecVariablesViewModel;
+            if (vm != null && vm.ChangeIecVarCommand.CanExecute(null))
+            {
+                vm.ChangeIecVarCommand.Execute(null);
+            }
+        }
     }
 }

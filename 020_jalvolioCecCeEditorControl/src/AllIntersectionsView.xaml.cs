@@ -52,5 +52,17 @@ namespace jalvolio.Cec.CeEditorControl
                 source = System.Windows.Media.VisualTreeHelper.GetParent(source);
             }
         }
+
+        /// <summary>
+        /// A selected cell opens its intersection for editing; the command reads row and column from the event data.
+        /// </summary>
+        private void IntersectionGrid_SelectedCellsChanged(object sender, SelectedCellsChangedEventArgs e)
+        {
+            AllIntersectionsViewModel vm = this.intersectionGrid.DataContext as AllIntersectionsViewModel;
+            if (vm != null && vm.EditIntersectionCommand.CanExecute(e))
+            {
+                vm.EditIntersectionCommand.Execute(e);
+            }
+        }
     }
 }

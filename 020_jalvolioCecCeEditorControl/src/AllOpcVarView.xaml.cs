@@ -16,5 +16,17 @@ namespace jalvolio.Cec.CeEditorControl
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// A selected variable is copied into the input box for editing.
+        /// </summary>
+        private void OpcvarGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            AllOpcVariablesViewModel vm = this.DataContext as AllOpcVariablesViewModel;
+            if (vm != null && vm.ChangeOpcVarCommand.CanExecute(null))
+            {
+                vm.ChangeOpcVarCommand.Execute(null);
+            }
+        }
     }
 }

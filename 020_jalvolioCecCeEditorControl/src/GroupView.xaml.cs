@@ -20,5 +20,17 @@ namespace jalvolio.Cec.CeEditorControl
         {
             InitializeComponent();
         }
+
+        /// <summary>
+        /// A selected group shows its assigned causes and effects.
+        /// </summary>
+        private void GroupGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            AllGroupsViewModel vm = this.DataContext as AllGroupsViewModel;
+            if (vm != null && vm.ChangeGroupCommand.CanExecute(null))
+            {
+                vm.ChangeGroupCommand.Execute(null);
+            }
+        }
     }
 }
