@@ -136,7 +136,8 @@ namespace jalvolio.Cec.ViewModel
             }
 
             // As in the mapping view, a pending edit locks the grid and marks the chart changed.
-            if (this.CurrentOpcVar.CurrentIecVariable.OpcPathName != this.SelectedDataGridOpcVar.CurrentIecVariable.OpcPathName && !this.IsEdited)
+            // The copy shares its variable with the grid row, so the edit shows in its IsEdited flag.
+            if (this.CurrentOpcVar.IsEdited && !this.IsEdited)
             {
                 this.myMediator.NotifyColleagues(ViewModelMessages.DataChanged, null);
                 this.opcVarsDataGrid.IsEnabled = false;
