@@ -2189,7 +2189,10 @@ namespace Jalvolio.PowerMap
                             treeContextMenu.MenuItems.Remove(menuDeleteNode);
                             treeContextMenu.MenuItems.Remove(menuRenameNode);
                             treeContextMenu.MenuItems.Remove(menuPrintConfiguration);
-                            treeContextMenu.MenuItems.Remove(menuConfiguration);
+                            // Not among the items added on this click; under Mono, Remove of a non-member takes out
+                            // whatever item sits at its old index ("Add network").
+                            if (treeContextMenu.MenuItems.Contains(menuConfiguration))
+                                treeContextMenu.MenuItems.Remove(menuConfiguration);
                             treeContextMenu.MenuItems.Remove(menuLinkToResource);
 
                             treeContextMenu.MenuItems.Remove(menuProperties);

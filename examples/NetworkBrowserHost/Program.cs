@@ -1,12 +1,16 @@
 // Does the host's part for the network browser control (the IDE that hosted it is not part of
 // this repository): creates the control on a form, calls Initialize with the project folder from
 // the command line, answers its question for the active resource's fieldbus, and shows each event
-// the control raises in the status line and on standard output.
+// the control raises in the status line and on standard output. With "ide" after the folder it
+// passes true for the IDE flag and answers the control's open-dialog requests as the IDE did: from
+// the root a new network file is made and handed to NewNetwork, from a network a device file is
+// copied into its folder and handed to AddDeviceNode.
 using System;
 using System.IO;
 using System.Windows.Forms;
 
 using Jalvolio.PowerMap;
+using Jalvolio.PowerMap.FieldBusProcessor;
 
 namespace NetworkBrowserHost
 {
@@ -15,7 +19,9 @@ namespace NetworkBrowserHost
         private readonly NetworkTreeCtrl networkTree = new NetworkTreeCtrl();
         private readonly StatusBar statusLine = new StatusBar();
 
-        public HostForm(string projectDir)
+        private readonly string projectDir;
+
+        public HostForm(string projectDir, bool ide)
         {
             Text = "Network browser - " + projectDir;
             ClientSize = new System.Drawing.Size(420, 520);
@@ -29,7 +35,7 @@ namespace NetworkBrowserHost
             networkTree.NetworkVarToIEC_event += (bus, name, address, dataType, readOnly) =>
                 Show("NetworkVarToIEC", bus + " " + name + " " + address + " " + dataType + (readOnly ? " read-only" : ""));
             networkTree.LinkToActiveResource_event += (msg, link) => Show("LinkToActiveResource", msg + " " + link);
-            networkTree.OpenDialog_Event += msg => Show("OpenDialog", msg);
+            networkTree.OpenDialog_Event += msg => { Show("OpenDialog", msg); if (ide) OpenDialog(msg); };
             networkTree.SendNewMessageToFrame_event += msg => Show("Message", msg);
             networkTree.OneAndOnlyMasterChanged_Event += (dcf, net) => Show("OneAndOnlyMasterChanged", dcf + " " + net);
             networkTree.PrintDevice_Event += msg => Show("PrintDevice", msg);
@@ -42,7 +48,29 @@ namespace NetworkBrowserHost
             Controls.Add(networkTree);
             Controls.Add(statusLine);
 
-            networkTree.Initialize(projectDir, false, "");
+            this.projectDir = projectDir;
+            networkTree.Initialize(projectDir, ide, "");
+        }
+
+        /// <summary>The IDE's answer to the control's request: "" from the root, "$name$" from a network.</summary>
+        private void OpenDialog(string networkFolder)
+        {
+            FileDialog dialog = networkFolder == "" ? (FileDialog)new SaveFileDialog() : new OpenFileDialog();
+            dialog.InitialDirectory = projectDir;
+            dialog.Filter = networkFolder == "" ? "CANopen network (*.pmc)|*.pmc" : "Device files (*.eds;*.dcf)|*.eds;*.dcf";
+            if (dialog.ShowDialog(this) != DialogResult.OK)
+                return;
+            if (networkFolder == "")
+            {
+                string error = new FieldBusNetwork().NewNetwork(dialog.FileName, "CANopen");
+                Show("NewNetwork", error != "" ? error : "ID " + networkTree.NewNetwork(dialog.FileName, "CANopen"));
+            }
+            else
+            {
+                string dest = projectDir + networkFolder + "\\" + Path.GetFileName(dialog.FileName);
+                File.Copy(dialog.FileName, dest);
+                networkTree.AddDeviceNode(dest, true);
+            }
         }
 
         private void Show(string eventName, string text)
@@ -57,11 +85,11 @@ namespace NetworkBrowserHost
         {
             if (args.Length < 1 || !Directory.Exists(args[0]))
             {
-                Console.Error.WriteLine("usage: NetworkBrowserHost.exe <project folder holding *.pmc files>");
+                Console.Error.WriteLine("usage: NetworkBrowserHost.exe <project folder holding *.pmc files> [ide]");
                 Environment.Exit(1);
             }
             Application.EnableVisualStyles();
-            Application.Run(new HostForm(Path.GetFullPath(args[0])));
+            Application.Run(new HostForm(Path.GetFullPath(args[0]), args.Length > 1 && args[1] == "ide"));
         }
     }
 }

@@ -41,7 +41,14 @@ namespace Jalvolio.PowerMap.ReportPrinting
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
-            Graphics g = e.Graphics;
+            // The page is drawn onto a 96 dpi image that is then put onto the page: Mono's
+            // libgdiplus sets text in the surface's own units whatever the page unit (pixels of
+            // 1/96 inch on images, points on a printer), so text drawn straight onto a printer's
+            // page would miss its place.
+            Bitmap image = new Bitmap(Math.Max(1, e.PageBounds.Width * 96 / 100), Math.Max(1, e.PageBounds.Height * 96 / 100));
+            image.SetResolution(96f, 96f);
+            Graphics g = Graphics.FromImage(image);
+            g.Clear(Color.White);
             g.PageUnit = GraphicsUnit.Inch;
             if (Pages == null)
             {
@@ -56,6 +63,10 @@ namespace Jalvolio.PowerMap.ReportPrinting
                     item.Draw(g);
                 }
             }
+            g.Dispose();
+            e.Graphics.PageUnit = GraphicsUnit.Inch;
+            e.Graphics.DrawImage(image, new RectangleF(0f, 0f, e.PageBounds.Width / 100f, e.PageBounds.Height / 100f));
+            image.Dispose();
             pageIndex++;
             e.HasMorePages = pageIndex < Pages.Count;
         }
@@ -76,7 +87,13 @@ namespace Jalvolio.PowerMap.ReportPrinting
 
         internal override void Draw(Graphics g)
         {
-            g.DrawString(Text, Font, Brushes.Black, Bounds, Format);
+            // Drawn in device pixels: Mono's libgdiplus places and wraps text in pixels whatever
+            // the page unit, so text given in inches would land in the page's top left corner.
+            GraphicsUnit unit = g.PageUnit;
+            g.PageUnit = GraphicsUnit.Pixel;
+            g.DrawString(Text, Font, Brushes.Black, new RectangleF(Bounds.X * g.DpiX, Bounds.Y * g.DpiY,
+                         Bounds.Width * g.DpiX, Bounds.Height * g.DpiY), Format);
+            g.PageUnit = unit;
         }
     }
 
@@ -212,7 +229,7 @@ namespace Jalvolio.PowerMap.ReportPrinting
             }
             foreach (string line in text.Split('\n'))
             {
-                float height = Math.Max(font.GetHeight(g), g.MeasureString(line, font, new SizeF(width, 1000f)).Height);
+                float height = Math.Max(font.GetHeight(g), Measure(line, font, width).Height);
                 MakeRoom(height);
                 if (line.Length > 0)
                 {
@@ -251,7 +268,7 @@ namespace Jalvolio.PowerMap.ReportPrinting
                 widths[i] = sumRelative > 0f ? tableWidth * column.RelativeWidth / sumRelative : tableWidth / n;
                 if (column.FitHeader)
                 {
-                    float need = g.MeasureString(column.HeaderText, headerFonts[i]).Width + headerStyle.MarginNear + headerStyle.MarginFar;
+                    float need = Measure(column.HeaderText, headerFonts[i], 0f).Width + headerStyle.MarginNear + headerStyle.MarginFar;
                     widths[i] = Math.Max(widths[i], need);
                     fitted += widths[i];
                 }
@@ -296,7 +313,7 @@ namespace Jalvolio.PowerMap.ReportPrinting
                     if (column.WrapText)
                     {
                         float textWidth = Math.Max(0.05f, widths[i] - TextStyle.Normal.MarginNear - TextStyle.Normal.MarginFar);
-                        height = Math.Max(height, g.MeasureString(texts[i], cellFont, new SizeF(textWidth, 1000f)).Height);
+                        height = Math.Max(height, Measure(texts[i], cellFont, textWidth).Height);
                     }
                 }
                 int pagesBefore = pages.Count;
@@ -379,6 +396,18 @@ namespace Jalvolio.PowerMap.ReportPrinting
                 }
             }
             y += height;
+        }
+
+        /// <summary>Size of the text in inches, wrapped at width inches (0: one line); measured in
+        /// pixels like TextItem draws it.</summary>
+        private SizeF Measure(string text, Font font, float width)
+        {
+            GraphicsUnit unit = g.PageUnit;
+            g.PageUnit = GraphicsUnit.Pixel;
+            SizeF size = width > 0f ? g.MeasureString(text, font, new SizeF(width * g.DpiX, 1000f * g.DpiY))
+                                    : g.MeasureString(text, font);
+            g.PageUnit = unit;
+            return new SizeF(size.Width / g.DpiX, size.Height / g.DpiY);
         }
 
         private static float Sum(float[] values)

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 
 using Jalvolio.PowerMap;
@@ -142,6 +143,21 @@ namespace Jalvolio.Tests
             Assert.Contains("    +-- Valve (6)", texts);
             Assert.Contains("Gateway", texts);
             Assert.Contains(texts, t => t.StartsWith("CANopen network: \"Net1\""));
+        }
+
+        [Fact]
+        public void RootMenu_OffersAddNetworkAndImport()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            ctrl.Size = new System.Drawing.Size(300, 300);
+            ctrl.CreateControl();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            System.Drawing.Rectangle root = tree.Nodes[0].Bounds;
+
+            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, root.X + 2, root.Y + 2, 0) });
+
+            Assert.Equal(new[] { "Add network", "Import" }, tree.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
         }
 
         /// <summary>
