@@ -6,6 +6,7 @@ using System.Text;
 using System.Xml;
 using System.Xml.Linq;
 using System.Security.Cryptography;
+using jalvolio.Cec.Helper;
 
 namespace jalvolio.Cec.PostProcessorST
 {

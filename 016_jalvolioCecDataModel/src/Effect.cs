@@ -85,9 +85,7 @@ namespace jalvolio.Cec.DataModel
 
         public override object Clone()
         {
-            Effect effect = new Effect(this);
-            effect.CRC = this.CRC;
-            return effect;
+            return new Effect(this);
         }
 
         #region IDataErrorInfo Members

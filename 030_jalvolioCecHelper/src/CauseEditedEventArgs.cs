@@ -10,9 +10,6 @@ namespace jalvolio.Cec.Helper
     {
         public CauseEditedEventArgs(ICEObject cause)
         {
-            this.EditedCause = cause;
         }
-
-        public ICEObject EditedCause { get; private set; }
     }
 }

@@ -11,12 +11,9 @@ namespace jalvolio.Cec.Helper
         public CauseAddedEventArgs(ICEObject newCause, IRowIntersection newRowIntersection)
         {
             NewCause = newCause;
-            NewRowIntersection = newRowIntersection;
         }
 
         public ICEObject NewCause { get; private set; }
-
-        public IRowIntersection NewRowIntersection { get; private set; }
     }
 
     public class CauseInsertedEventArgs : EventArgs
@@ -33,10 +30,7 @@ namespace jalvolio.Cec.Helper
     {
         public CauseDeletedEventArgs(int vieworder)
         {
-            Vieworder = vieworder;
         }
-
-        public int Vieworder { get; private set; }
     }
 
     public class CauseSavedEventArgs : EventArgs

@@ -10,9 +10,6 @@ namespace jalvolio.Cec.Helper
     {
         public EffectEditedEventArgs(ICEObject effect)
         {
-            this.EditedEffect = effect;
         }
-
-        public ICEObject EditedEffect { get; private set; }
     }
 }

@@ -10,10 +10,7 @@ namespace jalvolio.Cec.Helper
     {
         public EffectAddedEventArgs(ICEObject newEffect)
         {
-            NewEffect = newEffect;
         }
-
-        public ICEObject NewEffect { get; private set; }
     }
 
     public class EffectInsertedEventArgs : EventArgs
@@ -30,10 +27,7 @@ namespace jalvolio.Cec.Helper
     {
         public EffectDeletedEventArgs(int vieworder)
         {
-            Vieworder = vieworder;
         }
-
-        public int Vieworder { get; private set; }
     }
 
     public class EffectSavedEventArgs : EventArgs

@@ -7,38 +7,14 @@ using jalvolio.Cec.DataModel;
 namespace jalvolio.Cec.Helper
 {
     /// <summary>
-    /// CRC checks of chart objects and configuration entries. A CRC is the CRC-32 (IEEE) of the
-    /// object's ToString() text (ASCII), its four bytes big-endian written as "XX-XX-XX-XX".
+    /// CRC checks of chart objects and configuration entries. A CRC is the CheckCRC32 of the
+    /// object's ToString() text (ASCII), written as "XX-XX-XX-XX".
     /// </summary>
     public static class IntegrityChecker
     {
-        private static uint[] crcTable;
-
         public static string GetCrcFromString(string text)
         {
-            if (crcTable == null)
-            {
-                uint[] table = new uint[256];
-                for (uint n = 0; n < 256; n++)
-                {
-                    uint c = n;
-                    for (int k = 0; k < 8; k++)
-                    {
-                        c = (c & 1) != 0 ? 0xEDB88320 ^ (c >> 1) : c >> 1;
-                    }
-                    table[n] = c;
-                }
-                crcTable = table;
-            }
-
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in Encoding.ASCII.GetBytes(text ?? string.Empty))
-            {
-                crc = crcTable[(crc ^ b) & 0xFF] ^ (crc >> 8);
-            }
-            crc ^= 0xFFFFFFFF;
-
-            return BitConverter.ToString(new byte[] { (byte)(crc >> 24), (byte)(crc >> 16), (byte)(crc >> 8), (byte)crc });
+            return BitConverter.ToString(new CheckCRC32().ComputeHash(Encoding.ASCII.GetBytes(text ?? string.Empty)));
         }
 
         private static bool Check(string crc, object item)
@@ -48,22 +24,22 @@ namespace jalvolio.Cec.Helper
 
         public static bool CheckCeObject(CEObject ceObject)
         {
-            return ceObject != null && Check(ceObject.CRC, ceObject);
+            return Check(ceObject?.CRC, ceObject);
         }
 
         public static bool CheckIecVariable(IecVariable iecVariable)
         {
-            return iecVariable != null && Check(iecVariable.CRC, iecVariable);
+            return Check(iecVariable?.CRC, iecVariable);
         }
 
         public static bool CheckIntersection(SingleIntersection intersection)
         {
-            return intersection != null && Check(intersection.CRC, intersection);
+            return Check(intersection?.CRC, intersection);
         }
 
         public static bool CheckCeInformation(CEInformation information)
         {
-            return information != null && Check(information.CRC, information);
+            return Check(information?.CRC, information);
         }
 
         /// <summary>

@@ -10,9 +10,6 @@ namespace jalvolio.Cec.Helper
     {
         public IntersectionEditedEventArgs(ISingleIntersection intersection)
         {
-            this.EditedIntersection = intersection;
         }
-
-        public ISingleIntersection EditedIntersection { get; private set; }
     }
 }

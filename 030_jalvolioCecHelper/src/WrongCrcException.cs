@@ -11,11 +11,8 @@ namespace jalvolio.Cec.Helper
             : base("Wrong CRC: " + objectType + " " + objectId)
         {
             ObjectType = objectType;
-            ObjectId = objectId;
         }
 
         public string ObjectType { get; private set; }
-
-        public string ObjectId { get; private set; }
     }
 }

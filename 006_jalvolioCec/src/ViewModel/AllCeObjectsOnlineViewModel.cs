@@ -53,11 +53,6 @@ namespace jalvolio.Cec.ViewModel
 
         public ICEObjectViewModel SelectedEffect { get; set; }
 
-        /// <summary>
-        /// True while online values are taken.
-        /// </summary>
-        public bool IsConnected { get; private set; }
-
         public void ClearEvents()
         {
             this.AllCauses.Clear();
@@ -66,9 +61,7 @@ namespace jalvolio.Cec.ViewModel
 
         public bool ConnectToOpc()
         {
-            this.IsConnected = this.cecRepository != null;
-            this.OnPropertyChanged("IsConnected");
-            return this.IsConnected;
+            return this.cecRepository != null;
         }
 
         /// <summary>
@@ -84,8 +77,6 @@ namespace jalvolio.Cec.ViewModel
             {
                 vm.CeValue = false;
             }
-            this.IsConnected = false;
-            this.OnPropertyChanged("IsConnected");
             return true;
         }
     }
