@@ -83,8 +83,8 @@ namespace NSZipLib
         }
 
         /// <summary>
-        /// The WPF message box stands in its own method, so DecompressFile itself compiles where
-        /// the WPF assemblies are missing (Mono) and only this path needs them.
+        /// The WPF message box stands in its own method, so DecompressFile itself is JIT-compiled
+        /// where the WPF assemblies are missing (Mono) and only this path needs them.
         /// </summary>
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         private static void ShowErrorMessage(string text, string caption)

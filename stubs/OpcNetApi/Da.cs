@@ -14,17 +14,12 @@ namespace Opc.Da
 	[Flags]
 	public enum StateMask
 	{
-		Active = 0x01,
-		UpdateRate = 0x02,
-		KeepAlive = 0x04,
-		All = 0x07
+		UpdateRate = 0x02
 	}
 
 	/// <summary>Settings of a subscription (update rate and keep-alive in ms).</summary>
 	public class SubscriptionState
 	{
-		public object ClientHandle;
-		public bool Active = true;
 		public int UpdateRate;
 		public int KeepAlive;
 
@@ -65,14 +60,11 @@ namespace Opc.Da
 		}
 	}
 
-	/// <summary>The server's answer to adding, removing or writing one item.</summary>
+	/// <summary>The server's answer to adding one item: the item with its server handle.</summary>
 	public class ItemResult : Item
 	{
-		public ResultID ResultID;
-
-		public ItemResult(ItemIdentifier item, ResultID resultID) : base(item)
+		public ItemResult(ItemIdentifier item) : base(item)
 		{
-			ResultID = resultID;
 		}
 	}
 
@@ -80,10 +72,6 @@ namespace Opc.Da
 	public class ItemValue : ItemIdentifier
 	{
 		public object Value;
-
-		public ItemValue()
-		{
-		}
 
 		public ItemValue(ItemIdentifier item) : base(item)
 		{
@@ -95,7 +83,6 @@ namespace Opc.Da
 	{
 		public Quality Quality;
 		public DateTime Timestamp;
-		public ResultID ResultID;
 
 		public ItemValueResult(ItemIdentifier item) : base(item)
 		{
@@ -105,41 +92,30 @@ namespace Opc.Da
 	/// <summary>Identifies an item property.</summary>
 	public struct PropertyID
 	{
-		public readonly string Name;
-		public readonly int Code;
+		internal readonly int Code;
 
-		public PropertyID(string name, int code)
+		internal PropertyID(int code)
 		{
-			Name = name;
 			Code = code;
-		}
-
-		public override string ToString()
-		{
-			return Name;
 		}
 	}
 
 	/// <summary>The item properties the simulated server knows.</summary>
 	public static class Property
 	{
-		public static readonly PropertyID DATATYPE = new PropertyID("DATATYPE", 1);
-		public static readonly PropertyID ACCESSRIGHTS = new PropertyID("ACCESSRIGHTS", 5);
+		public static readonly PropertyID DATATYPE = new PropertyID(1);
+		public static readonly PropertyID ACCESSRIGHTS = new PropertyID(5);
 	}
 
 	/// <summary>One property value of an item.</summary>
 	public class ItemProperty
 	{
-		public PropertyID ID;
 		public object Value;
-		public ResultID ResultID;
 	}
 
 	/// <summary>The properties of one item, in the order they were asked for.</summary>
 	public class ItemPropertyCollection : List<ItemProperty>
 	{
-		public string ItemName;
-		public ResultID ResultID;
 	}
 
 	/// <summary>A connection to a data access server.</summary>
@@ -153,7 +129,7 @@ namespace Opc.Da
 
 		public Subscription CreateSubscription(SubscriptionState state)
 		{
-			Subscription subscription = new Subscription(Connected, state);
+			Subscription subscription = new Subscription(Sim, state);
 			subscriptions.Add(subscription);
 			return subscription;
 		}
@@ -165,43 +141,24 @@ namespace Opc.Da
 		}
 
 		/// <summary>
-		/// Reads the asked properties of each item. An unknown item gives an empty collection with
-		/// E_UNKNOWN_ITEM_NAME; returnValues false leaves the values null.
+		/// Reads the asked properties of each item. An unknown item gives an empty collection;
+		/// returnValues false leaves the values null.
 		/// </summary>
 		public ItemPropertyCollection[] GetProperties(ItemIdentifier[] itemIds, PropertyID[] propertyIDs, bool returnValues)
 		{
-			OpcCom.SimulatedServer sim = Connected;
 			ItemPropertyCollection[] results = new ItemPropertyCollection[itemIds.Length];
 			for (int i = 0; i < itemIds.Length; i++)
 			{
-				ItemPropertyCollection properties = new ItemPropertyCollection();
-				properties.ItemName = itemIds[i].ItemName;
-				ItemValueResult current = sim.Read(itemIds[i]);
-				properties.ResultID = current.ResultID;
-				if (current.ResultID.Succeeded())
+				results[i] = new ItemPropertyCollection();
+				Type type = Sim.TypeOf(itemIds[i].ItemName);
+				if (type == null) continue;
+				foreach (PropertyID id in propertyIDs)
 				{
-					foreach (PropertyID id in propertyIDs)
-					{
-						ItemProperty property = new ItemProperty();
-						property.ID = id;
-						property.ResultID = ResultID.S_OK;
-						if (id.Code == Property.DATATYPE.Code)
-						{
-							if (returnValues) property.Value = current.Value.GetType();
-						}
-						else if (id.Code == Property.ACCESSRIGHTS.Code)
-						{
-							// readable | writable: every simulated item takes writes
-							if (returnValues) property.Value = 3;
-						}
-						else
-						{
-							property.ResultID = ResultID.E_INVALID_PID;
-						}
-						properties.Add(property);
-					}
+					ItemProperty property = new ItemProperty();
+					// ACCESSRIGHTS: readable | writable, as every simulated item takes writes
+					if (returnValues) property.Value = id.Code == Property.DATATYPE.Code ? type : (object)3;
+					results[i].Add(property);
 				}
-				results[i] = properties;
 			}
 			return results;
 		}
@@ -278,15 +235,13 @@ namespace Opc.Da
 		{
 			lock (sync)
 			{
-				if ((masks & (int)StateMask.Active) != 0) state.Active = newState.Active;
 				if ((masks & (int)StateMask.UpdateRate) != 0) state.UpdateRate = newState.UpdateRate;
-				if ((masks & (int)StateMask.KeepAlive) != 0) state.KeepAlive = newState.KeepAlive;
 				Schedule();
 				return state.Clone();
 			}
 		}
 
-		/// <summary>Adds the items the server knows; unknown ids get E_UNKNOWN_ITEM_NAME and no handle.</summary>
+		/// <summary>Adds the items the server knows; unknown ids get no server handle.</summary>
 		public ItemResult[] AddItems(Item[] items)
 		{
 			ItemResult[] results = new ItemResult[items.Length];
@@ -294,35 +249,27 @@ namespace Opc.Da
 			{
 				for (int i = 0; i < items.Length; i++)
 				{
-					if (!sim.Contains(items[i].ItemName))
-					{
-						results[i] = new ItemResult(items[i], ResultID.E_UNKNOWN_ITEM_NAME);
-						results[i].ServerHandle = null;
-						continue;
-					}
+					results[i] = new ItemResult(items[i]);
+					if (sim.TypeOf(items[i].ItemName) == null) continue;
 					Entry entry = new Entry();
-					entry.Item = new ItemResult(items[i], ResultID.S_OK);
+					entry.Item = results[i];
 					entry.Item.ServerHandle = nextHandle++;
 					entries.Add((int)entry.Item.ServerHandle, entry);
-					results[i] = entry.Item;
 				}
 			}
 			return results;
 		}
 
-		public ItemResult[] RemoveItems(ItemIdentifier[] items)
+		public void RemoveItems(ItemIdentifier[] items)
 		{
-			ItemResult[] results = new ItemResult[items.Length];
 			lock (sync)
 			{
-				for (int i = 0; i < items.Length; i++)
+				foreach (ItemIdentifier item in items)
 				{
-					Entry entry = Find(items[i]);
+					Entry entry = Find(item);
 					if (entry != null) entries.Remove((int)entry.Item.ServerHandle);
-					results[i] = new ItemResult(items[i], entry != null ? ResultID.S_OK : ResultID.E_INVALIDHANDLE);
 				}
 			}
-			return results;
 		}
 
 		public ItemValueResult[] Read(Item[] items)
@@ -331,32 +278,30 @@ namespace Opc.Da
 			for (int i = 0; i < items.Length; i++)
 			{
 				Entry entry;
+				long version;
 				lock (sync) entry = Find(items[i]);
 				if (entry != null)
 				{
-					results[i] = sim.Read(entry.Item);
+					results[i] = sim.Read(entry.Item, out version);
 				}
 				else
 				{
 					results[i] = new ItemValueResult(items[i]);
 					results[i].Quality = Quality.Bad;
-					results[i].ResultID = ResultID.E_INVALIDHANDLE;
 				}
 			}
 			return results;
 		}
 
-		public ItemResult[] Write(ItemValue[] items)
+		/// <summary>Writes each value to its item; a value the item's type cannot take is dropped.</summary>
+		public void Write(ItemValue[] items)
 		{
-			ItemResult[] results = new ItemResult[items.Length];
-			for (int i = 0; i < items.Length; i++)
+			foreach (ItemValue item in items)
 			{
 				Entry entry;
-				lock (sync) entry = Find(items[i]);
-				ResultID result = entry != null ? sim.Write(entry.Item.ItemName, items[i].Value) : ResultID.E_INVALIDHANDLE;
-				results[i] = new ItemResult(items[i], result);
+				lock (sync) entry = Find(item);
+				if (entry != null) sim.Write(entry.Item.ItemName, item.Value);
 			}
-			return results;
 		}
 
 		public void Dispose()
@@ -395,11 +340,9 @@ namespace Opc.Da
 			try
 			{
 				List<ItemValueResult> changed = new List<ItemValueResult>();
-				object handle;
 				lock (sync)
 				{
-					if (timer == null || !enabled || !state.Active) return;
-					handle = state.ClientHandle;
+					if (timer == null || !enabled) return;
 					foreach (Entry entry in entries.Values)
 					{
 						long version;
@@ -416,7 +359,7 @@ namespace Opc.Da
 				{
 					try
 					{
-						handler(handle, null, changed.ToArray());
+						handler(null, null, changed.ToArray());
 					}
 					catch (Exception)
 					{

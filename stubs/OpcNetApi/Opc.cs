@@ -25,36 +25,6 @@ namespace Opc
 		}
 	}
 
-	/// <summary>Outcome of one operation on one item.</summary>
-	public struct ResultID
-	{
-		public static readonly ResultID S_OK = new ResultID("S_OK", 0);
-		public static readonly ResultID E_FAIL = new ResultID("E_FAIL", unchecked((int)0x80004005));
-		public static readonly ResultID E_INVALIDHANDLE = new ResultID("E_INVALIDHANDLE", unchecked((int)0xC0040001));
-		public static readonly ResultID E_BADTYPE = new ResultID("E_BADTYPE", unchecked((int)0xC0040004));
-		public static readonly ResultID E_UNKNOWN_ITEM_NAME = new ResultID("E_UNKNOWN_ITEM_NAME", unchecked((int)0xC0040007));
-		public static readonly ResultID E_INVALID_PID = new ResultID("E_INVALID_PID", unchecked((int)0xC0040203));
-
-		public readonly string Name;
-		public readonly int Code;
-
-		public ResultID(string name, int code)
-		{
-			Name = name;
-			Code = code;
-		}
-
-		public bool Succeeded()
-		{
-			return Code >= 0;
-		}
-
-		public override string ToString()
-		{
-			return Name;
-		}
-	}
-
 	/// <summary>Names one item of a server; ServerHandle is set by the server once the item is added.</summary>
 	public class ItemIdentifier
 	{
@@ -92,9 +62,8 @@ namespace Opc
 		}
 
 		/// <summary>Connects; throws when no server is known under the url.</summary>
-		public virtual void Connect()
+		public void Connect()
 		{
-			if (Sim != null) throw new InvalidOperationException("The server is already connected.");
 			Sim = factory.Connect(url);
 		}
 
@@ -104,15 +73,6 @@ namespace Opc
 			{
 				factory.Disconnect(Sim);
 				Sim = null;
-			}
-		}
-
-		internal OpcCom.SimulatedServer Connected
-		{
-			get
-			{
-				if (Sim == null) throw new InvalidOperationException("The server is not connected.");
-				return Sim;
 			}
 		}
 	}

@@ -17,28 +17,13 @@ namespace OpcCom
 	/// <summary>Connects clients to the simulated servers of the simulation file.</summary>
 	public class Factory
 	{
-		public const string FILE_VARIABLE = "OPCSIM_FILE";
-
 		private static Dictionary<string, SimulatedServer> running = new Dictionary<string, SimulatedServer>();
-
-		public Factory()
-		{
-		}
-
-		/// <summary>The simulation file in use.</summary>
-		public static string FilePath
-		{
-			get
-			{
-				string path = Environment.GetEnvironmentVariable(FILE_VARIABLE);
-				if (String.IsNullOrEmpty(path)) path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "opcsim.txt");
-				return Path.GetFullPath(path);
-			}
-		}
 
 		internal SimulatedServer Connect(URL url)
 		{
-			string file = FilePath;
+			string file = Environment.GetEnvironmentVariable("OPCSIM_FILE");
+			if (String.IsNullOrEmpty(file)) file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "opcsim.txt");
+			file = Path.GetFullPath(file);
 			string key = file + "|" + url.ToString().ToLowerInvariant();
 			lock (running)
 			{
@@ -112,45 +97,33 @@ namespace OpcCom
 			return sim;
 		}
 
-		internal bool Contains(string itemName)
+		/// <summary>The type of the item, or null when the server has no such item.</summary>
+		internal Type TypeOf(string itemName)
 		{
-			lock (items) return itemName != null && items.ContainsKey(itemName);
-		}
-
-		internal ItemValueResult Read(ItemIdentifier id)
-		{
-			long version;
-			return Read(id, out version);
+			SimItem item;
+			lock (items) return itemName != null && items.TryGetValue(itemName, out item) ? item.Type : null;
 		}
 
 		internal ItemValueResult Read(ItemIdentifier id, out long version)
 		{
 			ItemValueResult result = new ItemValueResult(id);
-			version = -1;
 			lock (items)
 			{
-				SimItem item;
-				if (id.ItemName == null || !items.TryGetValue(id.ItemName, out item))
-				{
-					result.Quality = Quality.Bad;
-					result.ResultID = ResultID.E_UNKNOWN_ITEM_NAME;
-					return result;
-				}
+				SimItem item = items[id.ItemName];
 				result.Value = item.Value;
 				result.Quality = Quality.Good;
 				result.Timestamp = item.Timestamp;
-				result.ResultID = ResultID.S_OK;
 				version = item.Version;
 			}
 			return result;
 		}
 
-		internal ResultID Write(string itemName, object value)
+		/// <summary>Sets the item's value, converted to its type; a value that does not convert is dropped.</summary>
+		internal void Write(string itemName, object value)
 		{
 			lock (items)
 			{
-				SimItem item;
-				if (itemName == null || !items.TryGetValue(itemName, out item)) return ResultID.E_UNKNOWN_ITEM_NAME;
+				SimItem item = items[itemName];
 				object converted;
 				try
 				{
@@ -158,7 +131,7 @@ namespace OpcCom
 				}
 				catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
 				{
-					return ResultID.E_BADTYPE;
+					return;
 				}
 				item.Timestamp = DateTime.Now;
 				if (!Equals(converted, item.Value))
@@ -166,7 +139,6 @@ namespace OpcCom
 					item.Value = converted;
 					item.Version++;
 				}
-				return ResultID.S_OK;
 			}
 		}
 	}

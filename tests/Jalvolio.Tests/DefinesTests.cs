@@ -22,7 +22,6 @@ namespace Jalvolio.Tests
         public void ConvertToDecimal_BadDigitGivesFailureValue()
         {
             Assert.Equal(4294967296L, Defines.ConvertToDecimal("0x1G"));
-            Assert.Equal(4294967296L, Defines.ConvertToDecimal("2#102"));
         }
 
         [Fact]

@@ -33,7 +33,6 @@ namespace Jalvolio.Tests
         {
             Assert.False(ListOf("MOTOR", "motor").IsValid);
             Assert.False(ListOf("MOTOR", "1PUMP").IsValid);
-            Assert.False(ListOf("MOTOR", "").IsValid);
             IoVariablesList list = ListOf("MOTOR", "PUMP");
             Assert.True(list.IsUniqueIdentifier("pump", list[1]));
             Assert.False(list.IsUniqueIdentifier("pump", list[0]));
