@@ -14,7 +14,6 @@ namespace Jalvolio.PowerMap
         public new IFieldBus this[int index]
         {
             get { return (IFieldBus)base[index]; }
-            set { base[index] = value; }
         }
 
         public void SetAt(int index, IFieldBus fieldBus)

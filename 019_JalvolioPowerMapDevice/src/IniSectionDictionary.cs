@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 
 namespace Jalvolio.PowerMap.Device
@@ -33,14 +32,6 @@ namespace Jalvolio.PowerMap.Device
       public bool Contains(string key)
       {
           return (Dictionary.Contains (key));
-      }
-      protected override void OnValidate(Object key, Object value)
-      {
-          if (key.GetType() != typeof(System.String))
-              throw new ArgumentException("key must be of type String.", "key");
-          if (value.GetType() != typeof(IniFileSection))
-              throw new ArgumentException(
-                  "value must be of type IniFileSection.", "value");
       }
     }
 }

@@ -26,7 +26,6 @@ namespace Jalvolio.PowerMap.ReportPrinting
     {
         Left,
         Center,
-        Right,
     }
 
     /// <summary>
@@ -35,7 +34,6 @@ namespace Jalvolio.PowerMap.ReportPrinting
     public class ReportBuilder
     {
         private readonly ReportDocument document;
-        private Direction direction = Direction.Vertical;
 
         public ReportBuilder(ReportDocument reportDocument)
         {
@@ -78,7 +76,6 @@ namespace Jalvolio.PowerMap.ReportPrinting
 
         public void StartLinearLayout(Direction direction)
         {
-            this.direction = direction;
             document.Sections.Clear();
         }
 

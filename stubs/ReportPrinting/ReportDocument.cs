@@ -290,15 +290,17 @@ namespace Jalvolio.PowerMap.ReportPrinting
                 }
             }
 
+            string[] headerTexts = new string[n];
+            Font[] cellFonts = new Font[n];
+            for (int i = 0; i < n; i++)
+            {
+                headerTexts[i] = table.Columns[i].HeaderText;
+                cellFonts[i] = cellFont;
+            }
             bool header = !table.SuppressHeaderRow;
             if (header)
             {
-                string[] texts = new string[n];
-                for (int i = 0; i < n; i++)
-                {
-                    texts[i] = table.Columns[i].HeaderText;
-                }
-                LayoutHeaderRow(table, x0, widths, texts, headerFonts);
+                LayoutHeaderRow(table, x0, widths, headerTexts, headerFonts);
             }
             bool firstRowOfPage = !header;
             foreach (DataRowView row in table.Source)
@@ -323,21 +325,11 @@ namespace Jalvolio.PowerMap.ReportPrinting
                     firstRowOfPage = true;
                     if (header && table.RepeatHeaderRow)
                     {
-                        string[] headerTexts = new string[n];
-                        for (int i = 0; i < n; i++)
-                        {
-                            headerTexts[i] = table.Columns[i].HeaderText;
-                        }
                         LayoutHeaderRow(table, x0, widths, headerTexts, headerFonts);
                         firstRowOfPage = false;
                     }
                 }
-                Font[] fonts = new Font[n];
-                for (int i = 0; i < n; i++)
-                {
-                    fonts[i] = cellFont;
-                }
-                LayoutRow(table, x0, widths, texts, fonts, height, TextStyle.Normal, firstRowOfPage);
+                LayoutRow(table, x0, widths, texts, cellFonts, height, TextStyle.Normal, firstRowOfPage);
                 firstRowOfPage = false;
             }
         }
@@ -366,9 +358,7 @@ namespace Jalvolio.PowerMap.ReportPrinting
             {
                 ReportDataColumn column = table.Columns[i];
                 TextStyle cellStyle = style ?? column.HeaderTextStyle ?? TextStyle.Normal;
-                StringAlignment alignment = column.Alignment == HorizontalAlignment.Center ? StringAlignment.Center
-                                          : column.Alignment == HorizontalAlignment.Right ? StringAlignment.Far
-                                          : StringAlignment.Near;
+                StringAlignment alignment = column.Alignment == HorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
                 if (style == null && column.HeaderTextStyle != null)
                 {
                     alignment = column.HeaderTextStyle.StringAlignment;

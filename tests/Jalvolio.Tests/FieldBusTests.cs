@@ -164,22 +164,6 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
-        public void RenameNetwork_MovesFileAndDeviceFolder()
-        {
-            FieldBusNetwork net = NewNetworkWithTwoNodes();
-
-            net.SetNetworkName("Line2", true);
-            Assert.True(net.SaveNetwork(Defines.eSaveReason.RenameNode));
-
-            Assert.Equal(dir + "Line2.pmc", net.GetNetworkFile());
-            Assert.False(File.Exists(dir + "Net1.pmc"));
-            Assert.Equal(dir + "$Line2$\\Pump.eds", net.GetFieldBusDataInfoAt(2).GetConfigurationFile());
-            FieldBusNetwork reloaded = OpenNetwork(dir + "Line2.pmc");
-            Assert.Equal("Line2", reloaded.GetNetworkName());
-            Assert.Equal(5, reloaded.GetFieldBusDataInfoAt(2).GetDeviceNodeID());
-        }
-
-        [Fact]
         public void EplNetwork_AddNodeStoresPdoMapping()
         {
             FieldBusNetwork net = new FieldBusNetwork();

@@ -121,6 +121,7 @@ namespace Jalvolio.Tests
             Assert.False(File.Exists(Path.Combine(projectDir, "Net1.pmc")));
             Assert.True(File.Exists(Path.Combine(projectDir, "Line2.pmc")));
             Assert.True(File.Exists(Path.Combine(projectDir, "$Line2$", "Valve.dcf")));
+            Assert.Equal(projectDir + "$Line2$\\Valve.dcf", bus.GetFieldBusDataInfoAt(2).GetConfigurationFile());
 
             NetworkTreeCtrl again = Open();
             Assert.Equal("Line2 (CANopen)", NetworkRow(again).Text);

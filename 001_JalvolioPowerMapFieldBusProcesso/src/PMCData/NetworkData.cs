@@ -522,8 +522,7 @@ namespace Jalvolio.PowerMap.PMCData
 
         public int GetUserDefIndexCount(int internalID)
         {
-            XmlElement node = GetNode(internalID);
-            return node == null ? 0 : SelectElements(node, "UserDefIndex").Count;
+            return SelectElements(GetNode(internalID), "UserDefIndex").Count;
         }
 
         public string GetUserDefIndex(int count, int internalID)
@@ -552,7 +551,7 @@ namespace Jalvolio.PowerMap.PMCData
             }
             RemoveChildren(internalID, "UserDefIndex");
             foreach (string index in indices)
-                node.AppendChild(networkXmlDoc.CreateElement("UserDefIndex")).Attributes.Append(CreateAttribute("Index", index));
+                ((XmlElement)node.AppendChild(networkXmlDoc.CreateElement("UserDefIndex"))).SetAttribute("Index", index);
             isModified = true;
         }
 
@@ -858,13 +857,6 @@ namespace Jalvolio.PowerMap.PMCData
             isModified = true;
         }
 
-        private XmlAttribute CreateAttribute(string name, string value)
-        {
-            XmlAttribute attr = networkXmlDoc.CreateAttribute(name);
-            attr.Value = value;
-            return attr;
-        }
-
         private XmlElement GetRootChild(string name)
         {
             if (networkXmlDoc == null)
@@ -998,7 +990,7 @@ namespace Jalvolio.PowerMap.PMCData
         }
 
         /// <summary>
-        /// The nodes that hold a TxPDO COB-ID equal to the given one; numbers are compared by
+        /// The nodes that hold a TxPDO (18xx, 19xx) COB-ID equal to the given one; numbers are compared by
         /// value, so "0x185" equals "389".
         /// </summary>
         private ArrayList GetTxPDOCOBIdNodes(string cobId)
@@ -1010,8 +1002,8 @@ namespace Jalvolio.PowerMap.PMCData
             {
                 foreach (XmlElement cob in SelectElements(node, "COBId"))
                 {
-                    string index = cob.GetAttribute("Index");
-                    if (IsRxIndex(index) || IsMappingIndex(index) || !index.StartsWith("1"))
+                    string index = cob.GetAttribute("Index").ToUpper();
+                    if (!index.StartsWith("18") && !index.StartsWith("19"))
                         continue;
                     string other = cob.GetAttribute("CobID");
                     long otherValue = Defines.ConvertToDecimal(other);
