@@ -25,12 +25,11 @@ namespace NsSTEditor
         CheckBox useRegex;
         CheckBox inSelection;
         bool isReplaceMode;
+        bool isClosed = true;
 
         public TextBox SearchTextBox { get; private set; }
 
         public TextBox ReplaceTextBox { get; private set; }
-
-        public bool IsClosed { get; private set; }
 
         /// <summary>
         /// Shows or hides the replace row.
@@ -90,7 +89,6 @@ namespace NsSTEditor
             VerticalAlignment = VerticalAlignment.Top;
             Cursor = Cursors.Arrow;
             IsReplaceMode = false;
-            IsClosed = true;
 
             SearchTextBox.KeyDown += SearchTextBox_KeyDown;
             ReplaceTextBox.KeyDown += SearchTextBox_KeyDown;
@@ -120,9 +118,9 @@ namespace NsSTEditor
             textArea.InputBindings.Add(new KeyBinding(ApplicationCommands.Replace, Key.H, ModifierKeys.Control));
             textArea.CommandBindings.Add(new CommandBinding(SearchCommands.FindNext, (s, e) => panel.FindNext()));
             textArea.CommandBindings.Add(new CommandBinding(SearchCommands.FindPrevious, (s, e) => panel.FindPrevious()));
-            textArea.CommandBindings.Add(new CommandBinding(SearchCommands.CloseSearchPanel, (s, e) => panel.Close(), (s, e) => e.CanExecute = !panel.IsClosed));
-            textArea.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceNext, (s, e) => panel.ReplaceNext(), (s, e) => e.CanExecute = !panel.IsClosed && panel.IsReplaceMode));
-            textArea.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceAll, (s, e) => panel.ReplaceAll(), (s, e) => e.CanExecute = !panel.IsClosed && panel.IsReplaceMode));
+            textArea.CommandBindings.Add(new CommandBinding(SearchCommands.CloseSearchPanel, (s, e) => panel.Close(), (s, e) => e.CanExecute = !panel.isClosed));
+            textArea.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceNext, (s, e) => panel.ReplaceNext(), (s, e) => e.CanExecute = !panel.isClosed && panel.IsReplaceMode));
+            textArea.CommandBindings.Add(new CommandBinding(SearchCommandsEx.ReplaceAll, (s, e) => panel.ReplaceAll(), (s, e) => e.CanExecute = !panel.isClosed && panel.IsReplaceMode));
             return panel;
         }
 
@@ -137,22 +135,22 @@ namespace NsSTEditor
                 if (selected.IndexOf('\n') < 0 && selected.IndexOf('\r') < 0)
                     SearchTextBox.Text = selected;
             }
-            if (!IsClosed)
+            if (!isClosed)
                 return;
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(textArea);
             if (layer != null)
                 layer.Add(adorner);
-            IsClosed = false;
+            isClosed = false;
         }
 
         public void Close()
         {
-            if (IsClosed)
+            if (isClosed)
                 return;
             AdornerLayer layer = AdornerLayer.GetAdornerLayer(textArea);
             if (layer != null)
                 layer.Remove(adorner);
-            IsClosed = true;
+            isClosed = true;
             textArea.Focus();
         }
 
@@ -217,30 +215,28 @@ namespace NsSTEditor
         /// <summary>
         /// Selects the next match behind the selection, wrapping to the document start.
         /// </summary>
-        public bool FindNext()
+        public void FindNext()
         {
             Regex regex = CreateRegex();
             if (regex == null)
-                return false;
+                return;
             string text = textArea.Document.Text;
             int start = Math.Min(textArea.Selection.IsEmpty ? textArea.Caret.Offset : textArea.Selection.EndOffset, text.Length);
             Match m = regex.Match(text, start);
             if (!m.Success || m.Length == 0 && m.Index == start && !textArea.Selection.IsEmpty)
                 m = regex.Match(text, 0);
-            if (!m.Success)
-                return false;
-            SelectMatch(m);
-            return true;
+            if (m.Success)
+                SelectMatch(m);
         }
 
         /// <summary>
         /// Selects the last match before the selection, wrapping to the document end.
         /// </summary>
-        public bool FindPrevious()
+        public void FindPrevious()
         {
             Regex regex = CreateRegex();
             if (regex == null)
-                return false;
+                return;
             string text = textArea.Document.Text;
             int start = textArea.Selection.IsEmpty ? textArea.Caret.Offset : textArea.Selection.StartOffset;
             Match last = null;
@@ -252,10 +248,8 @@ namespace NsSTEditor
                 lastOverall = m;
             }
             Match found = last ?? lastOverall;
-            if (found == null)
-                return false;
-            SelectMatch(found);
-            return true;
+            if (found != null)
+                SelectMatch(found);
         }
 
         string Replacement(Match m)
@@ -283,11 +277,11 @@ namespace NsSTEditor
         /// <summary>
         /// Replaces every match in the document, or only in the selection when "Replace in selection" is checked.
         /// </summary>
-        public int ReplaceAll()
+        public void ReplaceAll()
         {
             Regex regex = CreateRegex();
             if (regex == null || textArea.ReadOnly)
-                return 0;
+                return;
             TextDocument document = textArea.Document;
             int start = 0;
             int end = document.TextLength;
@@ -302,7 +296,6 @@ namespace NsSTEditor
             {
                 document.Replace(matches[i].Index, matches[i].Length, Replacement(matches[i]));
             }
-            return matches.Count;
         }
     }
 }

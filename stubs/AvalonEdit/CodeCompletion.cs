@@ -8,7 +8,6 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Media;
 using ICSharpCode.AvalonEdit.Document;
 using ICSharpCode.AvalonEdit.Editing;
 
@@ -17,11 +16,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
     /// <summary>An entry of the completion list.</summary>
     public interface ICompletionData
     {
-        ImageSource Image { get; }
         string Text { get; }
-        object Content { get; }
-        object Description { get; }
-        double Priority { get; }
         void Complete(TextArea textArea, ISegment completionSegment, EventArgs insertionRequestEventArgs);
     }
 
@@ -60,7 +55,7 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
             WindowStyle = WindowStyle.None;
             SizeToContent = SizeToContent.WidthAndHeight;
             ShowActivated = false;
-            StartOffset = EndOffset = textArea.Caret.Offset;
+            StartOffset = textArea.Caret.Offset;
             CompletionList.InsertionRequested += CompletionListInsertionRequested;
             CompletionList.MouseDoubleClick += delegate { CompletionList.RequestInsertion(EventArgs.Empty); };
         }
@@ -68,8 +63,6 @@ namespace ICSharpCode.AvalonEdit.CodeCompletion
         public CompletionList CompletionList { get; private set; }
 
         public int StartOffset { get; set; }
-
-        public int EndOffset { get; set; }
 
         private void CompletionListInsertionRequested(object sender, EventArgs e)
         {

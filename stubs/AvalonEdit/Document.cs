@@ -29,16 +29,14 @@ namespace ICSharpCode.AvalonEdit.Document
     /// <summary>One line of a document; Length excludes the line break.</summary>
     public sealed class DocumentLine : ISegment
     {
-        internal DocumentLine(int lineNumber, int offset, int length, int delimiterLength)
+        internal DocumentLine(int lineNumber, int offset, int length)
         {
-            LineNumber = lineNumber; Offset = offset; Length = length; DelimiterLength = delimiterLength;
+            LineNumber = lineNumber; Offset = offset; Length = length;
         }
         public int LineNumber { get; private set; }
         public int Offset { get; private set; }
         public int Length { get; private set; }
-        public int DelimiterLength { get; private set; }
         public int EndOffset { get { return Offset + Length; } }
-        public int TotalLength { get { return Length + DelimiterLength; } }
     }
 
     /// <summary>Undo/redo of the document's changes.</summary>
@@ -194,7 +192,7 @@ namespace ICSharpCode.AvalonEdit.Document
                 if (c == '\r' || c == '\n')
                 {
                     int delimiter = (c == '\r' && i + 1 < text.Length && text[i + 1] == '\n') ? 2 : 1;
-                    lines.Add(new DocumentLine(lines.Count + 1, start, i - start, delimiter));
+                    lines.Add(new DocumentLine(lines.Count + 1, start, i - start));
                     i += delimiter;
                     start = i;
                 }
@@ -203,7 +201,7 @@ namespace ICSharpCode.AvalonEdit.Document
                     i++;
                 }
             }
-            lines.Add(new DocumentLine(lines.Count + 1, start, text.Length - start, 0));
+            lines.Add(new DocumentLine(lines.Count + 1, start, text.Length - start));
         }
     }
 }

@@ -23,16 +23,10 @@ namespace ICSharpCode.AvalonEdit.Editing
 
         internal Caret(TextArea textArea) { this.textArea = textArea; }
 
-        public event EventHandler PositionChanged;
-
         public int Offset
         {
             get { return Math.Min(offset, textArea.Document.TextLength); }
-            set
-            {
-                offset = Math.Max(0, Math.Min(value, textArea.Document.TextLength));
-                if (PositionChanged != null) PositionChanged(this, EventArgs.Empty);
-            }
+            set { offset = Math.Max(0, Math.Min(value, textArea.Document.TextLength)); }
         }
 
         /// <summary>1-based line of the caret.</summary>
@@ -44,8 +38,6 @@ namespace ICSharpCode.AvalonEdit.Editing
             get { return Offset - textArea.Document.GetLineByOffset(Offset).Offset + 1; }
             set { Offset = textArea.Document.GetOffset(Line, value); }
         }
-
-        public TextViewPosition Position { get { return new TextViewPosition(Line, Column); } }
     }
 
     /// <summary>The selected range of a text area.</summary>
@@ -69,7 +61,6 @@ namespace ICSharpCode.AvalonEdit.Editing
         public int EndOffset { get; private set; }
         public int Length { get { return EndOffset - StartOffset; } }
         public bool IsEmpty { get { return Length == 0; } }
-        public ISegment SurroundingSegment { get { return new TextSegment(StartOffset, Length); } }
 
         public string GetText()
         {

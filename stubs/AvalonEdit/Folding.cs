@@ -1,6 +1,6 @@
 // Stand-in for the AvalonEdit text editor component (ICSharpCode.AvalonEdit, not served as a
 // package): code folding. A folding strategy hands its NewFolding list to FoldingManager.UpdateFoldings,
-// which keeps the folds that stay (with their folded state), drops the others and adds the new ones.
+// which puts the valid ones in place of the folds held, keeping held folds behind a parse error.
 // Only the members NsSTEditor calls; FoldingManager holds no WPF type, so it runs under Mono.
 using System;
 using System.Collections.Generic;
@@ -11,38 +11,20 @@ using ICSharpCode.AvalonEdit.Editing;
 namespace ICSharpCode.AvalonEdit.Folding
 {
     /// <summary>A fold proposed by a folding strategy.</summary>
-    public class NewFolding : ISegment
+    public class NewFolding
     {
-        public NewFolding() { }
-
-        public NewFolding(int start, int end)
-        {
-            if (!(start <= end)) throw new ArgumentException("'start' must be less than 'end'");
-            StartOffset = start;
-            EndOffset = end;
-        }
-
         public int StartOffset { get; set; }
         public int EndOffset { get; set; }
         /// <summary>Text shown in place of the folded range.</summary>
         public string Name { get; set; }
-        public bool DefaultClosed { get; set; }
-
-        int ISegment.Offset { get { return StartOffset; } }
-        int ISegment.Length { get { return EndOffset - StartOffset; } }
-        int ISegment.EndOffset { get { return EndOffset; } }
     }
 
     /// <summary>A fold held by a FoldingManager.</summary>
-    public sealed class FoldingSection : ISegment
+    public sealed class FoldingSection
     {
         internal FoldingSection(int start, int end) { StartOffset = start; EndOffset = end; }
-        public int StartOffset { get; internal set; }
-        public int EndOffset { get; internal set; }
-        public int Length { get { return EndOffset - StartOffset; } }
-        public string Title { get; set; }
-        public bool IsFolded { get; set; }
-        int ISegment.Offset { get { return StartOffset; } }
+        public int StartOffset { get; private set; }
+        public int EndOffset { get; private set; }
     }
 
     /// <summary>Holds the folds of one document.</summary>
@@ -62,13 +44,11 @@ namespace ICSharpCode.AvalonEdit.Folding
         /// <summary>All folds, ordered by start offset.</summary>
         public IEnumerable<FoldingSection> AllFoldings { get { return foldings.ToList(); } }
 
-        /// <summary>Creates a manager for the text area's document and registers it with the text area.</summary>
+        /// <summary>Creates a manager for the text area's document.</summary>
         public static FoldingManager Install(TextArea textArea)
         {
             if (textArea == null) throw new ArgumentNullException("textArea");
-            FoldingManager manager = new FoldingManager(textArea.Document);
-            textArea.AddService(typeof(FoldingManager), manager);
-            return manager;
+            return new FoldingManager(textArea.Document);
         }
 
         /// <summary>Removes the folds of an installed manager; later updates are ignored.</summary>
@@ -76,25 +56,12 @@ namespace ICSharpCode.AvalonEdit.Folding
         {
             if (manager == null) throw new ArgumentNullException("manager");
             manager.installed = false;
-            manager.Clear();
+            manager.foldings.Clear();
         }
-
-        public FoldingSection CreateFolding(int startOffset, int endOffset)
-        {
-            if (startOffset >= endOffset) throw new ArgumentException("startOffset must be less than endOffset");
-            if (startOffset < 0 || endOffset > Document.TextLength) throw new ArgumentException("Folding must be within document boundary");
-            FoldingSection fs = new FoldingSection(startOffset, endOffset);
-            int i = foldings.FindLastIndex(f => f.StartOffset <= startOffset) + 1;
-            foldings.Insert(i, fs);
-            return fs;
-        }
-
-        public void Clear() { foldings.Clear(); }
 
         /// <summary>
-        /// Replaces the folds by <paramref name="newFoldings"/> (sorted by start offset). A fold with
-        /// the same start and end stays, keeping whether it is folded. With a parse error at
-        /// <paramref name="firstErrorOffset"/> (>= 0), folds starting after it are kept as they are.
+        /// Replaces the folds by <paramref name="newFoldings"/> (sorted by start offset). With a parse
+        /// error at <paramref name="firstErrorOffset"/> (>= 0), held folds starting after it are kept.
         /// </summary>
         public void UpdateFoldings(IEnumerable<NewFolding> newFoldings, int firstErrorOffset)
         {
@@ -112,23 +79,9 @@ namespace ICSharpCode.AvalonEdit.Folding
                 previousStart = nf.StartOffset;
                 if (nf.StartOffset >= nf.EndOffset || nf.StartOffset < 0 || nf.EndOffset > Document.TextLength)
                     continue;
-                FoldingSection kept = old.FirstOrDefault(f => f.StartOffset == nf.StartOffset && f.EndOffset == nf.EndOffset);
-                if (kept != null)
-                {
-                    old.Remove(kept);
-                }
-                else
-                {
-                    kept = new FoldingSection(nf.StartOffset, nf.EndOffset) { IsFolded = nf.DefaultClosed };
-                }
-                kept.Title = nf.Name;
-                foldings.Add(kept);
+                foldings.Add(new FoldingSection(nf.StartOffset, nf.EndOffset));
             }
-            foreach (FoldingSection f in old)
-            {
-                if (f.StartOffset > firstErrorOffset && f.EndOffset <= Document.TextLength)
-                    foldings.Add(f);
-            }
+            foldings.AddRange(old.Where(f => f.StartOffset > firstErrorOffset && f.EndOffset <= Document.TextLength));
             foldings.Sort((a, b) => a.StartOffset.CompareTo(b.StartOffset));
         }
     }

@@ -16,8 +16,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
     public class HighlightingColor
     {
         public string Name { get; set; }
-        /// <summary>Foreground as written in the definition (colour name or #code).</summary>
-        public string Foreground { get; set; }
     }
 
     /// <summary>A coloured part of a line.</summary>
@@ -31,51 +29,26 @@ namespace ICSharpCode.AvalonEdit.Highlighting
     /// <summary>The coloured sections of one line.</summary>
     public class HighlightedLine
     {
-        public HighlightedLine(DocumentLine documentLine)
-        {
-            DocumentLine = documentLine;
-            Sections = new List<HighlightedSection>();
-        }
-        public DocumentLine DocumentLine { get; private set; }
+        public HighlightedLine() { Sections = new List<HighlightedSection>(); }
         public IList<HighlightedSection> Sections { get; private set; }
     }
 
     public interface IHighlighter
     {
-        TextDocument Document { get; }
         HighlightedLine HighlightLine(int lineNumber);
     }
 
+    /// <summary>A loaded highlighting definition.</summary>
     public interface IHighlightingDefinition
     {
-        string Name { get; }
-        HighlightingColor GetNamedColor(string name);
-        IEnumerable<HighlightingColor> NamedHighlightingColors { get; }
     }
 
-    public interface IHighlightingDefinitionReferenceResolver
-    {
-        IHighlightingDefinition GetDefinition(string name);
-    }
-
-    /// <summary>Registry of loaded highlighting definitions.</summary>
-    public class HighlightingManager : IHighlightingDefinitionReferenceResolver
+    /// <summary>The manager the editors hand to the loader; no definition refers to another, so it resolves nothing.</summary>
+    public class HighlightingManager
     {
         private static readonly HighlightingManager instance = new HighlightingManager();
-        private readonly Dictionary<string, IHighlightingDefinition> definitions = new Dictionary<string, IHighlightingDefinition>(StringComparer.OrdinalIgnoreCase);
 
         public static HighlightingManager Instance { get { return instance; } }
-
-        public IHighlightingDefinition GetDefinition(string name)
-        {
-            IHighlightingDefinition d;
-            return definitions.TryGetValue(name, out d) ? d : null;
-        }
-
-        public void RegisterHighlighting(string name, string[] extensions, IHighlightingDefinition highlighting)
-        {
-            definitions[name] = highlighting;
-        }
     }
 
     /// <summary>A span (Begin ... End), keyword list or rule of a rule set.</summary>
@@ -89,7 +62,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting
 
     internal sealed class XshdDefinition : IHighlightingDefinition
     {
-        public string Name { get; set; }
         public readonly Dictionary<string, HighlightingColor> Colors = new Dictionary<string, HighlightingColor>();
         public readonly List<HighlightingRule> Rules = new List<HighlightingRule>();
 
@@ -98,22 +70,19 @@ namespace ICSharpCode.AvalonEdit.Highlighting
             HighlightingColor c;
             return Colors.TryGetValue(name, out c) ? c : null;
         }
-
-        public IEnumerable<HighlightingColor> NamedHighlightingColors { get { return Colors.Values; } }
     }
 
     /// <summary>Colours the lines of a document by a highlighting definition.</summary>
     public class DocumentHighlighter : IHighlighter
     {
+        private readonly TextDocument document;
         private readonly XshdDefinition definition;
 
         public DocumentHighlighter(TextDocument document, IHighlightingDefinition definition)
         {
-            Document = document;
+            this.document = document;
             this.definition = definition as XshdDefinition;
         }
-
-        public TextDocument Document { get; private set; }
 
         public HighlightedLine HighlightLine(int lineNumber)
         {
@@ -121,9 +90,9 @@ namespace ICSharpCode.AvalonEdit.Highlighting
             HighlightingRule openSpan = null;
             for (int n = 1; n <= lineNumber; n++)
             {
-                DocumentLine line = Document.GetLineByNumber(n);
-                HighlightedLine hl = new HighlightedLine(line);
-                openSpan = ColorLine(Document.GetText(line), line.Offset, openSpan, hl);
+                DocumentLine line = document.GetLineByNumber(n);
+                HighlightedLine hl = new HighlightedLine();
+                openSpan = ColorLine(document.GetText(line), line.Offset, openSpan, hl);
                 result = hl;
             }
             return result;
@@ -189,7 +158,7 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
     {
         private const string Ns = "http://icsharpcode.net/sharpdevelop/syntaxdefinition/2008";
 
-        public static IHighlightingDefinition Load(XmlReader reader, IHighlightingDefinitionReferenceResolver resolver)
+        public static IHighlightingDefinition Load(XmlReader reader, HighlightingManager resolver)
         {
             XmlDocument doc = new XmlDocument();
             doc.Load(reader);
@@ -199,10 +168,10 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
             if (root == null || root.NamespaceURI != Ns || root.LocalName != "SyntaxDefinition")
                 throw new XmlException("Not an xshd syntax definition");
 
-            XshdDefinition def = new XshdDefinition { Name = root.GetAttribute("name") };
+            XshdDefinition def = new XshdDefinition();
             foreach (XmlElement c in root.SelectNodes("p:Color", nsmgr))
             {
-                def.Colors[c.GetAttribute("name")] = new HighlightingColor { Name = c.GetAttribute("name"), Foreground = c.GetAttribute("foreground") };
+                def.Colors[c.GetAttribute("name")] = new HighlightingColor { Name = c.GetAttribute("name") };
             }
 
             XmlElement ruleSet = (XmlElement)root.SelectSingleNode("p:RuleSet[not(@name)]", nsmgr);
@@ -235,8 +204,6 @@ namespace ICSharpCode.AvalonEdit.Highlighting.Xshd
                         break;
                 }
             }
-            if (resolver is HighlightingManager && def.Name.Length > 0)
-                ((HighlightingManager)resolver).RegisterHighlighting(def.Name, null, def);
             return def;
         }
 

@@ -15,9 +15,7 @@ namespace ICSharpCode.AvalonEdit.Rendering
     public class VisualLineElementTextRunProperties
     {
         public Brush BackgroundBrush { get; private set; }
-        public Brush ForegroundBrush { get; private set; }
         public void SetBackgroundBrush(Brush brush) { BackgroundBrush = brush; }
-        public void SetForegroundBrush(Brush brush) { ForegroundBrush = brush; }
     }
 
     /// <summary>A part of a visual line.</summary>

@@ -35,16 +35,12 @@ namespace ICSharpCode.AvalonEdit
         protected TextEditor(TextArea textArea)
         {
             TextArea = textArea;
-            Content = textArea;
             // the decorator gives the text area an adorner layer (for the search panel)
             decorator = new System.Windows.Documents.AdornerDecorator { Child = textArea };
             AddVisualChild(decorator);
             TextArea.Document.TextChanged += DocumentTextChanged;
             Focusable = true;
         }
-
-        /// <summary>The control shown (the text area).</summary>
-        public object Content { get; private set; }
 
         protected override int VisualChildrenCount { get { return 1; } }
 
@@ -156,8 +152,6 @@ namespace ICSharpCode.AvalonEdit
             set { Select(SelectionStart, value); }
         }
 
-        public string SelectedText { get { return TextArea.Selection.GetText(); } }
-
         /// <summary>Selects a range; the caret goes to its end.</summary>
         public void Select(int start, int length)
         {
@@ -187,25 +181,6 @@ namespace ICSharpCode.AvalonEdit
         }
 
         public void Paste() { TextArea.PasteData(Clipboard.GetDataObject(), false); }
-
-        /// <summary>Deletes the selection, or the character behind the caret.</summary>
-        public void Delete()
-        {
-            if (IsReadOnly) return;
-            if (TextArea.Selection.IsEmpty)
-            {
-                if (CaretOffset < Document.TextLength)
-                {
-                    DocumentLine line = Document.GetLineByOffset(CaretOffset);
-                    int length = (CaretOffset == line.EndOffset) ? line.DelimiterLength : 1;
-                    Document.Remove(CaretOffset, length);
-                }
-            }
-            else
-            {
-                TextArea.Selection.ReplaceSelectionWithText(string.Empty);
-            }
-        }
 
         public bool Undo() { return Document.UndoStack.Undo(); }
 
