@@ -182,6 +182,23 @@ namespace ICSharpCode.AvalonEdit
 
         public void Paste() { TextArea.PasteData(Clipboard.GetDataObject(), false); }
 
+        /// <summary>Deletes the selection, or the character (or line break) behind the caret.
+        /// The IDE calls it for its Edit/Delete command.</summary>
+        public void Delete()
+        {
+            if (IsReadOnly) return;
+            if (!TextArea.Selection.IsEmpty)
+            {
+                TextArea.Selection.ReplaceSelectionWithText(string.Empty);
+            }
+            else if (CaretOffset < Document.TextLength)
+            {
+                string text = Document.Text;
+                bool crlf = text[CaretOffset] == '\r' && CaretOffset + 1 < text.Length && text[CaretOffset + 1] == '\n';
+                Document.Remove(CaretOffset, crlf ? 2 : 1);
+            }
+        }
+
         public bool Undo() { return Document.UndoStack.Undo(); }
 
         public bool Redo() { return Document.UndoStack.Redo(); }

@@ -20,12 +20,51 @@ namespace Jalvolio.Tests
             return File.ReadAllText(Path.Combine("Data", "STEditor", name));
         }
 
+        static PrototypeParser.PouContext Parse(string text, out PrototypeParser parser)
+        {
+            parser = new PrototypeParser(new CommonTokenStream(new PrototypeLexer(new AntlrInputStream(text))));
+            return parser.pou();
+        }
+
+        static string[] Decls(IEnumerable<PrototypeParser.Var_declContext> decls)
+        {
+            return decls.Select(d => d.name().GetText() + ":" + d.typedecl().GetText()).ToArray();
+        }
+
+        [Fact]
+        public void Parser_ReadsFunctionBlockPrototype()
+        {
+            PrototypeParser parser;
+            var fb = Parse(Data("TON.proto"), out parser).functionblock();
+
+            Assert.Equal(0, parser.NumberOfSyntaxErrors);
+            Assert.Equal("TON", fb.name().GetText());
+            Assert.Equal(new[] { "IN:BOOL", "PT:TIME" }, Decls(fb.var_in_section().var_decl()));
+            Assert.Equal(new[] { "Q:BOOL", "ET:TIME" }, Decls(fb.var_out_section().var_decl()));
+            var array = fb.var_in_out_section().var_decl(0).typedecl().array_def();
+            Assert.Equal("0", array.array_indices().lower_boundary().GetText());
+            Assert.Equal("9", array.array_indices().upper_boundary().GetText());
+            Assert.Equal("INT", array.typename().GetText());
+        }
+
+        [Fact]
+        public void Parser_ReadsFunctionPrototype()
+        {
+            PrototypeParser parser;
+            var fun = Parse(Data("LIMIT_INT.proto"), out parser).function();
+
+            Assert.Equal(0, parser.NumberOfSyntaxErrors);
+            Assert.Equal("LIMIT_INT", fun.name().GetText());
+            Assert.Equal("INT", fun.returntype().GetText());
+            Assert.Equal(new[] { "MN:INT", "IN:INT", "MX:INT" }, Decls(fun.var_in_section().var_decl()));
+        }
+
         [Fact]
         public void UnparsablePrototype_GivesNoCode()
         {
             const string text = "PROGRAM Main\nEND_PROGRAM";
-            PrototypeParser parser = new PrototypeParser(new CommonTokenStream(new PrototypeLexer(new AntlrInputStream(text))));
-            parser.pou();
+            PrototypeParser parser;
+            Parse(text, out parser);
 
             Assert.Equal(1, parser.NumberOfSyntaxErrors);
             Assert.Equal("", new FBCatalogCodeGenST(0).GenerateCode(text));
