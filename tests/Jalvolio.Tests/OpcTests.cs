@@ -13,6 +13,7 @@ namespace Jalvolio.Tests
     /// OPC watch control (007) in a form under Xvfb and the OPC client library (013), both against
     /// the simulated DA server of stubs/OpcNetApi loaded from Data/Opc/opcsim.txt.
     /// </summary>
+    [Collection("WinForms")]
     public class OpcTests
     {
         private const string Url = "opcda://localhost/Test.Sim.1";

@@ -17,6 +17,7 @@ namespace Jalvolio.Tests
     /// Data/PowerMap: one CANopen network "Net1" with the devices Gateway (master, two network
     /// variables) and Valve.
     /// </summary>
+    [Collection("WinForms")]
     public class PowerMapTests : IDisposable
     {
         private static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PowerMap");
