@@ -266,6 +266,7 @@ namespace jalvolio.Cec.PostProcessorST
         {
             // Collect variables names in a vector and generate the IO variables
             List<string> variableName = new List<string>();
+            List<string> localName = new List<string>();
 
             varDeklarationGlobalSTcode += "(* declaration of IO variables *)\r\n";
             varDeklarationGlobalExternalSTcode += "(* declaration of all global external variables *)\r\n";
@@ -277,10 +278,9 @@ namespace jalvolio.Cec.PostProcessorST
                 // IO variables
                 foreach(PoVariable varItem in aktualCause.Varlist)
                 {
-                    // Cause variables that are also effect outputs are declared by the effect loop
-                    // below as %Q. The check only sees the isEffectVar marks set in earlier
-                    // CreateVariables calls, because the marking happens later in this method.
-                    if (varItem.Enabled && !varItem.isEffectVar)
+                    // Cause variables that are also outputs of an enabled effect tag are declared
+                    // by the effect loop below as %Q.
+                    if (varItem.Enabled && !allEffects.Any(e => e.Varlist.Any(v => v.Enabled && v.VariableName == varItem.VariableName)))
                     {
                         string varItemName = varItem.VariableName;
                         
@@ -367,13 +367,16 @@ namespace jalvolio.Cec.PostProcessorST
                         for (int CTC = 0; CTC < aktualCause.TagCount; CTC++)
                         {
                             // A variable that appears both in a cause and as an effect output gets
-                            // a local copy. The cause reads that copy, so the effect's output
-                            // assignment later in the program does not change the cause's input
-                            // during the same scan.
+                            // one local copy, however many causes or effects share it. The cause
+                            // reads that copy, so the effect's output assignment later in the
+                            // program does not change the cause's input during the same scan.
                             if (aktualEffect.Varlist[EcTC].VariableName == aktualCause.Varlist[CTC].VariableName)
                             {
                                 //For theses variables leftside equations are necessary.
                                 aktualCause.Varlist[CTC].isEffectVar = true;
+                                if (localName.Contains(aktualCause.Varlist[CTC].VariableName))
+                                    continue;
+                                localName.Add(aktualCause.Varlist[CTC].VariableName);
                                 varDeklarationSTcode += aktualCause.Varlist[CTC].VariableName + LOCAL + " : " + aktualCause.Varlist[CTC].Datatype + ENDOFLINE;
                                 // These copy assignments are emitted before all cause logic,
                                 // because the program text begins with causeEqualeffect.
@@ -455,10 +458,11 @@ namespace jalvolio.Cec.PostProcessorST
                                 hyst = Convert.ToDouble(c.Varlist[Inner].Hysterese);
                             }
 
-                            // REAL limits are printed with one decimal and INT/DINT limits with
-                            // none, so the emitted literal fits the variable's type. For example,
-                            // 12.5 is written as 12.5 for REAL and as 13 or 12 (rounded) for INT.
-                            string datatypeDigits = (c.Varlist[Inner].Datatype == "REAL") ? "F1" : "F0";
+                            // REAL limits are printed with all their decimals (at least one) and
+                            // INT/DINT limits with none, so the emitted literal fits the variable's
+                            // type. For example, 12 is written as 12.0 and 10.25 as 10.25 for REAL,
+                            // and 12.5 as 13 or 12 (rounded) for INT.
+                            string datatypeDigits = (c.Varlist[Inner].Datatype == "REAL") ? "0.0##############" : "F0";
 
                             // Hysteresis example for High Level with limit 100 and hysteresis 5:
                             // the state turns TRUE when the value is above 100. Once TRUE, it

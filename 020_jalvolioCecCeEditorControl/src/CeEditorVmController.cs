@@ -1851,13 +1851,13 @@ namespace jalvolio.Cec.CeEditorControl
                 return; 
 
             if (this.AllCausesVm.SelectedCause != null && this.AllCausesVm.AllCauses.Count > 0 &&
-                this.AllIntersectionsVm.AllIntersections.Count > (this.AllCausesVm.SelectedCause as CauseViewModel).Vieworder)
+                this.CeRepository.GetUnfilteredIntersections().Count > (this.AllCausesVm.SelectedCause as CauseViewModel).Vieworder)
             {
                 try
                 {
                     List<IRowIntersection> temp = this.CeRepository.GetUnfilteredIntersections();
                     // The row passed to DeleteCauseCommand comes from the unfiltered intersection
-                    // list at the cause's view order. The guard above requires more intersection
+                    // list at the cause's view order. The guard above requires more unfiltered
                     // rows than that view order, so a cause at view order 3 needs at least 4 rows.
                     this.manager.Execute(new DeleteCauseCommand(this.CeRepository, this.AllCausesVm.SelectedCause as CauseViewModel, temp[(this.AllCausesVm.SelectedCause as CauseViewModel).Vieworder] as RowIntersection));
                     this.isCauseDeleteRequested = false;

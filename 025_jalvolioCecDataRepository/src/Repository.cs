@@ -1229,10 +1229,9 @@ namespace jalvolio.Cec.DataRepository
 
             this.AddNewCeObjectToIecVarList(newcause as Cause, true);
 
-            // With a filter active, the row passed in may hold only the visible cells. It is
-            // rebuilt with one empty cell per effect so the stored row matches the full,
-            // unfiltered effect list.
-            if (this.IsFilter)  // die rowintersection hat einer Liste ohne Filter zu folgen
+            // With a filter active, a row passed in that lacks cells is rebuilt with one empty
+            // cell per effect so the stored row matches the full, unfiltered effect list.
+            if (this.IsFilter && currRowIs.CurrentIntersectionList.Count < this.effects.Count)  // die rowintersection hat einer Liste ohne Filter zu folgen
             {
                 string newRowIsId = this.GetNewRowIsId();
                 currRowIs.Id = newRowIsId;

@@ -241,6 +241,40 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void PostProcessor_DeclaresSharedOutputOnceAndKeepsLimitDecimals()
+        {
+            ImportAll();
+            var repo = BuildChart(new List<string>());
+            var c1 = (Cause)repo.GetCauses()[0].Clone();
+            c1.Varlist[0].Limit = "10.25";
+            repo.SaveCause(c1);
+            // The effect output Pump_Run is also read by two causes.
+            foreach (int i in new[] { 1, 2 })
+            {
+                var c = (Cause)repo.GetCauses()[i].Clone();
+                c.Function = "OR";
+                SetVar(c.Varlist[1], "Pump_Run", "P-1", "ETT", "", "", "BOOL");
+                repo.SaveCause(c);
+            }
+            var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
+            Assert.True(pp.Initialize(new MemoryStream(Save(repo)), null, null));
+            string file = Path.Combine(Path.GetTempPath(), "cec" + Guid.NewGuid().ToString("N") + ".st");
+            string error = string.Empty;
+            Assert.True(pp.ExecutePostProcessorST(new FileStream(file, FileMode.Create), null, ref error), error);
+            string[] st = File.ReadAllLines(file);
+            File.Delete(file);
+
+            string io = pp.GetVariableIODefinition();
+            Assert.Contains("Pump_Run AT %QP-1 : BOOL;", io);
+            Assert.DoesNotContain("%IP-1", io);
+            Assert.Single(st, "Pump_Run_local : BOOL;");
+            Assert.Single(st, "Pump_Run_local := Pump_Run;");
+            Assert.Contains("Manual_Stop := NOT Pump_Stop OR Pump_Run_local;", st);
+            Assert.Contains("IF Pressure01>10.25 THEN ", st);
+            Assert.Contains("   IF Pressure01>9.75 THEN ", st);
+        }
+
+        [Fact]
         public void PostProcessor_RefusesStoreWithoutReset()
         {
             ImportAll();

@@ -140,6 +140,39 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void DeleteCauseUnderFilterUndoKeepsItsCells()
+        {
+            for (int i = 0; i < 6; i++)
+                repo.AddNewCause();
+            repo.AddNewEffect();
+            var si = (SingleIntersection)((SingleIntersection)repo.GetIntersections()[5].CurrentIntersectionList[0]).Clone();
+            si.IntersectionValue = "N";
+            repo.SaveIntersection(si);
+            var rowId = repo.GetIntersections()[5].Id;
+            // A shown group of causes 0, 2 and 5 and the effect; Filter On (CeEditorVmController.SetFilterOn).
+            var group = new Group { Id = "g001", Name = "Group_1", Show = true };
+            repo.SaveGroups(new List<IGroup> { group });
+            foreach (int i in new[] { 0, 2, 5 })
+                repo.AddCeObjectToGroup(group, repo.GetCauses()[i], true);
+            repo.AddCeObjectToGroup(group, repo.GetEffects()[0], false);
+            repo.IsFilter = true;
+            var all = new AllCausesViewModel(repo, mediator);
+            Assert.Equal(3, repo.GetIntersections().Count);
+
+            // CeEditorVmController.DeleteCause on the third shown cause (view order 5).
+            var selected = (CauseViewModel)all.AllCauses[2];
+            manager.Execute(new DeleteCauseCommand(repo, selected, repo.GetUnfilteredIntersections()[selected.Vieworder] as RowIntersection));
+            Assert.Equal(5, repo.GetUnfilteredIntersections().Count);
+
+            manager.Undo();
+            var restored = repo.GetUnfilteredIntersections()[5];
+            Assert.Equal(rowId, restored.Id);
+            Assert.Equal(selected.Id, restored.IdCause);
+            Assert.Equal("N", restored.CurrentIntersectionList.Single().IntersectionValue);
+            Assert.Equal(3, repo.GetIntersections().Count);
+        }
+
+        [Fact]
         public void PastedCopyOfEffectIsNewAndUndoRemovesIt()
         {
             repo.AddNewCause();
