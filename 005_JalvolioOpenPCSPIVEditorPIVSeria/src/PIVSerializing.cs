@@ -908,17 +908,11 @@ namespace Jalvolio.OpenPCS.PIVEditor.PIVSerializing
 			
 			XmlNodeList currNodeList = pivXmlDoc.SelectNodes(strXPathQuery1, nsManager);
 		
-			// Loops once per Variable element but indexes the list of NewTool elements, so the
-			// walk assumes exactly one NewTool per Variable. With more NewTool than Variable
-			// elements the extra names are never checked. With fewer, currNodeList[var] is null, a
-			// NullReferenceException escapes, and Save's catch swallows it while GetMessageCount
-			// passes it on to its caller.
-			for (int var=0; var<this.GetVariablesCount(); var++)
+			for (int var=0; var<currNodeList.Count; var++)
 			{
 				// Each name is compared case-insensitively against every NewTool, including
 				// itself, so a count of 1 means unique. The work grows with the square of the
-				// count: 500 tools make 250,000 comparisons, and GetVariablesCount runs its XPath
-				// again on every pass of the loop.
+				// count: 500 tools make 250,000 comparisons.
 				string elementName = currNodeList[var].Attributes[this.XML_TOOL_NAME].Value;
 
 				string strXPathQuery2	= "//piv:" + XML_NEW_TOOL;

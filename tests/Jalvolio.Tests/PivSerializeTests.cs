@@ -52,6 +52,7 @@ namespace Jalvolio.Tests
 
             reloaded.AddVariable("Plant.Valve.Close|VT_BOOL|RW|valve", "4");
             reloaded.AddToolVariable("OpenPCS", "PumpRun|BOOL", "4");
+            reloaded.AddVariable("Plant.Valve.Spare|VT_BOOL|RW|no tool", "5");
             reloaded.Save(file);
             Assert.Equal(1, reloaded.GetMessageCount());
             Assert.Equal("Variable 'PumpRun' is multiple defined.\n", reloaded.GetErrorMessage(0));
