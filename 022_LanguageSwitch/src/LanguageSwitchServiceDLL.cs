@@ -24,14 +24,7 @@ namespace LanguageSwitch
         public void SetLogFilePath()
         {
             string sLogfilePath = GetLogFilePath("OpenPCS");
-            string sTimeString = DateTime.Now.ToShortDateString()+"_"+DateTime.Now.ToShortTimeString();
-            sTimeString = sTimeString.Replace(".", "");
-            sTimeString = sTimeString.Replace("/", "");
-            sTimeString = sTimeString.Replace(":", "");
-            sTimeString = sTimeString.Replace(" ", "");
-            // Fields are not zero-padded. For example, month 3, day 5, 9:07:04 gives "35_974", so
-            // names from different times can coincide.
-            sTimeString = "DLLlog_" + DateTime.Today.Year.ToString() + DateTime.Today.Month.ToString() + DateTime.Today.Day.ToString() + "_" + DateTime.Now.Hour.ToString() + DateTime.Now.Minute.ToString() + DateTime.Now.Second.ToString()+ ".txt";
+            string sTimeString = "DLLlog_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
             // The registry "logfile" value is joined directly to the file name, so it must end
             // with a path separator.
             sLogfilePath = sLogfilePath + sTimeString;

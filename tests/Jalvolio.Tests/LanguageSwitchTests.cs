@@ -71,6 +71,8 @@ namespace Jalvolio.Tests
             Assert.Equal("5.2", CurrentValue("DefaultVersion"));
             Assert.True(File.Exists(installDir + "registered.txt"));
             Assert.Contains("Successfully changed language.", LastLog());
+            // one zero-padded name per second: yyyyMMdd_HHmmss
+            Assert.Matches(@"DLLlog_\d{8}_\d{6}\.txt$", Directory.GetFiles(logDir).Single());
         }
 
         [Fact]
