@@ -235,21 +235,21 @@ namespace WpfPlotter
 
                     case "LeftPunkt":
                         dt = dt.Subtract(new TimeSpan(0, 0, 0, 0, TimeSpanForEachSection * 3));
-                        s = dt.ToString("hh:mm:ss.ff");
+                        s = dt.ToString("HH:mm:ss.ff");
                         break;
                     case "LeftMidPunkt":
                         dt = dt.Subtract(new TimeSpan(0, 0, 0, 0, TimeSpanForEachSection * 2));
-                        s = dt.ToString("hh:mm:ss.ff");
+                        s = dt.ToString("HH:mm:ss.ff");
                         break;
 
                     case "RightMidPunkt":
                         dt = dt.Subtract(new TimeSpan(0, 0, 0, 0, TimeSpanForEachSection));
-                        s = dt.ToString("hh:mm:ss.ff");
+                        s = dt.ToString("HH:mm:ss.ff");
 
                         break;
 
                     case "RightPunkt":
-                        s = dt.ToString("hh:mm:ss.ff");
+                        s = dt.ToString("HH:mm:ss.ff");
 
                         break;
                     default:

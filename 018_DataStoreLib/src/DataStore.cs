@@ -175,9 +175,7 @@ namespace DataStoreLib
                         // Add Timestamp
                         if (variable.Values != null && variable.Values.Count > i)
                         {
-                            // "hh" is the 12-hour clock without AM/PM, so 13:05 and 01:05 print
-                            // the same.
-                            builder.Append(variable.Values[i].TimeStamp.ToString("hh:mm:ss.ffffff"));
+                            builder.Append(variable.Values[i].TimeStamp.ToString("HH:mm:ss.ffffff"));
                             builder.Append(';');
                             builder.Append(variable.Values[i].Value.ToString());
                             // Every pair ends with a separator, so each data line ends with a
