@@ -114,8 +114,8 @@ namespace WpfPlotter
             {
                 ScalePolyline.Height = (sender as Canvas).ActualHeight - 4;
 
-                // Splits the usable height into quarters: +Max at one quarter, 0 at the middle and
-                // -Max at three quarters. For a height of 204, r = 50, so the tops are 36, 86 and
+                // Splits the usable height into quarters: +Max/2 at one quarter, 0 at the middle and
+                // -Max/2 at three quarters. For a height of 204, r = 50, so the tops are 36, 86 and
                 // 136, and 14 pulls each label up to centre it on its tick.
                 double r = (ScaleCanvas.ActualHeight - 4) / 4;
 
