@@ -164,9 +164,7 @@ namespace jalvolio.Opc.OpcWatch
 		{
 			value_ = e.NewValue.ToString();
 			quality = e.Quality.ToString();
-			// Milliseconds are not zero padded. For 14:03:07 and 45 ms this gives "14:03:07.45" in
-			// a culture using that time format.
-			timeStamp = e.Timestamp.ToLongTimeString() + "." + e.Timestamp.Millisecond;
+			timeStamp = e.Timestamp.ToLongTimeString() + "." + e.Timestamp.Millisecond.ToString("000");
 			datatype = e.Datatype.ToString();
 		}
 
