@@ -12,15 +12,14 @@ namespace jalvolio.Lanmerex.OpcClient
 	/// A wrapper providing some high-level operations on a OPC&nbsp;DA 
 	/// (Data-Access) object.
 	/// </summary>
-	/// <remarks>Watchdog (in ms): 10000; rate for subscription (in ms): 200.</remarks>
+	/// <remarks>Watchdog (in ms): 10000; rate for subscription (in ms): OpcConfiguration.SubsriptionUpdateRate.</remarks>
 	public class OpcServerWrapper : IDisposable
 	{
 		#region Constants
 		/// <summary>
-		/// Keep-alive for the subscription in ms; the update rate is also in ms.
+		/// Keep-alive for the subscription in ms.
 		/// </summary>
 		private const int WATCHDOGRATE = 10000;
-		private const int SUBSCRIPTIONDEFAULTUPDATERATE = 200;
 		#endregion
 
 		#region Variables
@@ -92,7 +91,7 @@ namespace jalvolio.Lanmerex.OpcClient
 				// create subscription
 				SubscriptionState state = new SubscriptionState();
 				state.KeepAlive = WATCHDOGRATE;
-				state.UpdateRate = SUBSCRIPTIONDEFAULTUPDATERATE;
+				state.UpdateRate = OpcConfiguration.SubsriptionUpdateRate;
 				subscription = (Subscription)server.CreateSubscription(state);
 				subscription.DataChanged += HandleDataChanged;
 			}

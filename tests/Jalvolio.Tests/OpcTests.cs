@@ -16,7 +16,7 @@ namespace Jalvolio.Tests
     public class OpcTests
     {
         private const string Url = "opcda://localhost/Test.Sim.1";
-        private const int ColPath = 1, ColValue = 2, ColDatatype = 3, ColQuality = 4;
+        private const int ColPath = 1, ColValue = 2, ColDatatype = 3, ColQuality = 4, ColTimestamp = 5;
 
         public OpcTests()
         {
@@ -41,8 +41,12 @@ namespace Jalvolio.Tests
                 other.Connect();
                 try
                 {
-                    other.Subscribe("Plant.Pump.Speed").Value = 1500;
+                    Client.OpcVariable speed = other.Subscribe("Plant.Pump.Speed");
+                    while (DateTime.Now.Millisecond >= 50) Thread.Sleep(1);
+                    speed.Value = 1500;
                     host.WaitFor(() => row.SubItems[ColValue].Text == "1500");
+                    // written in the first 100 ms of a second: the milliseconds show as .0NN
+                    Assert.Matches(@"\.0\d\d$", row.SubItems[ColTimestamp].Text);
                 }
                 finally
                 {
@@ -177,10 +181,12 @@ namespace Jalvolio.Tests
         [Fact]
         public void OpcClient_SubscribeReadWriteRoundTrip()
         {
+            Client.OpcConfiguration.SubsriptionUpdateRate = 100;
             Client.OpcServerWrapper server = new Client.OpcServerWrapper(Url);
             server.Connect();
             try
             {
+                Assert.Equal(100, server.GetUpdateRate());
                 List<Client.DataChangedEventArgs> changes = new List<Client.DataChangedEventArgs>();
                 AutoResetEvent changed = new AutoResetEvent(false);
                 server.DataChanged += (s, e) => { lock (changes) changes.Add(e); changed.Set(); };
@@ -213,6 +219,7 @@ namespace Jalvolio.Tests
             finally
             {
                 server.Disconnect();
+                Client.OpcConfiguration.SubsriptionUpdateRate = 200;
             }
         }
 
