@@ -86,13 +86,14 @@ namespace NsSTEditor
                 return;
             }
 
-            declCode = varName + " : " + dataType;
+            declCode = varName;
 
             if (0 < address.Length)
             {
                 // OPC Location, fb address or vdd/sdd-address
-                declCode += " at %" + address;
+                declCode += " AT %" + address;
             }
+            declCode += " : " + dataType;
 
             if (0 < initVal.Length)
             {

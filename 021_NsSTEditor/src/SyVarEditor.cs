@@ -585,10 +585,10 @@ namespace NsSTEditor
                 {
                     // "Kopiermethode" gewählt, da ansonsten Element nicht indent sondern Elementvorhergehende Tabs gelöscht werden
                     string curLineText
-                         = prevLineText.Substring(0, prevLineText.IndexOf(prevLineTextTrimmed)) + "\t";
+                         = prevLineText.Substring(0, prevLineText.IndexOf(prevLineTextTrimmed)) + "\t" + this.Document.GetText(actualLine.Offset, actualLine.Length).Trim('\t', ' ');
 
-                    // The whole current line is replaced, so any text already on it after Return
-                    // is overwritten by the indentation.
+                    // The whole current line is replaced by the indentation followed by its own
+                    // text, as the ST editor does.
                     this.TextArea.Document.Replace(actualLine.Offset, actualLine.Length, curLineText);
                 }
             }

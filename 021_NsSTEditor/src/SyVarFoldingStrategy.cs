@@ -52,7 +52,7 @@ namespace NsSTEditor
                             | allTypeOfLines.StartsWith("VAR_EXTERNAL")
                             | allTypeOfLines.StartsWith("VAR_INPUT")
                             | allTypeOfLines.StartsWith("VAR_OUTPUT")
-                            | allTypeOfLines.StartsWith("VAR_INOUT")
+                            | allTypeOfLines.StartsWith("VAR_IN_OUT")
                             | allTypeOfLines.StartsWith("VAR RETAIN")
                             | allTypeOfLines.StartsWith("VAR CONSTANT")
                             | allTypeOfLines.StartsWith("VAR OPC")

@@ -145,9 +145,9 @@ namespace Jalvolio.Tests
         [Fact]
         public void SyVarFolding_FoldsVarSections()
         {
-            string text = "VAR_GLOBAL\n  Motor1 : BOOL; (* on *)\n  Speed : INT;\nEND_VAR\nVAR\n  x : INT;\nEND_VAR";
+            string text = "VAR_GLOBAL\n  Motor1 : BOOL; (* on *)\n  Speed : INT;\nEND_VAR\nVAR\n  x : INT;\nEND_VAR\nVAR_IN_OUT\n  buf : INT;\nEND_VAR";
 
-            Assert.Equal(new[] { new[] { 0, text.IndexOf("END_VAR") + 7 }, new[] { text.IndexOf("\nVAR\n") + 1, text.Length } },
+            Assert.Equal(new[] { new[] { 0, text.IndexOf("END_VAR") + 7 }, Span(text, "VAR\n  x", "x : INT;\nEND_VAR"), Span(text, "VAR_IN_OUT", "buf : INT;\nEND_VAR") },
                 Folds(new SyVarFoldingStrategy(), text));
         }
     }
