@@ -397,6 +397,8 @@ namespace NsPIVEditor
 
         private void ButtonFeedbackOK_Click(object sender, RoutedEventArgs e)
         {
+            // The OK button sits in a DockPanel inside its feedback border.
+            ((UIElement)((FrameworkElement)((FrameworkElement)sender).Parent).Parent).Visibility = Visibility.Collapsed;
         }
 
         // Using a DependencyProperty as the backing store for ListOfIoVariables.  This enables animation, styling, binding, etc...
@@ -786,6 +788,7 @@ namespace NsPIVEditor
                 SetModified();
             }
 
+            this.timer3.Tag = e.Row.Item;
             this.timer3.Start();
         }
 
@@ -933,6 +936,12 @@ namespace NsPIVEditor
         private void Timer3_Tick(object sender, EventArgs e)
         {
             timer3.Stop();
+            // The edit is committed to the variable by now; show the feedback for its name.
+            IoVariable variable = (IoVariable)timer3.Tag;
+            if (!IoVariablesList.IsValidIECIdentifier(variable.Name))
+                feedback_invalidIdentifier.Visibility = Visibility.Visible;
+            else if (!ListOfIoVariables.IsUniqueIdentifier(variable.Name, variable))
+                feedback_ambiguousIdentifier.Visibility = Visibility.Visible;
         }
 
         /// <summary>
