@@ -16,6 +16,11 @@ namespace PivDump
                 Console.WriteLine("PivDump.exe <file.piv>");
                 return 1;
             }
+            if (!System.IO.File.Exists(args[0]))
+            {
+                Console.Error.WriteLine("PivDump: file not found: " + args[0]);
+                return 1;
+            }
             IPIVSerialize piv = new PIVSerialize();
             piv.LoadFile(args[0]);
             Console.WriteLine("network type: " + piv.GetNetworkTypeValue());
