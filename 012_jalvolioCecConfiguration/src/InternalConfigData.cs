@@ -72,8 +72,8 @@ namespace jalvolio.Cec.Configuration
     <valentry id='va0003' targetid='causeTimingTxt' canempty='true' regex='(T|t)#[0-9]{0,8}\s*(ms|s|m)' messageid='tbxval00001' description='Validate Timing' crc='60-89-F4-EA' />
     <valentry id='va0004' targetid='causeNameTxt' canempty='false' regex='[A-Za-z][0-9A-Za-z_]{5,60}' messageid='tbxval00004' description='Validate CEName' crc='CB-73-F7-08' />
     <valentry id='va0005' targetid='causeDescriptionTxt' canempty='true' regex='\w+[\w\s._&lt;&gt;:-]*' messageid='tbxval00005' description='Validate Description' crc='51-37-DA-4B' />
-    <valentry id='va0006' targetid='effectNameTxt' canempty='false' regex='[A-Za-z][0-9A-Za-z_]{5,60}' messageid='tbxval00004' description='Validate CEName' crc='1B-1B-65-85' />
-    <valentry id='va0007' targetid='effectTimingTxt' canempty='true' regex='(T|t)#[0-9]{0,8}\s*(ms|s|m)' messageid='tbxval00001' description='Validate Timing' crc='0C-16-C8-23' />
+    <valentry id='va0006' targetid='effectNameTxt' canempty='false' regex='[A-Za-z][0-9A-Za-z_]{5,60}' messageid='tbxval00004' description='Validate CEName' crc='5B-4A-88-58' />
+    <valentry id='va0007' targetid='effectTimingTxt' canempty='true' regex='(T|t)#[0-9]{0,8}\s*(ms|s|m)' messageid='tbxval00001' description='Validate Timing' crc='1B-1B-65-85' />
     <valentry id='va0008' targetid='effectDescriptionTxt' canempty='true' regex='\w+[\w\s._&lt;&gt;:-]*' messageid='tbxval00005' description='Validate Description' crc='49-E4-87-8A' />
     <valentry id='va0009' targetid='effectXoomTxt' canempty='false' regex='[0-9]{1,3}' messageid='tbxval00001' description='Validate Xoom' crc='C7-3D-73-02' />
     <valentry id='va0010' targetid='txtProjectName' canempty='false' regex='\w+[\w\s-_]{5,}' messageid='tbxval00004' description='Validate Projectname' crc='D9-71-EC-EC' />

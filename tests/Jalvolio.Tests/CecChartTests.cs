@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Text;
 using System.Xml.Linq;
 using jalvolio.Cec.CeContracts;
@@ -131,9 +132,22 @@ namespace Jalvolio.Tests
             Assert.True(ConfigImporter.InitConfiguration(null, out message), message);
             Assert.Equal(12, ConfigImporter.ConfigDataTypes.Count);
             Assert.True(ConfigImporter.ConfigFunctions.All(f => IntegrityChecker.GetCrcFromString(f.ToString()) == f.CRC));
-            // Of the built-in validation entries only va0006 and va0007 carry a CRC of another text.
-            var wrong = ConfigImporter.ValidationEntries.Where(v => IntegrityChecker.GetCrcFromString(v.ToString()) != v.CRC);
-            Assert.Equal(new[] { "va0006", "va0007" }, wrong.Select(v => v.ValidationId));
+            // The editor's start check passes on the built-in data as shipped and fails once one
+            // entry of it is altered (va0006's target id in the text GetData returns, restored after).
+            VerifyCRC.Verify();
+            string shipped = string.Intern(new StreamReader(InternalConfigData.GetData()).ReadToEnd());
+            int at = shipped.IndexOf("effectNameTxt");
+            var pin = GCHandle.Alloc(shipped, GCHandleType.Pinned);
+            try
+            {
+                Marshal.WriteInt16(pin.AddrOfPinnedObject(), 2 * at, 'E');
+                Assert.Throws<WrongCrcException>(() => VerifyCRC.Verify());
+            }
+            finally
+            {
+                Marshal.WriteInt16(pin.AddrOfPinnedObject(), 2 * at, 'e');
+                pin.Free();
+            }
         }
 
         [Fact]
