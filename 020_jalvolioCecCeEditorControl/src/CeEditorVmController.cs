@@ -191,6 +191,7 @@ namespace jalvolio.Cec.CeEditorControl
             }
 
 			(this.CeRepository as DataRepository.Repository).MessageToController -= OnMessageFromRepository;
+            (this.CeRepository as DataRepository.Repository).GuiViewOptionsSaved -= this.OnGuiViewOptionsSaved;
             this.CeRepository = null;
             this.myCeReader = null;
             this.myCeWriter = null;
@@ -314,6 +315,11 @@ namespace jalvolio.Cec.CeEditorControl
                 UpdateGroups();
             }
 
+            // The options view is bound to a new view model, and the chart's options are applied
+            // to the grids.
+            this.UpdateOptions();
+            this.OnGuiViewOptionsSaved(this, new GuiViewOptionsSavedEventArgs(this.CeRepository.GetGuiViewOptions()));
+
             // reset variable
             this.oldCauseViewOrder = 0;
             this.oldEffectViewOrder = 0;
@@ -337,6 +343,13 @@ namespace jalvolio.Cec.CeEditorControl
             // InitializeController always leaves the chart editable, including when it is called
             // from SetEditMode to leave online mode.
             this.CeChartState = CEChartState.ST_EDIT_MODE;
+        }
+
+        private void UpdateOptions()
+        {
+            GuiViewOptionsViewModel cloneGuiVm = new GuiViewOptionsViewModel(this.CeRepository, myMediator);
+            cloneGuiVm.OptionChanged += this.cloneGuiVm_OptionChanged;
+            this.optionsView.DataContext = cloneGuiVm;
         }
 
         private void UpdateGroups()
@@ -376,6 +389,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <param name="groupview"></param>
         /// <param name="mapview"></param>
         /// <param name="opcvarview"></param>
+        /// <param name="optionview"></param>
         public CeEditorVmController(
             string opcMainPath,
             List<TabItem> tabitems,
@@ -388,7 +402,8 @@ namespace jalvolio.Cec.CeEditorControl
             AllIntersectionsView allisview,
             GroupView groupview,
             AllIecVarView mapview,
-            AllOpcVarView opcvarview)
+            AllOpcVarView opcvarview,
+            OptionView optionview)
         {
             // The views are handed in by the hosting control. View models are created only later,
             // in InitializeController, which NewCEC and OpenCEC call.
@@ -403,6 +418,7 @@ namespace jalvolio.Cec.CeEditorControl
 
 
 			(this.CeRepository as DataRepository.Repository).MessageToController += OnMessageFromRepository;
+            (this.CeRepository as DataRepository.Repository).GuiViewOptionsSaved += this.OnGuiViewOptionsSaved;
 
 
             this.myCeReader = new CeXmlReader();
@@ -419,6 +435,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupView = groupview;
             this.mappingView = mapview;
             this.opcvarView = opcvarview;
+            this.optionsView = optionview;
             this.infoView = infoview;
             this.causeView = causeview;
             this.allCausesView = allcausesview;
@@ -437,6 +454,17 @@ namespace jalvolio.Cec.CeEditorControl
                 CeVMCommandExecuted(this, e);
             }
 		}
+
+        /// <summary>
+        /// Saved options are handed on to the control, which shows or hides the P&amp;ID columns.
+        /// </summary>
+        private void OnGuiViewOptionsSaved(object sender, GuiViewOptionsSavedEventArgs e)
+        {
+            if (GuiViewChangedExecuted != null)
+            {
+                GuiViewChangedExecuted(this, e);
+            }
+        }
 
         #region functional mathods
 
@@ -576,6 +604,12 @@ namespace jalvolio.Cec.CeEditorControl
             // changes are really saved, 
             myMediator.Register(ViewModelMessages.OpcVarSaved, (s) => this.OnOpcVarSaved());
 
+
+            //////////////////////////
+            // GuiViewOptions
+            ///////////////////////////
+            myMediator.Register(ViewModelMessages.GuiViewOptionsSaved, (s) => this.OnGuiViewOptionsChanged());
+            myMediator.Register(ViewModelMessages.GuiViewOptionsCanceled, (s) => this.OnGuiViewOptionsChanged());
 
             //////////////////////////
             //Data changed (By group, option, is, varname)
@@ -1597,6 +1631,17 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupView.grNameTxt.SelectAll();
         }
         #endregion Grouping
+
+        #region GuiViewOptions
+        /// <summary>
+        /// Options saved or canceled: the grids are enabled and the options view reloaded.
+        /// </summary>
+        private void OnGuiViewOptionsChanged()
+        {
+            this.EnableGrids();
+            this.UpdateOptions();
+        }
+        #endregion GuiViewOptions
 
         #region OpcVar
 
@@ -2776,6 +2821,8 @@ namespace jalvolio.Cec.CeEditorControl
             this.opcvarView.DataContext = null;
             this.AllOpcVarVm.IsReadOnlyMode = isreadonly;
             this.opcvarView.DataContext=this.AllOpcVarVm;
+
+            (this.optionsView.DataContext as GuiViewOptionsViewModel).IsReadOnlyMode = isreadonly;
 
             // The flag is pushed down to every cause, effect, variable and intersection view
             // model, so all editable fields follow the mode.

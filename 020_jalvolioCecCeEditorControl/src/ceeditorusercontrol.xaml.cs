@@ -186,9 +186,9 @@ namespace jalvolio.Cec.CeEditorControl
                 List<TabItem> tabItemList = new List<TabItem>();
                 // This tab list is passed as a whole to the controller, so its order is part of
                 // the contract with CeEditorVmController.
-                tabItemList.AddRange(new TabItem[] { this.causeTab, this.infoTab, this.effectTab, this.intersectionTab, this.groupTab, this.mappingTab, this.opcvarTab });
+                tabItemList.AddRange(new TabItem[] { this.causeTab, this.infoTab, this.effectTab, this.intersectionTab, this.groupTab, this.mappingTab, this.opcvarTab, this.optionTab });
                 
-                this.vmcontroller = new CeEditorVmController(opcMainPath, tabItemList, this.infoView, this.causeView, this.causesView, this.effectView, this.effectsView, this.intersectionView, this.allIsView, this.groupView, this.mappingView, this.opcvarView);
+                this.vmcontroller = new CeEditorVmController(opcMainPath, tabItemList, this.infoView, this.causeView, this.causesView, this.effectView, this.effectsView, this.intersectionView, this.allIsView, this.groupView, this.mappingView, this.opcvarView, this.optionView);
             }
             catch (Exception e)
             {
@@ -2438,6 +2438,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupTab.Visibility = Visibility.Collapsed;
             this.mappingTab.Visibility = Visibility.Collapsed;
             this.opcvarTab.Visibility = Visibility.Collapsed;
+            this.optionTab.Visibility = Visibility.Collapsed;
             double tabHeight = this.causeTab.Height;
             this.causeTab.Height = 0;
             this.infoTab.Height = 0;
@@ -2446,6 +2447,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupTab.Height = 0;
             this.mappingTab.Height = 0;
             this.opcvarTab.Height = 0;
+            this.optionTab.Height = 0;
 
             // dialog for printing
             PrintDialog pd = new PrintDialog();
@@ -2474,6 +2476,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupTab.Visibility = Visibility.Visible;
             this.mappingTab.Visibility = Visibility.Visible;
             this.opcvarTab.Visibility = Visibility.Visible;
+            this.optionTab.Visibility = Visibility.Visible;
             this.causeTab.Height = tabHeight;
             this.infoTab.Height = tabHeight;
             this.effectTab.Height = tabHeight;
@@ -2481,6 +2484,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.groupTab.Height = tabHeight;
             this.mappingTab.Height = tabHeight;
             this.opcvarTab.Height = tabHeight;
+            this.optionTab.Height = tabHeight;
             this.UpdateLayout();
         }
 #endregion - Print -

@@ -156,6 +156,7 @@ namespace Jalvolio.Tests
             ImportAll();
             var events = new List<string>();
             var repo = BuildChart(events);
+            repo.SaveGuiViewOptions(new GuiViewOptions { ShowEffectPid = true });
             Assert.Contains("added c002", events);
             Assert.Contains("saved >Manual_Stop", events);
             Assert.Equal(new[] { "2" }, repo.GetMValues());
@@ -170,6 +171,7 @@ namespace Jalvolio.Tests
                          Text(opened.GetIntersections().SelectMany(r => r.CurrentIntersectionList)));
             Assert.Equal(repo.GetCEInformation().ToString(), opened.GetCEInformation().ToString());
             Assert.Equal(Text(repo.GetIecVariables()), Text(opened.GetIecVariables()));
+            Assert.True(opened.GetGuiViewOptions().ShowEffectPid);
         }
 
         [Fact]

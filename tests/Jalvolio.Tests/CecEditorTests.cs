@@ -170,5 +170,70 @@ namespace Jalvolio.Tests
             Assert.Equal(new[] { "Pump_Off" }, repo.GetEffects().Select(e => e.Name));
             Assert.Equal("N", repo.GetIntersections()[0].CurrentIntersectionList.Single().IntersectionValue);
         }
+
+        [Fact]
+        public void SavedGroupFiltersTheChart()
+        {
+            // The group view's Add group, Add cause, Add effect and Accept end in SaveGroups;
+            // FilterOn needs GroupCount and sets IsFilter. (AllGroupsViewModel holds a WPF grid.)
+            repo.AddNewCause();
+            repo.AddNewCause();
+            repo.AddNewEffect();
+            repo.AddNewEffect();
+            string cause = repo.GetCauses()[1].Id, effect = repo.GetEffects()[0].Id;
+            var group = new Group { Id = repo.GetNewGroupId(), Name = "Pump_Group", Show = true };
+            group.Causelist.Add(new CeObjectRef { IdRef = cause });
+            group.Effectlist.Add(new CeObjectRef { IdRef = effect });
+            Assert.True(repo.SaveGroups(new List<IGroup> { group }));
+            Assert.Single(repo.GetGroups());
+            Assert.Equal(1, repo.GroupCount);
+
+            repo.IsFilter = true;
+            Assert.Equal(new[] { cause }, repo.GetCauses().Select(c => c.Id));
+            Assert.Equal(new[] { effect }, repo.GetEffects().Select(e => e.Id));
+
+            // Delete group and Accept.
+            repo.IsFilter = false;
+            repo.SaveGroups(new List<IGroup>());
+            Assert.Empty(repo.GetGroups());
+            Assert.Equal(0, repo.GroupCount);
+        }
+
+        [Fact]
+        public void AddedIecVariableIsSavedThenDeleted()
+        {
+            // Mapping tab: Add (AddVar), the input row edits a clone (ChangeIecVar), Accept, Delete.
+            var added = new IecVariableViewModel(repo.AddNewIecVariable() as IecVariable, repo);
+            var edit = (IecVariableViewModel)added.Clone();
+            edit.CecName = "Tank_Level01";
+            edit.DataType = "REAL";
+            repo.SaveIecVariable(edit.CurrentIecVariable);
+            var saved = repo.GetIecVariables().Single(v => v.Id == added.Id);
+            Assert.Equal("Tank_Level01|REAL", saved.CecName + "|" + saved.DataType);
+
+            Assert.True(repo.DeleteIecVariable(saved));
+            Assert.DoesNotContain(repo.GetIecVariables(), v => v.Id == added.Id);
+        }
+
+        [Fact]
+        public void AcceptedViewOptionsAreSavedAndReported()
+        {
+            // CeEditorVmController hands GuiViewOptionsSaved on to the control as GuiViewChangedExecuted.
+            var reported = new List<string>();
+            repo.GuiViewOptionsSaved += (s, e) => reported.Add(e.ViewOptions.ShowCausePid + "|" + e.ViewOptions.ShowEffectPid);
+            var options = new GuiViewOptionsViewModel(repo, mediator);
+            int changed = 0;
+            options.OptionChanged += (s, e) => changed++;
+            Assert.False(options.AcceptCommand.CanExecute(null));
+
+            options.ShowCausePid = true;
+            Assert.True(options.AcceptCommand.CanExecute(null));
+            Assert.True(changed > 0);
+            options.AcceptCommand.Execute(null);
+
+            Assert.Equal(new[] { "True|False" }, reported);
+            Assert.True(repo.GetGuiViewOptions().ShowCausePid);
+            Assert.False(options.CancelCommand.CanExecute(null));
+        }
     }
 }
