@@ -1282,12 +1282,13 @@ namespace Jalvolio.PowerMap
 
         private void menuAddNode_Click(object sender, System.EventArgs e)
         {
-            // Outside OpenPCS a local file list is shown; in OpenPCS the host opens its own dialog
-            // for the active network's folder.
+            // Outside OpenPCS a local file list is shown for a network (the root has none to add
+            // to); in OpenPCS the host opens its own dialog for the active network's folder.
             if (!this.isOpenPCS)
             {
                 // just a listing of specific dcf-files
-                this.AddNewNode();
+                if (activeNetwork >= 0)
+                    this.AddNewNode();
                 return;
             }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -21,6 +22,8 @@ namespace Jalvolio.Tests
     {
         private static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PowerMap");
         private readonly string projectDir;
+        private readonly Timer answerer = new Timer { Interval = 50 };
+        private readonly List<string> answered = new List<string>();
 
         public PowerMapTests()
         {
@@ -45,6 +48,7 @@ namespace Jalvolio.Tests
 
         public void Dispose()
         {
+            answerer.Dispose();
             try { Directory.Delete(projectDir, true); } catch { }
         }
 
@@ -53,6 +57,23 @@ namespace Jalvolio.Tests
             NetworkTreeCtrl ctrl = new NetworkTreeCtrl();
             ctrl.Initialize(projectDir, false, "");
             return ctrl;
+        }
+
+        /// <summary>
+        /// Answers each modal dialog the control opens (message boxes, device lists) as a user
+        /// would; the dialogs' titles are kept in answered.
+        /// </summary>
+        private void AnswerDialogs(DialogResult answer)
+        {
+            answerer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                {
+                    answered.Add(dialog.Text);
+                    dialog.DialogResult = answer;
+                }
+            };
+            answerer.Start();
         }
 
         private static TreeNode NetworkRow(NetworkTreeCtrl ctrl)
@@ -159,6 +180,14 @@ namespace Jalvolio.Tests
                 .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, root.X + 2, root.Y + 2, 0) });
 
             Assert.Equal(new[] { "Add network", "Import" }, tree.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
+
+            // Without the IDE flag "Add network" has no network to add a device to: nothing opens.
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(projectDir, "Pump.eds"));
+            AnswerDialogs(DialogResult.OK);
+            tree.ContextMenu.MenuItems[0].PerformClick();
+            Application.DoEvents();
+            Assert.Empty(answered);
+            Assert.Equal(2, NetworkRow(ctrl).Nodes.Count);
         }
 
         /// <summary>
