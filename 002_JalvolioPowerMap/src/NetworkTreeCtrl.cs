@@ -1891,12 +1891,14 @@ namespace Jalvolio.PowerMap
                             {
                                 MessageBox.Show(this, e.Label + "\n\n" + stringTable.GetString("TXT_FILE_EXISTS"), stringTable.GetString("TXT_ERROR"), MessageBoxButtons.OK);
 
-                                // Restores the row to "name (id)" from the current text, because
-                                // file handling still uses the old name.
+                                // Restores the row to "name (id)", or a network row to "name
+                                // (protocol)", from the current text, because file handling still
+                                // uses the old name.
                                 e.CancelEdit = true;
                                 int id = fieldBusData[activeNetwork].GetDeviceIDByInternalID(selectedNode.GetIndex());
+                                bool isNetwork = selectedNode.ImageIndex == (int)eNodeTypes.CANopenNetwork || selectedNode.ImageIndex == (int)eNodeTypes.EplNetwork;
                                 // back to old strings - because old-name is still used for file manipulation
-                                selectedNode.Text = e.Node.Text + " (" + id + ")";
+                                selectedNode.Text = e.Node.Text + " (" + (isNetwork ? fieldBusData[activeNetwork].GetBusProtocolName() : id.ToString()) + ")";
                                 return;
                             }
                         }
@@ -1970,7 +1972,7 @@ namespace Jalvolio.PowerMap
             }
             else
             {
-                // A null label means the edit was cancelled. A device row gets its "name( id )"
+                // A null label means the edit was cancelled. A device row gets its "name (id)"
                 // text back, because menuRenameNode_Click stripped the suffix.
                 PMTreeNode tmpNode = (PMTreeNode)treeNetwork.SelectedNode;
 
@@ -1980,7 +1982,7 @@ namespace Jalvolio.PowerMap
                 {
 
                     IFieldBusDataInfo tmpInfo = fieldBusData[activeNetwork].GetFieldBusDataInfoAt(tmpNode.GetIndex());
-                    tmpNode.Text = tmpInfo.GetConfigurationName() + "( " + tmpInfo.GetDeviceNodeID() + " )";
+                    tmpNode.Text = tmpInfo.GetConfigurationName() + " (" + tmpInfo.GetDeviceNodeID() + ")";
                 }
             }
         }

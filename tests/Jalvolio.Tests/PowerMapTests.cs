@@ -60,6 +60,20 @@ namespace Jalvolio.Tests
         }
 
         /// <summary>
+        /// Right-clicks a row as the user does, which selects it and sets up its context menu.
+        /// </summary>
+        private static Menu.MenuItemCollection RightClick(NetworkTreeCtrl ctrl, TreeNode row)
+        {
+            ctrl.Size = new System.Drawing.Size(300, 300);
+            ctrl.CreateControl();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            System.Drawing.Rectangle bounds = row.Bounds;
+            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, bounds.X + 2, bounds.Y + 2, 0) });
+            return tree.ContextMenu.MenuItems;
+        }
+
+        /// <summary>
         /// Answers each modal dialog the control opens (message boxes, device lists) as a user
         /// would; the dialogs' titles are kept in answered.
         /// </summary>
@@ -150,6 +164,27 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void Rename_RefusedOrCancelledRestoresRowText()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            TreeNode net = NetworkRow(ctrl);
+            AnswerDialogs(DialogResult.OK);
+
+            // a network may not take a device's name
+            RightClick(ctrl, net).Cast<MenuItem>().Single(m => m.Text == "Rename network").PerformClick();
+            ctrl.RenameNode("Net1", "Valve");
+            Assert.Single(answered);
+            Assert.Equal("Net1 (CANopen)", net.Text);
+
+            // Esc on a device's label edit: the tree ends it with no label
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Rename node").PerformClick();
+            Assert.Equal("Valve", net.Nodes[1].Text);
+            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ctrl, new object[] { net.TreeView, new NodeLabelEditEventArgs(net.Nodes[1]) });
+            Assert.Equal("Valve (6)", net.Nodes[1].Text);
+        }
+
+        [Fact]
         public void NetworkReport_RendersPagesWithTheNodes()
         {
             NetworkTreeCtrl ctrl = Open();
@@ -171,13 +206,8 @@ namespace Jalvolio.Tests
         public void RootMenu_OffersAddNetworkAndImport()
         {
             NetworkTreeCtrl ctrl = Open();
-            ctrl.Size = new System.Drawing.Size(300, 300);
-            ctrl.CreateControl();
             TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
-            System.Drawing.Rectangle root = tree.Nodes[0].Bounds;
-
-            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, root.X + 2, root.Y + 2, 0) });
+            RightClick(ctrl, tree.Nodes[0]);
 
             Assert.Equal(new[] { "Add network", "Import" }, tree.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
 
