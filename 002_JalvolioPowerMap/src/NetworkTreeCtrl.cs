@@ -1344,6 +1344,8 @@ namespace Jalvolio.PowerMap
                     fieldBusData[tmpMasterNode.Parent.Index].ChangeMaster(-1, tmpMasterInfo.GetInternalIndex(), true);
                     fieldBusData[selectedNode.Parent.Index].ChangeMaster(selectedNode.GetIndex(), -1, true);
                 }
+                else
+                    return;
             }
             else
             {
@@ -1352,7 +1354,6 @@ namespace Jalvolio.PowerMap
                 selectedNode.SelectedImageIndex = (int)eNodeTypes.Master;
             }
 
-            // The event and the saves below run even when the user answered No.
             if (OneAndOnlyMasterChanged_Event != null)
             {
                 int selectedNetworkIndex = selectedNode.Parent.Index;

@@ -185,6 +185,23 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void SetMaster_AnsweredNoChangesNothing()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            TreeNode net = NetworkRow(ctrl);
+            string told = null;
+            ctrl.OneAndOnlyMasterChanged_Event += (dcf, bus) => told = dcf;
+            AnswerDialogs(DialogResult.No);
+
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Set master").PerformClick();
+
+            Assert.Single(answered);
+            Assert.Null(told);
+            Assert.Equal(2, net.Nodes[1].ImageIndex);
+            Assert.Equal(3, net.Nodes[0].ImageIndex);
+        }
+
+        [Fact]
         public void NetworkReport_RendersPagesWithTheNodes()
         {
             NetworkTreeCtrl ctrl = Open();
