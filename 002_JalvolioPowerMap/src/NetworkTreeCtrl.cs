@@ -1158,7 +1158,7 @@ namespace Jalvolio.PowerMap
                         file = fileinfo;
                         string itemName = file.Name.Substring(file.Name.LastIndexOf("\\") + 1);
                         itemName = itemName.Substring(0, itemName.IndexOf("."));
-                        file.MoveTo(file.FullName.Replace(itemName, dlg.GetName()));
+                        file.MoveTo(file.DirectoryName + "\\" + file.Name.Replace(itemName, dlg.GetName()));
                     }
                     fieldBusData[activeNetwork].RenameNode(selectedNode.GetIndex(), dlg.GetName());
                     selectedNode.Text = dlg.GetName() + selectedNode.Text.Substring(selectedNode.Text.IndexOf("(") - 1);
@@ -1957,7 +1957,7 @@ namespace Jalvolio.PowerMap
                                     file = fileinfo;
                                     string itemName = file.Name.Substring(file.Name.LastIndexOf("\\") + 1);
                                     itemName = itemName.Substring(0, itemName.IndexOf("."));
-                                    file.MoveTo(file.FullName.Replace(itemName, e.Label));
+                                    file.MoveTo(file.DirectoryName + "\\" + file.Name.Replace(itemName, e.Label));
                                 }
 
                                 treeNetwork.LabelEdit = false;
@@ -2614,9 +2614,9 @@ namespace Jalvolio.PowerMap
                 {
                     newStr = counter + "";
                 }
-                // The string replacement acts on the whole path, so "_03" becomes "_01" wherever
-                // it occurs.
-                newName = newName.Replace("_" + oldStr, "_" + newStr);
+                // The string replacement acts on the file name only, so "_03" becomes "_01"
+                // wherever it occurs there.
+                newName = Path.GetDirectoryName(newName) + "\\" + Path.GetFileName(newName).Replace("_" + oldStr, "_" + newStr);
                 oldStr = newStr;
             }
             return newName;

@@ -16,8 +16,10 @@ namespace Jalvolio.Tests
     /// <summary>
     /// The network browser control (002) on a project folder made from the EDS files in
     /// Data/PowerMap: one CANopen network "Net1" with the devices Gateway (master, two network
-    /// variables) and Valve.
+    /// variables) and Valve. Its modal dialogs run beside no other WinForms test class, so it
+    /// shares the collection of OpcTests.
     /// </summary>
+    [Collection("Test collection for Jalvolio.Tests.OpcTests")]
     public class PowerMapTests : IDisposable
     {
         private static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PowerMap");
@@ -74,16 +76,18 @@ namespace Jalvolio.Tests
         }
 
         /// <summary>
-        /// Answers each modal dialog the control opens (message boxes, device lists) as a user
-        /// would; the dialogs' titles are kept in answered.
+        /// Answers each modal dialog the control opens on this test's thread (message boxes, device
+        /// lists) as a user would, after fill has entered the user's input; the dialogs' titles are
+        /// kept in answered.
         /// </summary>
-        private void AnswerDialogs(DialogResult answer)
+        private void AnswerDialogs(DialogResult answer, Action<Form> fill = null)
         {
             answerer.Tick += (s, e) =>
             {
-                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToArray())
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToArray())
                 {
                     answered.Add(dialog.Text);
+                    fill?.Invoke(dialog);
                     dialog.DialogResult = answer;
                 }
             };
@@ -182,6 +186,41 @@ namespace Jalvolio.Tests
             typeof(NetworkTreeCtrl).GetMethod("treeNetwork_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(ctrl, new object[] { net.TreeView, new NodeLabelEditEventArgs(net.Nodes[1]) });
             Assert.Equal("Valve (6)", net.Nodes[1].Text);
+        }
+
+        [Fact]
+        public void DeviceFiles_RenamedAndCopiedByFileNameOnly()
+        {
+            // a network whose name carries a copy counter, its folder holding Pump and two copies
+            string line = Path.Combine(projectDir, "$Line_01$");
+            Assert.Equal("", new FieldBusNetwork().NewNetwork(Path.Combine(projectDir, "Line_01.pmc"), "CANopen"));
+            Directory.CreateDirectory(line);
+            foreach (string name in new[] { "Pump.eds", "Pump_00.eds", "Pump_01.eds" })
+                File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(line, name));
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(projectDir, "Pump.eds"));
+            NetworkTreeCtrl ctrl = Open();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            TreeNode net = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Net1 (CANopen)");
+            AnswerDialogs(DialogResult.OK, dialog => (dialog as DevicePropertiesDialog)?.SetName("Pump"));
+
+            // the fourth copy of Pump goes into the network's own folder
+            RightClick(ctrl, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Line_01 (CANopen)"))
+                .Cast<MenuItem>().Single(m => m.Text == "Add network").PerformClick();
+            Assert.True(File.Exists(Path.Combine(line, "Pump_02.eds")));
+
+            // a device named like its network, renamed by label edit and in its properties
+            Action<string, string> rename = (from, to) =>
+            {
+                RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Rename node").PerformClick();
+                ctrl.RenameNode(projectDir + "$Net1$\\" + from + ".dcf", to);
+            };
+            rename("Valve", "Net1");
+            rename("Net1", "Valve");
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Valve.dcf")));
+            rename("Valve", "Net1");
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Properties").PerformClick();
+            Assert.Equal("Pump (6)", net.Nodes[1].Text);
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Pump.dcf")));
         }
 
         [Fact]
