@@ -2712,8 +2712,7 @@ namespace Jalvolio.PowerMap
                     IFieldBusDataPoint dataPoint = pDataInfo.GetDataPointAtCount(j);
 
                     PMTreeNode dataPointNode = new PMTreeNode(dataPoint.GetName() + " (" + dataPoint.GetAddress() + ")");
-                    // Convert.ToInt16 throws OverflowException for IDs outside the short range.
-                    dataPointNode.SetIndex(System.Convert.ToInt16(dataPoint.GetInternalID()));
+                    dataPointNode.SetIndex(System.Convert.ToInt32(dataPoint.GetInternalID()));
 
                     // distribute variables for reading or writing
                     if (dataPoint.IsInput)

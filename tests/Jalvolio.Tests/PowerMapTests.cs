@@ -118,6 +118,12 @@ namespace Jalvolio.Tests
             Assert.Equal("Read", gateway.Nodes[1].Text);
             Assert.StartsWith("LevelIn (A000sub1", gateway.Nodes[0].Nodes[0].Text);
             Assert.StartsWith("ValveOut (A000sub2", gateway.Nodes[1].Nodes[0].Text);
+
+            // a device at internal index 33 gives its network variables the IDs 33100 and up
+            string pmc = Path.Combine(projectDir, "Net1.pmc");
+            File.WriteAllText(pmc, File.ReadAllText(pmc).Replace("Node Index=\"1\"", "Node Index=\"33\"").Replace("ID=\"11", "ID=\"331"));
+            gateway = NetworkRow(Open()).Nodes[0];
+            Assert.Equal(33100, ((PMTreeNode)gateway.Nodes[0].Nodes[0]).GetIndex());
         }
 
         [Fact]
