@@ -606,8 +606,8 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
                     CANopenConfiguration canConfig = LoadConfiguration() as CANopenConfiguration;
                     canConfig.SetSynchronisationObject(sWindowLength, sCyclePeriode, sSyncManager);
                     // The modified state is read after the change, so a change that marks the
-                    // configuration modified is not saved here.
-                    bDoSave = (canConfig.IsModified() ? false : true);
+                    // configuration modified is saved here.
+                    bDoSave = canConfig.IsModified();
                     break;
                 case "EPL":                    
                     break;
@@ -630,8 +630,8 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
                     CANopenConfiguration canConfig = LoadConfiguration() as CANopenConfiguration;
                     canConfig.RemoveSynchronisationObject();
                     // Same rule as SetSynchronistion: the state is read after the removal, so a
-                    // removal that marks the configuration modified is not saved here.
-                    bDoSave = (canConfig.IsModified() ? false : true);
+                    // removal that marks the configuration modified is saved here.
+                    bDoSave = canConfig.IsModified();
                     break;
                 case "EPL":
                     break;

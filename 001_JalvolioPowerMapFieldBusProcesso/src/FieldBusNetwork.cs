@@ -1047,12 +1047,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                     IList objectList = config.GetSubIndexList((string)indexList[i]);
                     foreach (string subIndex in objectList)
                     {
-                        // Unlike the TxPDO pass, the default value is read before the actual value
-                        // here, so for RxPDO mappings a device default takes priority over an
-                        // edited value.
-                        string value = config.GetAttributeValue(subIndex, "DefaultValue");
+                        string value = config.GetAttributeValue(subIndex, "actualValue");
                         if (value.Equals(""))
-                            value = config.GetAttributeValue(subIndex, "actualValue");
+                            value = config.GetAttributeValue(subIndex, "DefaultValue");
 
                         string[] vArr = value.Split(new char[] { 'x' });
                         long lessValue = Defines.ConvertToDecimal(vArr[vArr.Length - 1]);

@@ -2460,6 +2460,7 @@ namespace Jalvolio.PowerMap.Device
 			foreach(XmlNode node in nodes)
 			{
 				string calcIndex = "";
+				bool nodeSet = false;
 
 				//5800subx; 5801subx...
 				if (node.Attributes["subIndex"] != null)
@@ -2485,7 +2486,7 @@ namespace Jalvolio.PowerMap.Device
 					xmlAttrb = deviceXmlDoc.CreateAttribute("actualValue");	
 					xmlAttrb.Value = hexValue; 
 					node.Attributes.Append(xmlAttrb);
-					isSet = true;
+					isSet = nodeSet = true;
 				}
 				else
 				{
@@ -2496,7 +2497,7 @@ namespace Jalvolio.PowerMap.Device
 					if (upperValue.IndexOf("NODEID", 0) != -1)
 					{
 						node.Attributes["actualValue"].Value = hexValue;  
-						isSet = true;
+						isSet = nodeSet = true;
 					}
 
 					// The old and new values must both count as active COB IDs before the PDO
@@ -2523,26 +2524,26 @@ namespace Jalvolio.PowerMap.Device
 						if ((id % 256 > 0) && (id % 256 < 128))
 							continue;
 						node.Attributes["actualValue"].Value = hexValue; 
-						isSet = true;
+						isSet = nodeSet = true;
 					}
 
 					// RPDO:
 					if (idx.Equals("14"))
 					{
-						if ((id % 256 > 128) && (id % 256 <= 127))
+						if ((id % 256 > 128) && (id % 256 <= 255))
 							continue;
 						node.Attributes["actualValue"].Value = hexValue; 
-						isSet = true;
+						isSet = nodeSet = true;
 					}
 				}
 
 				name = "";
-				if (node.Attributes["ParameterName"] != null)
-					name = node.Attributes["ParameterName"].Value;
+				if (node.Attributes["name"] != null)
+					name = node.Attributes["name"].Value;
 
-				// isSet accumulates across the loop, so once one node has changed, the event also
-				// fires for every node processed after it.
-				if (isSet && changeCobIDValue_event != null)
+				// The event fires for a node that changed here; isSet tells the caller whether any
+				// node changed.
+				if (nodeSet && changeCobIDValue_event != null)
 					changeCobIDValue_event(hexValue, calcIndex, name);
 			}
 			return isSet;

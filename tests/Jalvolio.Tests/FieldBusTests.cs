@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
 using Jalvolio.PowerMap;
 using Jalvolio.PowerMap.Device;
 using Jalvolio.PowerMap.FieldBusProcessor;
@@ -12,8 +13,9 @@ namespace Jalvolio.Tests
     /// <summary>
     /// Device descriptions (019) and the field bus network model (001) on hand-made EDS files:
     /// Controller.eds (node 1, network variables A000, TxPDO $NODEID+0x180, RxPDO 0x181),
-    /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s), Broken.eds (lists an object it lacks) and
-    /// the EPL device Drive.dcf (an XDC).
+    /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s), Broken.eds (lists an object it lacks),
+    /// Sensor.dcf (node 3, RxPDO linked to 0x185, an inactive TxPDO that maps an object) and the
+    /// EPL device Drive.dcf (an XDC).
     /// </summary>
     public class FieldBusTests : IDisposable
     {
@@ -134,6 +136,68 @@ namespace Jalvolio.Tests
             Assert.Contains("Device 'Controller': COB-ID 0x181 is also used by device 'Pump'.", messages.ToArray());
             Assert.Contains("Device 'Pump' does not support the baud rate 500 kBit/s.", messages.ToArray());
             Assert.Equal(3, messages.ErrorMessageCount);
+        }
+
+        [Fact]
+        public void SyntaxCheck_OfOneDeviceReportsItsOwnPdoFaults()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            Assert.Equal(3, net.AddNode(DeviceFile("Sensor.dcf"), true));
+            ErrorMessageList messages = new ErrorMessageList();
+            net.SetErrorMessageList(messages);
+            // the pump's TxPDO is set to a reserved COB-ID
+            ((ICANopenConfiguration)net.GetFieldBusDataInfoAt(2).LoadConfiguration()).SetAttributeValue("1800sub1", "actualValue", "0x701");
+            Assert.True(net.SetNodeInformation(5));
+
+            // the controller receives on its own TxPDO's COB-ID
+            new CANopenSyntaxcheck(net, 1).CheckSyntax();
+            new CANopenSyntaxcheck(net, 3).CheckSyntax();
+
+            Assert.Contains("Device 'Pump': COB-ID 0x701 is used more than once in the device (object 1800sub1).", messages.ToArray());
+            Assert.Contains("Device 'Controller': COB-ID 0x181 is used more than once in the device (object 1800sub1).", messages.ToArray());
+            Assert.Contains("Device 'Sensor': PDO 1801 is inactive (COB-ID 0x80000281) but has mapped objects.", messages.ToArray());
+        }
+
+        [Fact]
+        public void SetNodeInformation_StoresEditedRxPdoMapping()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            ((ICANopenConfiguration)net.GetFieldBusDataInfoAt(1).LoadConfiguration()).SetAttributeValue("1600sub1", "actualValue", "0xA0000208");
+
+            Assert.True(net.SetNodeInformation(1));
+
+            Assert.Equal("A000sub2", net.GetPDOMapParameter(1, "1600sub1", "IO_odIndex"));
+        }
+
+        [Fact]
+        public void SaveAll_WritesSyncObjectIntoDevices()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            net.SetSynchronization(new[] { "100", "1000", "1" });
+
+            Assert.True(net.SaveNetwork(Defines.eSaveReason.SaveAll));
+
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Pump.eds"));
+            Assert.Equal("1000", device.GetAttributeValue("1006", "DefaultValue"));
+        }
+
+        [Fact]
+        public void AddNode_DcfKeepsItsConfiguredCobIds()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+
+            Assert.Equal(3, net.AddNode(DeviceFile("Sensor.dcf"), true));
+
+            IFieldBusDataInfo sensor = net.GetFieldBusDataInfoAt(3);
+            Assert.Equal(3, sensor.GetDeviceNodeID());
+            // the $NODEID TxPDO is evaluated and named, the linked RxPDO keeps 0x185, 2000sub1 is no PDO
+            Assert.Equal(new[] { "1800sub1 0x183 COB-ID", "1801sub1 0x80000281 TPDO2 communication", "1400sub1 0x185 RPDO1 communication" },
+                sensor.CobIdList.Cast<COBIdInformation>().Select(c => c.Index + " " + c.CobID + " " + c.ParameterName).ToArray());
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Sensor.dcf"));
+            Assert.Equal("0x185", device.GetAttributeValue("1400sub1", "actualValue"));
+            Assert.Equal("0x101", device.GetAttributeValue("2000sub1", "actualValue"));
         }
 
         [Fact]

@@ -143,9 +143,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
                     string sFirstName = firstElem.DataInfoElement.GetConfigurationName();
                     foreach (COBIdInformation secElem in data.CobIdList)
                     {
-                        // The inner loop stops at the first entry with the same internal index, so
-                        // it compares only against entries that come before it.
-                        if (firstElem.DataInfoElement.GetInternalIndex() == secElem.DataInfoElement.GetInternalIndex())
+                        // The inner loop stops at the entry itself, so it compares only against
+                        // entries that come before it.
+                        if (firstElem == secElem)
                         {
                             break;
                         }
@@ -157,14 +157,13 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
                                                       firstElem.CobID, secElem.Index);
                             network.GetErrorMessageList().AddErrorMessage(sErrorMsg);
                         }
-                        // This check sits inside the inner loop, so a reserved COB-ID is reported
-                        // once for each earlier entry, and never for the first entry.
-                        if (Defines.IsCOBIdReserved(firstElem.CobID))
-                        {
-                            sErrorMsg = string.Format(stringTable.GetString("ERR_COBID_ALREADY_IN_DEVICE"), sFirstName,
-                                                      firstElem.CobID, secElem.Index);
-                            network.GetErrorMessageList().AddErrorMessage(sErrorMsg);
-                        }
+                    }
+                    // A reserved COB-ID is reported once for each entry.
+                    if (Defines.IsCOBIdReserved(firstElem.CobID))
+                    {
+                        sErrorMsg = string.Format(stringTable.GetString("ERR_COBID_ALREADY_IN_DEVICE"), sFirstName,
+                                                  firstElem.CobID, firstElem.Index);
+                        network.GetErrorMessageList().AddErrorMessage(sErrorMsg);
                     }
                 }
             }
@@ -329,11 +328,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
             string mappingIndex = Defines.CalculateMappIndexFromCommIndex(pdoIndex);
             foreach (string sObjIndex in device.GetSubIndexList(mappingIndex))
             {
-                // Here the default value is read first and the actual value is the fallback, the
-                // reverse of the other lookups.
-                string sTemp = device.GetAttributeValue(mappingIndex + "subIndex" + sObjIndex, "DefaultValue");
+                string sTemp = device.GetAttributeValue(mappingIndex + "subIndex" + sObjIndex, "actualValue");
                 if (sTemp.Equals("")){
-                    sTemp = device.GetAttributeValue(mappingIndex + "subIndex" + sObjIndex, "actualValue");
+                    sTemp = device.GetAttributeValue(mappingIndex + "subIndex" + sObjIndex, "DefaultValue");
                 }
                 // Keeps the text after the last 'x', so "0x60000108" becomes "60000108".
                 string[] sRef = sTemp.Split('x');
