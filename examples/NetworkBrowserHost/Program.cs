@@ -3,8 +3,8 @@
 // the command line, answers its question for the active resource's fieldbus, and shows each event
 // the control raises in the status line and on standard output. With "ide" after the folder it
 // passes true for the IDE flag and answers the control's open-dialog requests as the IDE did: from
-// the root a new network file is made and handed to NewNetwork, from a network a device file is
-// copied into its folder and handed to AddDeviceNode.
+// the root a network file is made (unless it exists already) and handed to NewNetwork, from a
+// network a device file is copied into its folder and handed to AddDeviceNode.
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -26,9 +26,10 @@ namespace NetworkBrowserHost
             Text = "Network browser - " + projectDir;
             ClientSize = new System.Drawing.Size(420, 520);
 
-            // The control's paths are joined as projectDir + name, so the folder ends in a separator.
+            // The control's paths are joined as projectDir + name, so the folder ends in the
+            // platform's separator, as the paths the control compares them with do.
             if (!projectDir.EndsWith("\\") && !projectDir.EndsWith("/"))
-                projectDir += "\\";
+                projectDir += Path.DirectorySeparatorChar;
 
             networkTree.Dock = DockStyle.Fill;
             networkTree.DoubleClick_Event += msg => Show("DoubleClick", msg);
@@ -62,7 +63,7 @@ namespace NetworkBrowserHost
                 return;
             if (networkFolder == "")
             {
-                string error = new FieldBusNetwork().NewNetwork(dialog.FileName, "CANopen");
+                string error = File.Exists(dialog.FileName) ? "" : new FieldBusNetwork().NewNetwork(dialog.FileName, "CANopen");
                 Show("NewNetwork", error != "" ? error : "ID " + networkTree.NewNetwork(dialog.FileName, "CANopen"));
             }
             else
