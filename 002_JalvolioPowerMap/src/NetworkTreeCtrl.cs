@@ -1158,7 +1158,7 @@ namespace Jalvolio.PowerMap
                         file = fileinfo;
                         string itemName = file.Name.Substring(file.Name.LastIndexOf("\\") + 1);
                         itemName = itemName.Substring(0, itemName.IndexOf("."));
-                        file.MoveTo(file.FullName.Replace(itemName, dlg.GetName()));
+                        file.MoveTo(file.DirectoryName + "\\" + file.Name.Replace(itemName, dlg.GetName()));
                     }
                     fieldBusData[activeNetwork].RenameNode(selectedNode.GetIndex(), dlg.GetName());
                     selectedNode.Text = dlg.GetName() + selectedNode.Text.Substring(selectedNode.Text.IndexOf("(") - 1);
@@ -1282,12 +1282,13 @@ namespace Jalvolio.PowerMap
 
         private void menuAddNode_Click(object sender, System.EventArgs e)
         {
-            // Outside OpenPCS a local file list is shown; in OpenPCS the host opens its own dialog
-            // for the active network's folder.
+            // Outside OpenPCS a local file list is shown for a network (the root has none to add
+            // to); in OpenPCS the host opens its own dialog for the active network's folder.
             if (!this.isOpenPCS)
             {
                 // just a listing of specific dcf-files
-                this.AddNewNode();
+                if (activeNetwork >= 0)
+                    this.AddNewNode();
                 return;
             }
 
@@ -1343,6 +1344,8 @@ namespace Jalvolio.PowerMap
                     fieldBusData[tmpMasterNode.Parent.Index].ChangeMaster(-1, tmpMasterInfo.GetInternalIndex(), true);
                     fieldBusData[selectedNode.Parent.Index].ChangeMaster(selectedNode.GetIndex(), -1, true);
                 }
+                else
+                    return;
             }
             else
             {
@@ -1351,7 +1354,6 @@ namespace Jalvolio.PowerMap
                 selectedNode.SelectedImageIndex = (int)eNodeTypes.Master;
             }
 
-            // The event and the saves below run even when the user answered No.
             if (OneAndOnlyMasterChanged_Event != null)
             {
                 int selectedNetworkIndex = selectedNode.Parent.Index;
@@ -1890,12 +1892,14 @@ namespace Jalvolio.PowerMap
                             {
                                 MessageBox.Show(this, e.Label + "\n\n" + stringTable.GetString("TXT_FILE_EXISTS"), stringTable.GetString("TXT_ERROR"), MessageBoxButtons.OK);
 
-                                // Restores the row to "name (id)" from the current text, because
-                                // file handling still uses the old name.
+                                // Restores the row to "name (id)", or a network row to "name
+                                // (protocol)", from the current text, because file handling still
+                                // uses the old name.
                                 e.CancelEdit = true;
                                 int id = fieldBusData[activeNetwork].GetDeviceIDByInternalID(selectedNode.GetIndex());
+                                bool isNetwork = selectedNode.ImageIndex == (int)eNodeTypes.CANopenNetwork || selectedNode.ImageIndex == (int)eNodeTypes.EplNetwork;
                                 // back to old strings - because old-name is still used for file manipulation
-                                selectedNode.Text = e.Node.Text + " (" + id + ")";
+                                selectedNode.Text = e.Node.Text + " (" + (isNetwork ? fieldBusData[activeNetwork].GetBusProtocolName() : id.ToString()) + ")";
                                 return;
                             }
                         }
@@ -1953,7 +1957,7 @@ namespace Jalvolio.PowerMap
                                     file = fileinfo;
                                     string itemName = file.Name.Substring(file.Name.LastIndexOf("\\") + 1);
                                     itemName = itemName.Substring(0, itemName.IndexOf("."));
-                                    file.MoveTo(file.FullName.Replace(itemName, e.Label));
+                                    file.MoveTo(file.DirectoryName + "\\" + file.Name.Replace(itemName, e.Label));
                                 }
 
                                 treeNetwork.LabelEdit = false;
@@ -1969,7 +1973,7 @@ namespace Jalvolio.PowerMap
             }
             else
             {
-                // A null label means the edit was cancelled. A device row gets its "name( id )"
+                // A null label means the edit was cancelled. A device row gets its "name (id)"
                 // text back, because menuRenameNode_Click stripped the suffix.
                 PMTreeNode tmpNode = (PMTreeNode)treeNetwork.SelectedNode;
 
@@ -1979,7 +1983,7 @@ namespace Jalvolio.PowerMap
                 {
 
                     IFieldBusDataInfo tmpInfo = fieldBusData[activeNetwork].GetFieldBusDataInfoAt(tmpNode.GetIndex());
-                    tmpNode.Text = tmpInfo.GetConfigurationName() + "( " + tmpInfo.GetDeviceNodeID() + " )";
+                    tmpNode.Text = tmpInfo.GetConfigurationName() + " (" + tmpInfo.GetDeviceNodeID() + ")";
                 }
             }
         }
@@ -2610,9 +2614,9 @@ namespace Jalvolio.PowerMap
                 {
                     newStr = counter + "";
                 }
-                // The string replacement acts on the whole path, so "_03" becomes "_01" wherever
-                // it occurs.
-                newName = newName.Replace("_" + oldStr, "_" + newStr);
+                // The string replacement acts on the file name only, so "_03" becomes "_01"
+                // wherever it occurs there.
+                newName = Path.GetDirectoryName(newName) + "\\" + Path.GetFileName(newName).Replace("_" + oldStr, "_" + newStr);
                 oldStr = newStr;
             }
             return newName;
@@ -2708,8 +2712,7 @@ namespace Jalvolio.PowerMap
                     IFieldBusDataPoint dataPoint = pDataInfo.GetDataPointAtCount(j);
 
                     PMTreeNode dataPointNode = new PMTreeNode(dataPoint.GetName() + " (" + dataPoint.GetAddress() + ")");
-                    // Convert.ToInt16 throws OverflowException for IDs outside the short range.
-                    dataPointNode.SetIndex(System.Convert.ToInt16(dataPoint.GetInternalID()));
+                    dataPointNode.SetIndex(System.Convert.ToInt32(dataPoint.GetInternalID()));
 
                     // distribute variables for reading or writing
                     if (dataPoint.IsInput)

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -15,13 +16,16 @@ namespace Jalvolio.Tests
     /// <summary>
     /// The network browser control (002) on a project folder made from the EDS files in
     /// Data/PowerMap: one CANopen network "Net1" with the devices Gateway (master, two network
-    /// variables) and Valve.
+    /// variables) and Valve. Its modal dialogs run beside no other WinForms test class, so it
+    /// shares the WinForms collection of OpcTests.
     /// </summary>
     [Collection("WinForms")]
     public class PowerMapTests : IDisposable
     {
         private static readonly string DataDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "PowerMap");
         private readonly string projectDir;
+        private readonly Timer answerer = new Timer { Interval = 50 };
+        private readonly List<string> answered = new List<string>();
 
         public PowerMapTests()
         {
@@ -46,6 +50,7 @@ namespace Jalvolio.Tests
 
         public void Dispose()
         {
+            answerer.Dispose();
             try { Directory.Delete(projectDir, true); } catch { }
         }
 
@@ -54,6 +59,39 @@ namespace Jalvolio.Tests
             NetworkTreeCtrl ctrl = new NetworkTreeCtrl();
             ctrl.Initialize(projectDir, false, "");
             return ctrl;
+        }
+
+        /// <summary>
+        /// Right-clicks a row as the user does, which selects it and sets up its context menu.
+        /// </summary>
+        private static Menu.MenuItemCollection RightClick(NetworkTreeCtrl ctrl, TreeNode row)
+        {
+            ctrl.Size = new System.Drawing.Size(300, 300);
+            ctrl.CreateControl();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            System.Drawing.Rectangle bounds = row.Bounds;
+            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, bounds.X + 2, bounds.Y + 2, 0) });
+            return tree.ContextMenu.MenuItems;
+        }
+
+        /// <summary>
+        /// Answers each modal dialog the control opens on this test's thread (message boxes, device
+        /// lists) as a user would, after fill has entered the user's input; the dialogs' titles are
+        /// kept in answered.
+        /// </summary>
+        private void AnswerDialogs(DialogResult answer, Action<Form> fill = null)
+        {
+            answerer.Tick += (s, e) =>
+            {
+                foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.Modal && !f.InvokeRequired).ToArray())
+                {
+                    answered.Add(dialog.Text);
+                    fill?.Invoke(dialog);
+                    dialog.DialogResult = answer;
+                }
+            };
+            answerer.Start();
         }
 
         private static TreeNode NetworkRow(NetworkTreeCtrl ctrl)
@@ -80,6 +118,12 @@ namespace Jalvolio.Tests
             Assert.Equal("Read", gateway.Nodes[1].Text);
             Assert.StartsWith("LevelIn (A000sub1", gateway.Nodes[0].Nodes[0].Text);
             Assert.StartsWith("ValveOut (A000sub2", gateway.Nodes[1].Nodes[0].Text);
+
+            // a device at internal index 33 gives its network variables the IDs 33100 and up
+            string pmc = Path.Combine(projectDir, "Net1.pmc");
+            File.WriteAllText(pmc, File.ReadAllText(pmc).Replace("Node Index=\"1\"", "Node Index=\"33\"").Replace("ID=\"11", "ID=\"331"));
+            gateway = NetworkRow(Open()).Nodes[0];
+            Assert.Equal(33100, ((PMTreeNode)gateway.Nodes[0].Nodes[0]).GetIndex());
         }
 
         [Fact]
@@ -130,6 +174,79 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void Rename_RefusedOrCancelledRestoresRowText()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            TreeNode net = NetworkRow(ctrl);
+            AnswerDialogs(DialogResult.OK);
+
+            // a network may not take a device's name
+            RightClick(ctrl, net).Cast<MenuItem>().Single(m => m.Text == "Rename network").PerformClick();
+            ctrl.RenameNode("Net1", "Valve");
+            Assert.Single(answered);
+            Assert.Equal("Net1 (CANopen)", net.Text);
+
+            // Esc on a device's label edit: the tree ends it with no label
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Rename node").PerformClick();
+            Assert.Equal("Valve", net.Nodes[1].Text);
+            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_AfterLabelEdit", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(ctrl, new object[] { net.TreeView, new NodeLabelEditEventArgs(net.Nodes[1]) });
+            Assert.Equal("Valve (6)", net.Nodes[1].Text);
+        }
+
+        [Fact]
+        public void DeviceFiles_RenamedAndCopiedByFileNameOnly()
+        {
+            // a network whose name carries a copy counter, its folder holding Pump and two copies
+            string line = Path.Combine(projectDir, "$Line_01$");
+            Assert.Equal("", new FieldBusNetwork().NewNetwork(Path.Combine(projectDir, "Line_01.pmc"), "CANopen"));
+            Directory.CreateDirectory(line);
+            foreach (string name in new[] { "Pump.eds", "Pump_00.eds", "Pump_01.eds" })
+                File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(line, name));
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(projectDir, "Pump.eds"));
+            NetworkTreeCtrl ctrl = Open();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            TreeNode net = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Net1 (CANopen)");
+            AnswerDialogs(DialogResult.OK, dialog => (dialog as DevicePropertiesDialog)?.SetName("Pump"));
+
+            // the fourth copy of Pump goes into the network's own folder
+            RightClick(ctrl, tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "Line_01 (CANopen)"))
+                .Cast<MenuItem>().Single(m => m.Text == "Add network").PerformClick();
+            Assert.True(File.Exists(Path.Combine(line, "Pump_02.eds")));
+
+            // a device named like its network, renamed by label edit and in its properties
+            Action<string, string> rename = (from, to) =>
+            {
+                RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Rename node").PerformClick();
+                ctrl.RenameNode(projectDir + "$Net1$\\" + from + ".dcf", to);
+            };
+            rename("Valve", "Net1");
+            rename("Net1", "Valve");
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Valve.dcf")));
+            rename("Valve", "Net1");
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Properties").PerformClick();
+            Assert.Equal("Pump (6)", net.Nodes[1].Text);
+            Assert.True(File.Exists(Path.Combine(projectDir, "$Net1$", "Pump.dcf")));
+        }
+
+        [Fact]
+        public void SetMaster_AnsweredNoChangesNothing()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            TreeNode net = NetworkRow(ctrl);
+            string told = null;
+            ctrl.OneAndOnlyMasterChanged_Event += (dcf, bus) => told = dcf;
+            AnswerDialogs(DialogResult.No);
+
+            RightClick(ctrl, net.Nodes[1]).Cast<MenuItem>().Single(m => m.Text == "Set master").PerformClick();
+
+            Assert.Single(answered);
+            Assert.Null(told);
+            Assert.Equal(2, net.Nodes[1].ImageIndex);
+            Assert.Equal(3, net.Nodes[0].ImageIndex);
+        }
+
+        [Fact]
         public void NetworkReport_RendersPagesWithTheNodes()
         {
             NetworkTreeCtrl ctrl = Open();
@@ -151,15 +268,18 @@ namespace Jalvolio.Tests
         public void RootMenu_OffersAddNetworkAndImport()
         {
             NetworkTreeCtrl ctrl = Open();
-            ctrl.Size = new System.Drawing.Size(300, 300);
-            ctrl.CreateControl();
             TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
-            System.Drawing.Rectangle root = tree.Nodes[0].Bounds;
-
-            typeof(NetworkTreeCtrl).GetMethod("treeNetwork_MouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(ctrl, new object[] { tree, new MouseEventArgs(MouseButtons.Right, 1, root.X + 2, root.Y + 2, 0) });
+            RightClick(ctrl, tree.Nodes[0]);
 
             Assert.Equal(new[] { "Add network", "Import" }, tree.ContextMenu.MenuItems.Cast<MenuItem>().Select(m => m.Text).ToArray());
+
+            // Without the IDE flag "Add network" has no network to add a device to: nothing opens.
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(projectDir, "Pump.eds"));
+            AnswerDialogs(DialogResult.OK);
+            tree.ContextMenu.MenuItems[0].PerformClick();
+            Application.DoEvents();
+            Assert.Empty(answered);
+            Assert.Equal(2, NetworkRow(ctrl).Nodes.Count);
         }
 
         /// <summary>
