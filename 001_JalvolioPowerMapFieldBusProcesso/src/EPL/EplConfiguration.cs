@@ -37,10 +37,10 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		{
 			set
 			{
-				// The modified flag is overwritten, not combined: a later call that changes
-				// nothing clears it, even if earlier edits are still unsaved. The same holds for
+				// The modified flag is combined, not overwritten: a later call that changes
+				// nothing keeps it set while earlier edits are still unsaved. The same holds for
 				// every setter in this class.
-				bIsModified = deviceSerialize.SetNodeID(value);
+				bIsModified |= deviceSerialize.SetNodeID(value);
 			}
 		}
 
@@ -354,9 +354,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		/// <param name="values">A string array with index and his possible attributes.</param>
 		public void AppendObject(string[] values)
 		{
-			// The result replaces the flag; a false result marks the whole configuration as
-			// unmodified.
-			this.bIsModified = this.deviceSerialize.AppendCANopenObject(values);
+			// The result is combined with the flag; a false result keeps earlier unsaved
+			// state.
+			this.bIsModified |= this.deviceSerialize.AppendCANopenObject(values);
 		}
 
 		/// <summary>
@@ -365,7 +365,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		/// <param name="strIndex">The hex-index to remove the CANOpen object.</param>
 		public void RemoveObject(string strIndex)
 		{
-			this.bIsModified = this.deviceSerialize.RemoveObject(strIndex);
+			this.bIsModified |= this.deviceSerialize.RemoveObject(strIndex);
 		}
 
         /// <summary>
@@ -375,7 +375,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
         /// <param name="subIndex">The hex-sub index to remove the CANOpen sub object.</param>
         public void RemoveSubObject(string objIndex, string subIndex)
         {
-			this.bIsModified = this.deviceSerialize.RemoveSubObject(objIndex, subIndex);
+			this.bIsModified |= this.deviceSerialize.RemoveSubObject(objIndex, subIndex);
         }
 		
 		/// <summary>
@@ -405,15 +405,15 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 					}
 				}
 			}
-			// Set after the event, and overwritten with the result, so a failed append clears
+			// Set after the event, and combined with the result, so a failed append keeps
 			// earlier unsaved state.
-			this.bIsModified = returnValue;
+			this.bIsModified |= returnValue;
             return returnValue;		
 		}
 
 		public void EditObject(string index, string subIndex, string newName, string newValue)
 		{
-			this.bIsModified = this.deviceSerialize.EditCANOpenObject(index, subIndex, newName, newValue);
+			this.bIsModified |= this.deviceSerialize.EditCANOpenObject(index, subIndex, newName, newValue);
 		}
 
         /// <summary>
@@ -425,7 +425,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
         /// <param name="description">The description to set.</param>
 		public void SetDescription(string index, string subIndex, string parameter, string description)
 		{		
-			this.bIsModified = this.deviceSerialize.SetDescription(index, subIndex, parameter, description);
+			this.bIsModified |= this.deviceSerialize.SetDescription(index, subIndex, parameter, description);
 		}
 
 		/// <summary>
@@ -439,14 +439,14 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		/// <param name="isManager">Flag, if the device is a managing node or not</param>
 		public void SetDeviceCommisioning(int nodeID, string nodeName, int networkNumber, string sNetworkName, bool isManager)
 		{
-			// The commissioning result alone decides the modified flag; the same overwrite rule
+			// The commissioning result is combined with the modified flag; the same rule
 			// applies.
-			this.bIsModified = this.deviceSerialize.SetDeviceCommisioning(nodeID, nodeName, networkNumber, sNetworkName, isManager);
+			this.bIsModified |= this.deviceSerialize.SetDeviceCommisioning(nodeID, nodeName, networkNumber, sNetworkName, isManager);
 		}
 
 		public void SetNodeName(string sNodeName)
 		{
-			this.bIsModified = this.deviceSerialize.SetNodeName(sNodeName);
+			this.bIsModified |= this.deviceSerialize.SetNodeName(sNodeName);
 		}
 	
 		#endregion
