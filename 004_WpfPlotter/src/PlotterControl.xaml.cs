@@ -271,6 +271,7 @@ namespace WpfPlotter
                 {
                     _min = top;
                     _max = top;
+                    this.CalculateNewHeight();
                 }
 
                 if (top > _max)
@@ -404,6 +405,11 @@ namespace WpfPlotter
             {
                 // Unlike the base class there is no first-point reset, so the range always
                 // includes 0, where _max and _min start.
+                if (0 == _Line.Points.Count)
+                {
+                    this.CalculateNewHeight();
+                }
+
                 if (top > _max)
                 {
                     _max = top;
