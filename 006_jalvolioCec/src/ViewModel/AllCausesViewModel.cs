@@ -32,6 +32,11 @@ namespace jalvolio.Cec.ViewModel
         ICauseViewModel selectedCause;
 
         /// <summary>
+        /// instance of all causes
+        /// </summary>
+        ObservableCollection<ICauseViewModel> allCauses;
+
+        /// <summary>
         /// instance of edit cause command
         /// </summary>
         ICommand editCauseCommand;
@@ -232,8 +237,15 @@ namespace jalvolio.Cec.ViewModel
         /// </summary>
         public ObservableCollection<ICauseViewModel> AllCauses
         {
-            get;
-            private set;
+            get
+            {
+                return allCauses;
+            }
+            private set
+            {
+                allCauses = value;
+                OnPropertyChanged("AllCauses");
+            }
         }
 
         /// <summary>
