@@ -87,9 +87,10 @@ namespace jalvolio.Cec.ViewModel
             {
                 effectVMList.Add(new EffectViewModel(effect, ((CEObject)effect).IsNew, cecRepository, myMediator));
             }
-            // A new collection is assigned, and no change notification is raised for AllEffects,
-            // so bindings that hold the old instance do not see it.
+            // A new collection is assigned, and change notification is raised for AllEffects,
+            // so bindings move to the new instance.
             AllEffects = new ObservableCollection<IEffectViewModel>(effectVMList);
+            OnPropertyChanged("AllEffects");
         }
 
         public IEffectViewModel SelectedEffect
