@@ -972,7 +972,7 @@ namespace jalvolio.Cec.ViewModel
             {
                 this.selectedDataGridGroup.IsDuplicated = false;
                 List<Group> newList = new List<Group>(this.AllGroups);
-                Group test = newList.Find(x => x.Name.Equals(this.selectedDataGridGroup.Name));
+                Group test = newList.Find(x => x != this.selectedDataGridGroup && x.Name.Equals(this.selectedDataGridGroup.Name));
                 if (test != null && this.selectedDataGridGroup.Id != test.Id)
                 {
                     this.selectedDataGridGroup.IsDuplicated = true;
