@@ -440,6 +440,8 @@ namespace jalvolio.Cec.ViewModel
 
             this.AllIecVars.Add(newIecVar);
             this.SelectedDataGridIecVar = newIecVar;
+            this.CurrentIecVar = newIecVar;
+            this.OnPropertyChanged("CurrentIecVar");
             this.IsEdited = true;
             // isAdded tells Cancel that this record is new and must be deleted, not just reset.
             this.isAdded = true;
@@ -574,7 +576,7 @@ namespace jalvolio.Cec.ViewModel
             this.CurrentIecVar.CurrentIecVariable.IsCeObject = false;
 
             // A data type not found in config is treated as non-boolean.
-            ConfigEntryDataType currentConfigEntryDataType = this.cecRepository.AllMatrixConfigEntries.ConfigDataTypes.Find(x => x.DatatypeValue.Equals(this.CurrentIecVar.CurrentIecVariable.DataType)) as ConfigEntryDataType;
+            ConfigEntryDataType currentConfigEntryDataType = this.cecRepository.AllMatrixConfigEntries == null ? null : this.cecRepository.AllMatrixConfigEntries.ConfigDataTypes.Find(x => x.DatatypeValue.Equals(this.CurrentIecVar.CurrentIecVariable.DataType)) as ConfigEntryDataType;
             if (currentConfigEntryDataType != null)
             {
                  this.CurrentIecVar.CurrentIecVariable.IsBooleanDataType = currentConfigEntryDataType.IsBooleanDataType;
@@ -635,7 +637,7 @@ namespace jalvolio.Cec.ViewModel
 
             this.IsEdited = false;
             // CurrentIecVar must be set here; Cancel is enabled by IsEdited, which AddVar sets
-            // without assigning CurrentIecVar.
+            // together with CurrentIecVar.
             this.CurrentIecVar.IsEdited = false;
             this.iecVarsDataGrid.IsEnabled = true;
 
