@@ -265,9 +265,9 @@ namespace jalvolio.Cec.ViewModel
             {
 
             }
-            // Guards against a column index beyond this row's intersections. A value of -1 gets
-            // past this check.
-            if (currentColIdx < rowvm.CurrentSingleIntersectionVMList.Count)
+            // Guards against a column index beyond this row's intersections. A value of -1 does
+            // not pass this check.
+            if (currentColIdx >= 0 && currentColIdx < rowvm.CurrentSingleIntersectionVMList.Count)
             {
                 // A copy is sent, so the editor works on its own view model and not on the row's
                 // cell.
