@@ -700,7 +700,8 @@ namespace jalvolio.Cec.ViewModel
             {
                 myMediator.NotifyColleagues(ViewModelMessages.WrongCRC, ex);
                 // On a checksum mismatch the method returns here: edit and new flags stay set and
-                // CommandEnd is not sent from this path.
+                // the command is ended before returning.
+                myMediator.NotifyColleagues(ViewModelMessages.CommandEnd);
                 return;
             }
 
