@@ -89,7 +89,7 @@ namespace jalvolio.Cec.ViewModel
             // value. Any other row is shown as the null marker in both fields.
             if (CurrentVariable.VariableName != string.Empty && CurrentVariable.Datatype != string.Empty)
             {
-                this.IsDatatypeReadOnly = true;
+                this.IsDatatypeReadOnly = false;
                 this.IsPIDReadOnly = false;
 
                 // The lookup is an exact, case-sensitive match on CecName, and only the first
