@@ -173,6 +173,9 @@ namespace jalvolio.Opc.OpcWatch
 			// reenable subscription
 			subscription.SetEnabled(true);
 
+			if(results[0].ResultID.Failed())
+				throw new OpcDataSourceException("Subscription failed: " + results[0].ResultID.ToString());
+
 			// AddItems returns ItemResult objects, which are Items carrying the server handles
 			// that RemoveItems, Read and Write later need.
 			OpcVariable variable = new OpcVariable(this, results[0]);
@@ -258,7 +261,9 @@ namespace jalvolio.Opc.OpcWatch
 			value.Value = newValue;
 
 			ItemValue[] values = { value };
-			subscription.Write(values);
+			IdentifiedResult[] writeResults = subscription.Write(values);
+			if(writeResults != null && writeResults.Length > 0 && writeResults[0].ResultID.Failed())
+				throw new OpcDataSourceException("Write failed: " + writeResults[0].ResultID.ToString());
 		}
 
 		/// <summary>
@@ -494,7 +499,14 @@ namespace jalvolio.Opc.OpcWatch
 				variablesById.Values.CopyTo(items, 0);
 				foreach(OpcVariable v in items)
 				{
-					Unsubscribe(v);
+					try
+					{
+						Unsubscribe(v);
+					}
+					catch(Exception)
+					{
+						// continue releasing the remaining resources
+					}
 				}
 				variablesById.Clear();
 

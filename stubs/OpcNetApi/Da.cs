@@ -63,6 +63,8 @@ namespace Opc.Da
 	/// <summary>The server's answer to adding one item: the item with its server handle.</summary>
 	public class ItemResult : Item
 	{
+		public ResultID ResultID = ResultID.S_OK;
+
 		public ItemResult(ItemIdentifier item) : base(item)
 		{
 		}
@@ -250,7 +252,11 @@ namespace Opc.Da
 				for (int i = 0; i < items.Length; i++)
 				{
 					results[i] = new ItemResult(items[i]);
-					if (sim.TypeOf(items[i].ItemName) == null) continue;
+					if (sim.TypeOf(items[i].ItemName) == null)
+					{
+						results[i].ResultID = ResultID.E_UNKNOWN_ITEM_NAME;
+						continue;
+					}
 					Entry entry = new Entry();
 					entry.Item = results[i];
 					entry.Item.ServerHandle = nextHandle++;
@@ -293,15 +299,20 @@ namespace Opc.Da
 			return results;
 		}
 
-		/// <summary>Writes each value to its item; a value the item's type cannot take is dropped.</summary>
-		public void Write(ItemValue[] items)
+		/// <summary>Writes each value to its item; a value the item's type cannot take is dropped with E_BADTYPE.</summary>
+		public IdentifiedResult[] Write(ItemValue[] items)
 		{
-			foreach (ItemValue item in items)
+			IdentifiedResult[] results = new IdentifiedResult[items.Length];
+			for (int i = 0; i < items.Length; i++)
 			{
 				Entry entry;
-				lock (sync) entry = Find(item);
-				if (entry != null) sim.Write(entry.Item.ItemName, item.Value);
+				lock (sync) entry = Find(items[i]);
+				results[i] = new IdentifiedResult(items[i]);
+				if (entry == null) results[i].ResultID = ResultID.E_UNKNOWN_ITEM_NAME;
+				else if (!sim.Write(entry.Item.ItemName, items[i].Value)) results[i].ResultID = ResultID.E_BADTYPE;
+				else results[i].ResultID = ResultID.S_OK;
 			}
+			return results;
 		}
 
 		public void Dispose()

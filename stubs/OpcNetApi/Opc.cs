@@ -45,6 +45,43 @@ namespace Opc
 		}
 	}
 
+	/// <summary>The outcome of an operation on one item.</summary>
+	public struct ResultID
+	{
+		public static readonly ResultID S_OK = new ResultID("S_OK", false);
+		public static readonly ResultID E_UNKNOWN_ITEM_NAME = new ResultID("E_UNKNOWN_ITEM_NAME", true);
+		public static readonly ResultID E_BADTYPE = new ResultID("E_BADTYPE", true);
+
+		private string name;
+		private bool failed;
+
+		private ResultID(string name, bool failed)
+		{
+			this.name = name;
+			this.failed = failed;
+		}
+
+		public bool Failed()
+		{
+			return failed;
+		}
+
+		public override string ToString()
+		{
+			return name;
+		}
+	}
+
+	/// <summary>An item together with the outcome of an operation on it.</summary>
+	public class IdentifiedResult : ItemIdentifier
+	{
+		public ResultID ResultID;
+
+		public IdentifiedResult(ItemIdentifier item) : base(item)
+		{
+		}
+	}
+
 	/// <summary>A connection to a server, made through a factory.</summary>
 	public class Server : IDisposable
 	{

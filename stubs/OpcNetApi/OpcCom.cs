@@ -118,8 +118,8 @@ namespace OpcCom
 			return result;
 		}
 
-		/// <summary>Sets the item's value, converted to its type; a value that does not convert is dropped.</summary>
-		internal void Write(string itemName, object value)
+		/// <summary>Sets the item's value, converted to its type; a value that does not convert is dropped and false returned.</summary>
+		internal bool Write(string itemName, object value)
 		{
 			lock (items)
 			{
@@ -131,7 +131,7 @@ namespace OpcCom
 				}
 				catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException)
 				{
-					return;
+					return false;
 				}
 				item.Timestamp = DateTime.Now;
 				if (!Equals(converted, item.Value))
@@ -140,6 +140,7 @@ namespace OpcCom
 					item.Version++;
 				}
 			}
+			return true;
 		}
 	}
 }
