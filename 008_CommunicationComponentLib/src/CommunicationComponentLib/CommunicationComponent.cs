@@ -475,6 +475,7 @@ namespace CommunicationComponentLib
                 if (args.param == 1 && _SignalListWithValues != null && _TempVariable != null)
                 {
                     _SignalListWithValues.Add(_TempVariable);
+                    _TempVariable = null;
                 }
                 EditOriginallyData(oData_p);
             }
