@@ -42,11 +42,11 @@ namespace NSZipLib
             {
                 ZipFile.CreateFromDirectory(sourcePath, zipPath);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // On any failure the source folder is deleted, and the result is the empty string
-                // either way.
-                DeleteDirectoryRecursively(sourcePath);
+                // On any failure the source folder is kept and the error message is returned; the
+                // empty string means success.
+                return ex.Message;
             }
             return string.Empty;
         }

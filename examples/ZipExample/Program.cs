@@ -21,15 +21,13 @@ namespace ZipExample
             string parent = Path.GetDirectoryName(folder);
             string name = Path.GetFileName(folder);
             string zipName = name + ".zip";
-            if (File.Exists(Path.Combine(parent, zipName)))
+            IDZipLib zip = new ZipLib();
+            string error = zip.CompressFile(parent, name, zipName, null);
+            if (error != string.Empty)
             {
-                // CompressFile deletes the source folder when the zip cannot be written.
-                Console.WriteLine(Path.Combine(parent, zipName) + " exists already; nothing done.");
+                Console.WriteLine(error);
                 return 1;
             }
-
-            IDZipLib zip = new ZipLib();
-            zip.CompressFile(parent, name, zipName, null);
             Console.WriteLine("compressed " + folder + " -> " + Path.Combine(parent, zipName));
 
             string target = Path.GetFullPath(args[1]);

@@ -37,14 +37,14 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
-        public void CompressOntoExistingZipName_LeavesZipAndDeletesSourceFolder()
+        public void CompressOntoExistingZipName_LeavesZipAndSourceFolderAndReturnsError()
         {
             File.WriteAllText(Path.Combine(work, "old.zip"), "not replaced");
 
-            Assert.Equal(string.Empty, new ZipLib().CompressFile(work, "project", "old.zip", null));
+            Assert.NotEqual(string.Empty, new ZipLib().CompressFile(work, "project", "old.zip", null));
 
             Assert.Equal("not replaced", File.ReadAllText(Path.Combine(work, "old.zip")));
-            Assert.False(Directory.Exists(Path.Combine(work, "project")));
+            Assert.True(Directory.Exists(Path.Combine(work, "project")));
         }
 
         [Fact]
