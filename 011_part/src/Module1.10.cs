@@ -330,13 +330,13 @@ internal partial class Module1
         int num4 = 0;
         num4 = num4 + utu(pThis);
         num -= utw(pThis);
-        // The top edge moves down past the top margin, the header space and the footer margin. The
-        // bottom edge moves up by the bottom margin, the header margin and the footer space.
+        // The top edge moves down past the top margin, the header space and the header margin. The
+        // bottom edge moves up by the bottom margin, the footer margin and the footer space.
         num3 = num3 + uty(pThis);
         num3 = num3 + uud(pThis);
-        num3 = num3 + uue(pThis);
+        num3 = num3 + uuc(pThis);
         num2 -= uua(pThis);
-        num2 = num2 - uuc(pThis) - uuf(pThis);
+        num2 = num2 - uue(pThis) - uuf(pThis);
         tagRECT.SetRect(_Result, num4, num3, num, num2);
 
         CRect* result = _Result;
