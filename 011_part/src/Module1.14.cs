@@ -379,7 +379,7 @@ internal unsafe partial class Module1
     {
         // The minimum width goes in the low word and the maximum width in the high word. For
         // example, 20 and 100 give 0x00640014. Both widths are truncated to 16 bits.
-        int uRetVal = SendMessage(pThis->m_hWnd, 1083u, 0u, checked((ushort)(cxMin & 0xFFFF) | unchecked((ushort)((cxMax & 0xFFFF) << 16))));
+        int uRetVal = SendMessage(pThis->m_hWnd, 1083u, 0u, checked((ushort)(cxMin & 0xFFFF) | unchecked((cxMax & 0xFFFF) << 16)));
         return uRetVal;
     }
 
