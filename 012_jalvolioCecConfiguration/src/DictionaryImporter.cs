@@ -38,12 +38,14 @@ namespace jalvolio.Cec.Configuration
                     {
                         string lookupValue = String.Empty;
 
-                        // First throws when an entry has no value for langId, and the catch below
-                        // then ends the whole loop, so entries after that one are never added.
-                        lookupValue = xEntry.Elements(Settings.Default.Value).Where(fElem => fElem.Attribute("lang").Value == langId).Select(fElem => fElem.Value).First();
-                        // A repeated key makes Add throw, which also stops loading silently and
-                        // keeps only the entries read so far.
-                        ConfigDictionary.Add(xEntry.Attribute("key").Value, lookupValue);
+                        // An entry with no value for langId is skipped, and loading goes on
+                        // with the entries after it.
+                        lookupValue = xEntry.Elements(Settings.Default.Value).Where(fElem => fElem.Attribute("lang").Value == langId).Select(fElem => fElem.Value).FirstOrDefault();
+                        if (lookupValue == null)
+                            continue;
+                        // A repeated key keeps the value read first, and loading goes on.
+                        if (!ConfigDictionary.ContainsKey(xEntry.Attribute("key").Value))
+                            ConfigDictionary.Add(xEntry.Attribute("key").Value, lookupValue);
 
                     }
                 }
