@@ -97,7 +97,8 @@ namespace jalvolio.Lanmerex.OpcClient
 			}
 			catch (Exception e)
 			{
-				System.Diagnostics.Debugger.Break();
+				if (System.Diagnostics.Debugger.IsAttached)
+					System.Diagnostics.Debugger.Break();
 				CleanUp();
 				throw e;
 			}
@@ -136,6 +137,8 @@ namespace jalvolio.Lanmerex.OpcClient
 			// send to opc server
 			ItemResult[] result = subscription.AddItems(items);
 			subscription.SetEnabled(true);
+			if (result[0].ResultID.Failed())
+				throw new OpcDataSourceException("Subscription failed: " + result[0].ResultID.ToString());
 			// create new variable representing the added item
 			OpcVariable variable = new OpcVariable(this, result[0]);
 			// store it in lookup table
@@ -280,7 +283,9 @@ namespace jalvolio.Lanmerex.OpcClient
 		{
 			ItemValue value = new ItemValue(variable.Item);
 			value.Value = newValue;
-			subscription.Write(new ItemValue[] { value });
+			IdentifiedResult[] results = subscription.Write(new ItemValue[] { value });
+			if (results[0].ResultID.Failed())
+				throw new OpcDataSourceException("Write failed: " + results[0].ResultID.ToString());
 		}
 
 		/// <summary>
@@ -327,7 +332,14 @@ namespace jalvolio.Lanmerex.OpcClient
 				{
 					// Items are removed while the subscription still exists, since Unsubscribe
 					// needs it.
-					Unsubscribe(variable);
+					try
+					{
+						Unsubscribe(variable);
+					}
+					catch (Exception)
+					{
+						// continue releasing the remaining resources
+					}
 				}
 				variablesById.Clear();
 
@@ -349,7 +361,8 @@ namespace jalvolio.Lanmerex.OpcClient
 				}
 				catch (Exception)
 				{
-					System.Diagnostics.Debugger.Break();
+					if (System.Diagnostics.Debugger.IsAttached)
+						System.Diagnostics.Debugger.Break();
 				}
 				server.Dispose();
 				server = null;
