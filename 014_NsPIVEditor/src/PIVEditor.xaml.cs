@@ -308,14 +308,12 @@ namespace NsPIVEditor
                             else
                             {
                                 t_opcNode = xmlDoc.CreateElement(xmlValueOPC, XML_NAMESPACE);
-                                if (0 < variable.Address.Length)
+                                if (0 <= variable.Address.IndexOf('\\'))
                                 {
                                     // OPC addresses are expected in the form "prefix\rest"; the
                                     // part before the first backslash is collected once per
                                     // distinct value into the server name list. An address with no
-                                    // backslash makes IndexOf return -1 and Substring throws,
-                                    // which the outer catch turns into a false return with nothing
-                                    // saved.
+                                    // backslash adds no prefix to the list.
                                     String fn = variable.Address.Substring(0, variable.Address.IndexOf('\\'));
                                     if (!fnlist.Contains(fn))
                                         fnlist.Add(fn);
