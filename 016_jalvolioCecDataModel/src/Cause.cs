@@ -412,9 +412,9 @@ namespace jalvolio.Cec.DataModel
             {
                 if (Function == string.Empty || Function == nul)
                 {
-                    // Unlike the other validators, this message always comes from the loaded
-                    // dictionary, with no settings fallback.
-                    return DictionaryImporter.ConfigDictionary["tbxval00002"];
+                    // The message comes from the loaded dictionary, with the settings string as
+                    // fallback when the dictionary is not loaded.
+                    return DictionaryImporter.ConfigDictionary.Count > 0 ? DictionaryImporter.ConfigDictionary["tbxval00002"] : Properties.Settings.Default.StringIsMissing;
                 }
                 else
                 {
