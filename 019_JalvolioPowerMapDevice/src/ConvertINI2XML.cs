@@ -472,7 +472,7 @@ namespace Jalvolio.PowerMap.Device
                         dummyNode.AppendChild(xmlDoc.CreateElement("Dummy"));
                         //append Dummy like DummyXXXX=XX
                         attr.Value = tmpString + "=" + attr.Value;
-                        dummyNode.ChildNodes[i - 1].Attributes.Append(attr);
+                        dummyNode.ChildNodes[dummyNode.ChildNodes.Count - 1].Attributes.Append(attr);
                     }
 
                 }
