@@ -509,7 +509,7 @@ namespace Jalvolio.PowerMap.Device
                 // one.
                 string XPath = "//parameter[@uniqueID='" + node.Attributes["uniqueID"].Value + "']";
                 paramNode = m_XmlDoc.SelectSingleNode(XPath);
-                if (paramNode.Attributes["access"] != null)
+                if (paramNode != null && paramNode.Attributes["access"] != null)
                 {
                     string sAccess = Defines.ConvertParamAccess2ObjectAccessType(paramNode.Attributes["access"].Value);
                     // Values from the referenced parameter are written after those taken from the
@@ -517,6 +517,7 @@ namespace Jalvolio.PowerMap.Device
                     WriteIniValue("AccessType", sAccess);
                 }
 
+                if (paramNode != null)
                 foreach (XmlNode node2 in paramNode.ChildNodes)
                 {
                     if (node2.Name == "actualValue")
