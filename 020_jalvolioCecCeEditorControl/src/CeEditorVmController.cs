@@ -1495,7 +1495,9 @@ namespace jalvolio.Cec.CeEditorControl
                 // Canceling rebuilds the information view model from the repository, which drops
                 // the unsaved edits held by the bound clone.
                 this.CEInfoVm = new CEInformationViewModel(this.CeRepository, myMediator);
-                this.infoView.DataContext = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                CEInformationViewModel clone = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                clone.CEInformationChanged += this.CeEditorVmController_CEInformationChanged;
+                this.infoView.DataContext = clone;
             }
             catch (WrongCrcException e)
             {
@@ -1516,7 +1518,9 @@ namespace jalvolio.Cec.CeEditorControl
                 this.manager.Execute(new SaveCEInformationCommand(this.CeRepository, viewModel, oldViewModel));
                 this.EnableGrids();
                 this.CEInfoVm = new CEInformationViewModel(this.CeRepository, myMediator);
-                this.infoView.DataContext = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                CEInformationViewModel clone = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                clone.CEInformationChanged += this.CeEditorVmController_CEInformationChanged;
+                this.infoView.DataContext = clone;
             }
             catch (WrongCrcException e)
             {
@@ -1533,7 +1537,9 @@ namespace jalvolio.Cec.CeEditorControl
                 // After undo or redo, the information view is rebuilt from the repository so it
                 // shows the restored values.
                 this.CEInfoVm = new CEInformationViewModel(this.CeRepository, myMediator);
-                this.infoView.DataContext = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                CEInformationViewModel clone = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                clone.CEInformationChanged += this.CeEditorVmController_CEInformationChanged;
+                this.infoView.DataContext = clone;
             }
             catch (WrongCrcException e)
             {
@@ -1554,7 +1560,9 @@ namespace jalvolio.Cec.CeEditorControl
                 // After verify, the view is rebuilt and IsAllVerified is re-raised, because the
                 // verified state affects online mode availability.
                 this.CEInfoVm = new CEInformationViewModel(this.CeRepository, myMediator);
-                this.infoView.DataContext = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                CEInformationViewModel clone = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+                clone.CEInformationChanged += this.CeEditorVmController_CEInformationChanged;
+                this.infoView.DataContext = clone;
                 this.OnPropertyChanged("IsAllVerified");
             }
             catch (WrongCrcException e)
@@ -1595,6 +1603,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.AllGroupsVm = new AllGroupsViewModel(this.CeRepository, this.groupView.groupGrid, myMediator);
             this.groupView.DataContext = null;
             this.groupView.UpdateLayout();
+            this.AllGroupsVm.GroupsChanged += AllGroupsVm_GroupsChanged;
             this.groupView.DataContext = AllGroupsVm;
             // The groups are refreshed, and the first one is selected only when the rebuilt grid
             // has rows.
@@ -1615,6 +1624,7 @@ namespace jalvolio.Cec.CeEditorControl
             this.AllGroupsVm = new AllGroupsViewModel(this.CeRepository, this.groupView.groupGrid, myMediator);
             this.groupView.DataContext = null;
             this.groupView.UpdateLayout();
+            this.AllGroupsVm.GroupsChanged += AllGroupsVm_GroupsChanged;
             this.groupView.DataContext = AllGroupsVm;
             if (this.groupView.groupGrid.Items.Count > 0)
             {
@@ -2808,7 +2818,9 @@ namespace jalvolio.Cec.CeEditorControl
             this.infoView.DataContext = null;
             this.infoView.UpdateLayout();
             this.CEInfoVm.IsReadOnlyMode = isreadonly;
-            this.infoView.DataContext =(this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+            CEInformationViewModel clone = (this.CEInfoVm as ICloneable).Clone() as CEInformationViewModel;
+            clone.CEInformationChanged += this.CeEditorVmController_CEInformationChanged;
+            this.infoView.DataContext = clone;
             
             this.groupView.DataContext = null;
             this.AllGroupsVm.IsReadOnlyMode = isreadonly;
