@@ -2239,7 +2239,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             // Code generation needs a stored file name; it saves the chart to that file first so
             // the generator reads the current state.
-            if (this.currentFileName == string.Empty)
+            if (string.IsNullOrEmpty(this.currentFileName))
             {
                 return;
             }
