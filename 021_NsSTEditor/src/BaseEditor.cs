@@ -907,6 +907,8 @@ namespace NsSTEditor
 
                         this.Select(offs, word_trigger.Length);
                         this.TextArea.Selection.ReplaceSelectionWithText(iCompletionDataFirst.Text);
+                        e.Handled = true;
+                        return;
                     }
                 }
                 else
@@ -928,7 +930,7 @@ namespace NsSTEditor
                         }
                     }
                 }
-                // The period key is always passed through so that the '.' reaches the document.
+                // Otherwise the period key is passed through so that the '.' reaches the document.
                 // Ctrl+Space is consumed so that no space is inserted.
                 if (e.Key == Key.OemPeriod)
                 {
