@@ -67,6 +67,10 @@ namespace ICSharpCode.AvalonEdit
 
             // 查找后面的单词
             offset++;
+            if (offset >= document.TextLength)
+            {
+                return keyword;
+            }
             // Back on the first word character; the forward scan keeps dots, so "a.b.c" is
             // returned whole.
             chOfMouseOffset = document.GetCharAt(offset);
