@@ -175,7 +175,14 @@ namespace LanguageSwitch
             // Waits with no timeout. The handlers may still write to the log until the process
             // exits.
             proc1.WaitForExit();
+            int exitCode = proc1.ExitCode;
             proc1.Close();
+            if (exitCode != 0)
+            {
+                m_SWLogFile.WriteLine("(" + DateTime.Now.ToString() + ") Script failed with exit code " + exitCode.ToString());
+                m_SWLogFile.Flush();
+                return false;
+            }
             m_SWLogFile.WriteLine("Successfully changed language.");
             m_SWLogFile.Flush();
             return true;
