@@ -56,7 +56,15 @@ namespace LanguageSwitch
 
 			if (LanguageSwitchServiceObj != null)
 			{
-				bSwitched = LanguageSwitchServiceObj.SwitchLanguage(sLanguage);
+				try
+				{
+					bSwitched = LanguageSwitchServiceObj.SwitchLanguage(sLanguage);
+				}
+				catch (Exception)
+				{
+					MessageBox.Show("Can not connect to server.", "LanguageSwitchService", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return 0;
+				}
 				try 
 				{
 					// Clears the saved window settings after every reached call, even when
