@@ -335,6 +335,32 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void Validation_MissingFunctionWithoutDictionaryTexts()
+        {
+            ImportAll();
+            var cause = (Cause)BuildChart(new List<string>()).GetCauses()[0].Clone();
+            cause.Function = string.Empty;
+            // The built-in dictionary has no Chinese texts, so nothing is loaded.
+            DictionaryImporter.InitDictionary(null, "zh");
+            Assert.Empty(DictionaryImporter.ConfigDictionary);
+            Assert.Equal("Error: Value is missing!", ((IDataErrorInfo)cause)["Function"]);
+            Assert.False(cause.IsValid);
+        }
+
+        [Fact]
+        public void Dictionary_KeepsEntriesAfterOneWithoutTheLanguage()
+        {
+            string xml = "<app><guidictionary>" +
+                "<entry key='lbl00001'><value lang='en'>Cause</value><value lang='de'>Ursache</value></entry>" +
+                "<entry key='lbl00002'><value lang='de'>Nur deutsch</value></entry>" +
+                "<entry key='tbxval00002'><value lang='en'>Error: Value is missing!</value></entry>" +
+                "</guidictionary></app>";
+            DictionaryImporter.InitDictionary(new MemoryStream(Encoding.UTF8.GetBytes(xml)), "en");
+            Assert.Equal("Cause", DictionaryImporter.ConfigDictionary["lbl00001"]);
+            Assert.Equal("Error: Value is missing!", DictionaryImporter.ConfigDictionary["tbxval00002"]);
+        }
+
+        [Fact]
         public void DeleteThenInsertCause_KeepsItsIntersections()
         {
             ImportAll();

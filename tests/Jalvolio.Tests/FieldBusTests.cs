@@ -2,10 +2,12 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Xml;
 using Jalvolio.PowerMap;
 using Jalvolio.PowerMap.Device;
 using Jalvolio.PowerMap.FieldBusProcessor;
 using Jalvolio.PowerMap.FieldBusProcessor.CANopen;
+using Jalvolio.PowerMap.FieldBusProcessor.EPL;
 using Xunit;
 
 namespace Jalvolio.Tests
@@ -241,6 +243,31 @@ namespace Jalvolio.Tests
             Assert.Equal("Drive", reloaded.GetFieldBusDataInfoAt(1).GetConfigurationName());
             Assert.Equal("6000sub1", reloaded.GetPDOMapParameter(1, "1A00sub1", "IO_odIndex"));
             Assert.Equal("0x1A1", reloaded.GetPDOComParameter(1, "1800", "sub1"));
+        }
+
+        [Fact]
+        public void EplConfiguration_FailedEditKeepsEarlierChangesModified()
+        {
+            EplConfiguration config = new EplConfiguration();
+            config.LoadConfiguration(DeviceFile("Drive.dcf"));
+            config.EditObject("6000", null, "Velocity", null);
+
+            config.RemoveObject("7000"); // not in the device: nothing changes
+
+            Assert.True(config.IsModified());
+        }
+
+        [Fact]
+        public void DeviceData_ConvertsDummyUsageWithGaps()
+        {
+            File.AppendAllText(DeviceFile("Pump.eds"), "\r\n[DummyUsage]\r\nDummy0001=0\r\nDummy0005=1\r\n");
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Pump.eds"));
+
+            XmlDocument xdc = new XmlDocument();
+            xdc.Load(DeviceFile("Pump.eds") + ".xdc");
+            Assert.Equal(new[] { "Dummy0001=0", "Dummy0005=1" },
+                xdc.SelectNodes("//dummyUsage/Dummy/@entry").Cast<XmlNode>().Select(a => a.Value).ToArray());
         }
 
         [Fact]

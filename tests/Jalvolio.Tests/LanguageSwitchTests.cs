@@ -88,6 +88,18 @@ namespace Jalvolio.Tests
             Assert.Contains("Language French is not supported.", LastLog());
         }
 
+        [Fact]
+        public void SwitchLanguage_FailingBatch_ReturnsFalse()
+        {
+            Prepare("5.2.e");
+            File.WriteAllText(installDir + "RegisterOpenPCS.bat", "#!/bin/sh\nexit 3\n");
+
+            Assert.False(new LanguageSwitchServiceDLL().SwitchLanguage("German"));
+
+            Assert.Contains("exit code 3", LastLog());
+            Assert.DoesNotContain("Successfully changed language.", LastLog());
+        }
+
         [Theory]
         [InlineData("5.2.cs", "English", "5.2.e")]
         [InlineData("5.2.d", "Chinese", "5.2.cs")]

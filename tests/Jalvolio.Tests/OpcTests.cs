@@ -180,6 +180,24 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void UnknownItemAndUnconvertibleValue_ReportThroughErrorEvent()
+        {
+            using (Host host = new Host())
+            {
+                host.Control.AddPath(Url + @"\Plant.No.Such.Item");
+                Assert.Empty(host.List.Items);
+                Assert.Contains("E_UNKNOWN_ITEM_NAME", Assert.Single(host.Errors));
+
+                host.Control.AddPath(Url + @"\Plant.Pump.Speed");
+                host.List.Items[0].Selected = true;
+                host.Answer<NewValueDialog>(dialog => Find<TextBox>(dialog, t => true).Text = "fast");
+                host.Menu("Set value...").PerformClick();
+                Assert.Equal(2, host.Errors.Count);
+                Assert.Contains("E_BADTYPE", host.Errors[1]);
+            }
+        }
+
+        [Fact]
         public void OpcClient_SubscribeReadWriteRoundTrip()
         {
             Client.OpcConfiguration.SubsriptionUpdateRate = 100;

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Antlr4.Runtime;
+using ICSharpCode.AvalonEdit;
 using ICSharpCode.AvalonEdit.Document;
 using ICSharpCode.AvalonEdit.Folding;
 using NsSTEditor;
@@ -105,6 +106,14 @@ namespace Jalvolio.Tests
             Assert.Equal("Motor1\r\nSpeed\r\n", new FBCatalogCodeGenST(0).GenerateCode(text));
             Assert.Equal("Motor1", new FBCatalogCodeGenIL(0).GenerateCode("VAR_EXTERNAL Motor1 : BOOL; END_VAR"));
             Assert.Equal(text, new FBCatalogCodeGenSyVarEd(0).GenerateCode(text));
+        }
+
+        [Fact]
+        public void WordUnderCaret_OneCharDocumentGivesEmpty()
+        {
+            // Ctrl+Space or '.' with the caret before the only character of the document
+            Assert.Equal("", new TextDocument("(").GetWordUnderCaret(0));
+            Assert.Equal("fb.q", new TextDocument("fb.q").GetWordUnderCaret(4));
         }
 
         static List<int[]> Folds(IECtextEdtitorFoldingStrategy strategy, string text)
