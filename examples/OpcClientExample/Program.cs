@@ -44,6 +44,11 @@ namespace OpcClientExample
 				}
 				server.Unsubscribe(variable);
 			}
+			catch (OpcDataSourceException ex)
+			{
+				Console.Error.WriteLine(ex.Message);
+				return 1;
+			}
 			finally
 			{
 				server.Disconnect();
