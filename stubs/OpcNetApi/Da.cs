@@ -1,5 +1,5 @@
 // Stand-in for the OPC DA .NET API (namespace Opc.Da): server, subscription and item types that
-// 007_jalvolioOpcOpcWatch and 013_jalvolioLanmerexOpcClient call, backed by the in-process
+// jalvolio.Opc.OpcWatch and jalvolio.Lanmerex.OpcClient call, backed by the in-process
 // simulated server of OpcCom.cs.
 using System;
 using System.Collections.Generic;

@@ -1,5 +1,5 @@
-// Stand-in for the OPC DA .NET API (namespace Opc): the members that 007_jalvolioOpcOpcWatch and
-// 013_jalvolioLanmerexOpcClient call. Together with Da.cs and OpcCom.cs it is a small in-process
+// Stand-in for the OPC DA .NET API (namespace Opc): the members that jalvolio.Opc.OpcWatch and
+// jalvolio.Lanmerex.OpcClient call. Together with Da.cs and OpcCom.cs it is a small in-process
 // simulated OPC DA server (see OpcCom.Factory for the file that lists its items).
 using System;
 
