@@ -303,10 +303,11 @@ partial class Module1
         return messageMap;
     }
     /// <summary>
-    /// 344 is CB_FINDSTRING. It returns the zero-based match index, or CB_ERR when nothing matches.
+    /// 344 is CB_FINDSTRINGEXACT: the whole item text must match. It returns the zero-based match
+    /// index, or CB_ERR when nothing matches.
     /// The search starts after nIndexStart.
     /// </summary>
-    internal static unsafe int ComboBoxFindString(CComboBox* comboBox, int nIndexStart, sbyte* lpszFind)
+    internal static unsafe int ComboBoxFindStringExact(CComboBox* comboBox, int nIndexStart, sbyte* lpszFind)
     {
         int index = SendMessage(*(int*)((sbyte*)(comboBox) + 32), 344u, (uint)(nIndexStart), lpszFind);
         return index;

@@ -303,79 +303,79 @@ internal unsafe partial class Module1
         return baseBuffer;
     }
 
-    internal static unsafe void yex(CComboBox* pThis)
+    internal static unsafe void ComboBoxPaste(CComboBox* pThis)
     {
         SendMessage(pThis->m_hWnd, 770u, 0u, 0);
     }
 
-    internal static unsafe uint yey(CComboBox* pThis)
+    internal static unsafe uint ComboBoxGetEditSel(CComboBox* pThis)
     {
         uint uRetVal = (uint)SendMessage(pThis->m_hWnd, 320u, 0u, 0);
         return uRetVal;
     }
 
-    internal static unsafe void yez(CComboBox* pThis)
+    internal static unsafe void ComboBoxCut(CComboBox* pThis)
     {
         SendMessage(pThis->m_hWnd, 768u, 0u, 0);
     }
 
-    internal static unsafe void yfa(CComboBox* pThis)
+    internal static unsafe void ComboBoxCopy(CComboBox* pThis)
     {
         SendMessage(pThis->m_hWnd, 769u, 0u, 0);
     }
 
-    internal static unsafe int yfb(CToolBarCtrl* pThis, int nID, tagRECT* lpRect)
+    internal static unsafe int ToolBarCtrlGetRect(CToolBarCtrl* pThis, int nID, tagRECT* lpRect)
     {
         int uRetVal = SendMessage(pThis->m_hWnd, 1075u, unchecked((uint)nID), lpRect);
         return uRetVal;
     }
 
-    internal static unsafe CEdit* yfc(CComboBoxEx* pThis)
+    internal static unsafe CEdit* ComboBoxExGetEditCtrl(CComboBoxEx* pThis)
     {
         CEdit* pCtrl = (CEdit*)aafx(SendMessage(pThis->m_hWnd, 1031u, 0u, 0));
         return pCtrl;
     }
 
-    internal static unsafe int yfd(CReBarCtrl* pThis, uint uBand, tagREBARBANDINFOA* prbbi)
+    internal static unsafe int ReBarSetBandInfo(CReBarCtrl* pThis, uint uBand, tagREBARBANDINFOA* prbbi)
     {
         int uRetVal = SendMessage(pThis->m_hWnd, 1030u, uBand, prbbi);
         return uRetVal;
     }
 
-    internal static unsafe CImageList* yfe(CToolBarCtrl* pThis, CImageList* pImageList)
+    internal static unsafe CImageList* ToolBarCtrlSetImageList(CToolBarCtrl* pThis, CImageList* pImageList)
     {
-        CImageList* pCtrl = aaxk(SendMessage(pThis->m_hWnd, 1072u, 0u, yff(pImageList)));
+        CImageList* pCtrl = aaxk(SendMessage(pThis->m_hWnd, 1072u, 0u, ImageListGetSafeHandle(pImageList)));
         return pCtrl;
     }
 
     /// <summary>
     /// A null image list is passed on as a zero handle, which clears the list on the control.
     /// </summary>
-    internal static unsafe _IMAGELIST* yff(CImageList* pThis)
+    internal static unsafe _IMAGELIST* ImageListGetSafeHandle(CImageList* pThis)
     {
         int result = ((pThis != null) ? pThis->m_hImageList : 0);
         return (_IMAGELIST*)result;
     }
 
-    internal static unsafe CImageList* yfg(CToolBarCtrl* pThis, CImageList* pImageList)
+    internal static unsafe CImageList* ToolBarCtrlSetHotImageList(CToolBarCtrl* pThis, CImageList* pImageList)
     {
-        CImageList* pCtrl = aaxk(SendMessage(pThis->m_hWnd, 1076u, 0u, yff(pImageList)));
+        CImageList* pCtrl = aaxk(SendMessage(pThis->m_hWnd, 1076u, 0u, ImageListGetSafeHandle(pImageList)));
         return pCtrl;
     }
 
-    internal static unsafe uint yfh(CToolBarCtrl* pThis, uint dwExStyle)
+    internal static unsafe uint ToolBarCtrlSetExtendedStyle(CToolBarCtrl* pThis, uint dwExStyle)
     {
         uint uRetVal = (uint)SendMessage(pThis->m_hWnd, 1108u, 0u, (int)dwExStyle);
         return uRetVal;
     }
 
-    internal static unsafe CToolBarCtrl* yfi(CToolBar* pThis)
+    internal static unsafe CToolBarCtrl* ToolBarGetToolBarCtrl(CToolBar* pThis)
     {
         CToolBarCtrl* toolBarCtrl = (CToolBarCtrl*)pThis;
         return toolBarCtrl;
     }
 
-    internal static unsafe int yfj(CToolBarCtrl* pThis, int cxMin, int cxMax)
+    internal static unsafe int ToolBarCtrlSetButtonWidth(CToolBarCtrl* pThis, int cxMin, int cxMax)
     {
         // The minimum width goes in the low word and the maximum width in the high word. For
         // example, 20 and 100 give 0x00640014. Both widths are truncated to 16 bits.

@@ -68,28 +68,28 @@ internal partial class Module1
 
     internal static unsafe void usw(CXMessageEditCtrl* pThis)
     {
-        uti((CRichEditCtrl*)pThis);
+        RichEditCopy((CRichEditCtrl*)pThis);
     }
 
     /// <summary>
     /// Copy-all command: selects the whole text (0 to -1) and then copies it to the clipboard.
     /// </summary>
-    internal static unsafe void usx(CXMessageEditCtrl* pThis)
+    internal static unsafe void MessageEditCopyAll(CXMessageEditCtrl* pThis)
     {
         SetSel((CRichEditCtrl*)pThis, 0, -1);
-        uti((CRichEditCtrl*)pThis);
+        RichEditCopy((CRichEditCtrl*)pThis);
     }
 
     /// <summary>
     /// Clear-all command. The pane is read-only, so read-only is turned off only around the
     /// WM_CLEAR and turned back on afterwards. Without the toggle the clear would be refused.
     /// </summary>
-    internal static unsafe void usy(CXMessageEditCtrl* pThis)
+    internal static unsafe void MessageEditClearAll(CXMessageEditCtrl* pThis)
     {
         SetSel((CRichEditCtrl*)pThis, 0, -1);
-        uth((CRichEditCtrl*)pThis, 0);
-        utg((CRichEditCtrl*)pThis);
-        uth((CRichEditCtrl*)pThis, 1);
+        RichEditSetReadOnly((CRichEditCtrl*)pThis, 0);
+        RichEditClear((CRichEditCtrl*)pThis);
+        RichEditSetReadOnly((CRichEditCtrl*)pThis, 1);
     }
 
     internal static unsafe void uta(CXMessageEditCtrl* pThis, uint nFlags, CPoint point)
@@ -109,13 +109,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe CMenu* utd(CMenu* pThis, int nPos)
+    internal static unsafe CMenu* MenuGetSubMenu(CMenu* pThis, int nPos)
     {
         CMenu* result = CMenu.FromHandlePermanent(GetSubMenu(pThis->m_hMenu, nPos));
         return result;
     }
 
-    internal static unsafe void ute(CWnd* pThis, tagPOINT* lpPoint)
+    internal static unsafe void WndClientToScreen(CWnd* pThis, tagPOINT* lpPoint)
     {
         ClientToScreen(pThis->m_hWnd, lpPoint);
     }
@@ -123,7 +123,7 @@ internal partial class Module1
     /// <summary>
     /// EM_GETLINECOUNT: number of lines in the control, at least 1.
     /// </summary>
-    internal static unsafe int utf(CRichEditCtrl* pThis)
+    internal static unsafe int RichEditGetLineCount(CRichEditCtrl* pThis)
     {
         int result = SendMessage(pThis->m_hWnd, 186u, 0u, 0);
         return result;
@@ -132,7 +132,7 @@ internal partial class Module1
     /// <summary>
     /// WM_CLEAR deletes the current selection.
     /// </summary>
-    internal static unsafe void utg(CRichEditCtrl* pThis)
+    internal static unsafe void RichEditClear(CRichEditCtrl* pThis)
     {
         SendMessage(pThis->m_hWnd, 771u, 0u, 0);
     }
@@ -140,7 +140,7 @@ internal partial class Module1
     /// <summary>
     /// EM_SETREADONLY with a nonzero value makes the control read-only, and 0 makes it editable.
     /// </summary>
-    internal static unsafe int uth(CRichEditCtrl* pThis, int bReadOnly)
+    internal static unsafe int RichEditSetReadOnly(CRichEditCtrl* pThis, int bReadOnly)
     {
         int result = SendMessage(pThis->m_hWnd, 207u, (uint)bReadOnly, 0);
         return result;
@@ -149,7 +149,7 @@ internal partial class Module1
     /// <summary>
     /// WM_COPY copies the current selection to the clipboard.
     /// </summary>
-    internal static unsafe void uti(CRichEditCtrl* pThis)
+    internal static unsafe void RichEditCopy(CRichEditCtrl* pThis)
     {
         SendMessage(pThis->m_hWnd, 769u, 0u, 0);
     }
@@ -157,7 +157,7 @@ internal partial class Module1
     /// <summary>
     /// EM_EXLINEFROMCHAR: zero-based line number that holds the character at nIndex.
     /// </summary>
-    internal static unsafe int utj(CRichEditCtrl* pThis, int nIndex)
+    internal static unsafe int RichEditLineFromChar(CRichEditCtrl* pThis, int nIndex)
     {
         int result = SendMessage(pThis->m_hWnd, 1078u, 0u, nIndex);
         return result;
@@ -194,13 +194,13 @@ internal partial class Module1
     /// Creates a GDI font and attaches it to the CFont wrapper. The result is zero if creation
     /// failed, and on success the wrapper owns the handle.
     /// </summary>
-    internal static unsafe int utq(CFont* pThis, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
+    internal static unsafe int FontCreateFont(CFont* pThis, int nHeight, int nWidth, int nEscapement, int nOrientation, int nWeight, byte bItalic, byte bUnderline, byte cStrikeOut, byte nCharSet, byte nOutPrecision, byte nClipPrecision, byte nQuality, byte nPitchAndFamily, sbyte* lpszFacename)
     {
         int result = CGdiObject.Attach((CGdiObject*)pThis, CreateFontA(nHeight, nWidth, nEscapement, nOrientation, nWeight, bItalic, bUnderline, cStrikeOut, nCharSet, nOutPrecision, nClipPrecision, nQuality, nPitchAndFamily, lpszFacename));
         return result;
     }
 
-    internal static unsafe int utu(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetLeftMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nLeftMargin;
         return result;
@@ -209,7 +209,7 @@ internal partial class Module1
     /// <summary>
     /// The margin setters return the previous value so that a caller can restore it.
     /// </summary>
-    internal static unsafe int utv(CXDocPrinterData* pThis, int p)
+    internal static unsafe int PrinterDataSetLeftMargin(CXDocPrinterData* pThis, int p)
     {
         int result;
         int nLeftMargin = pThis->m_nLeftMargin;
@@ -218,13 +218,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int utw(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetRightMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nRightMargin;
         return result;
     }
 
-    internal static unsafe int utx(CXDocPrinterData* pThis, int p)
+    internal static unsafe int PrinterDataSetRightMargin(CXDocPrinterData* pThis, int p)
     {
         int result;
         int nRightMargin = pThis->m_nRightMargin;
@@ -233,13 +233,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int uty(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetTopMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nTopMargin;
         return result;
     }
 
-    internal static unsafe int utz(CXDocPrinterData* pThis, int p)
+    internal static unsafe int PrinterDataSetTopMargin(CXDocPrinterData* pThis, int p)
     {
         int result;
         int nTopMargin = pThis->m_nTopMargin;
@@ -248,13 +248,13 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int uua(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetBottomMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nBottomMargin;
         return result;
     }
 
-    internal static unsafe int uub(CXDocPrinterData* pThis, int p)
+    internal static unsafe int PrinterDataSetBottomMargin(CXDocPrinterData* pThis, int p)
     {
         int result;
         int nBottomMargin = pThis->m_nBottomMargin;
@@ -263,25 +263,25 @@ internal partial class Module1
         return result;
     }
 
-    internal static unsafe int uuc(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetHeaderMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nHeaderMargin;
         return result;
     }
 
-    internal static unsafe int uud(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetHeaderSpace(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nHeaderSpace;
         return result;
     }
 
-    internal static unsafe int uue(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetFooterMargin(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nFooterMargin;
         return result;
     }
 
-    internal static unsafe int uuf(CXDocPrinterData* pThis)
+    internal static unsafe int PrinterDataGetFooterSpace(CXDocPrinterData* pThis)
     {
         int result = pThis->m_nFooterSpace;
         return result;
@@ -291,7 +291,7 @@ internal partial class Module1
     /// Loading and storing must read and write the eight values in the same order. Reordering them
     /// or inserting a value breaks every archive written earlier.
     /// </summary>
-    internal static unsafe void uuj(CXDocPrinterData* pThis, CArchive* ar)
+    internal static unsafe void PrinterDataSerialize(CXDocPrinterData* pThis, CArchive* ar)
     {
         if (!CArchive.IsStoring(ar))
         {
@@ -322,21 +322,21 @@ internal partial class Module1
     /// the page in millimetres, so *100 matches the margin units. Example: a 210 mm page width
     /// gives 21000, and a right margin of 2000 puts the right edge at 19000.
     /// </summary>
-    internal static unsafe CRect* uuk(CXDocPrinterData* pThis, CRect* _Result, CDC* pDC)
+    internal static unsafe CRect* PrinterDataGetBodyRect(CXDocPrinterData* pThis, CRect* _Result, CDC* pDC)
     {
         int num = CDC.GetDeviceCaps(pDC, 4) * 100;
         int num2 = CDC.GetDeviceCaps(pDC, 6) * 100;
         int num3 = 0;
         int num4 = 0;
-        num4 = num4 + utu(pThis);
-        num -= utw(pThis);
+        num4 = num4 + PrinterDataGetLeftMargin(pThis);
+        num -= PrinterDataGetRightMargin(pThis);
         // The top edge moves down past the top margin, the header space and the header margin. The
         // bottom edge moves up by the bottom margin, the footer margin and the footer space.
-        num3 = num3 + uty(pThis);
-        num3 = num3 + uud(pThis);
-        num3 = num3 + uuc(pThis);
-        num2 -= uua(pThis);
-        num2 = num2 - uue(pThis) - uuf(pThis);
+        num3 = num3 + PrinterDataGetTopMargin(pThis);
+        num3 = num3 + PrinterDataGetHeaderSpace(pThis);
+        num3 = num3 + PrinterDataGetHeaderMargin(pThis);
+        num2 -= PrinterDataGetBottomMargin(pThis);
+        num2 = num2 - PrinterDataGetFooterMargin(pThis) - PrinterDataGetFooterSpace(pThis);
         tagRECT.SetRect(_Result, num4, num3, num, num2);
 
         CRect* result = _Result;
@@ -347,16 +347,16 @@ internal partial class Module1
     /// Same page in hundredths of a millimetre, reduced only by the four outer margins and ignoring
     /// header and footer.
     /// </summary>
-    internal static unsafe CRect* uul(CXDocPrinterData* pThis, CRect* _Result, CDC* pDC)
+    internal static unsafe CRect* PrinterDataGetMarginRect(CXDocPrinterData* pThis, CRect* _Result, CDC* pDC)
     {
         int num = CDC.GetDeviceCaps(pDC, 4) * 100;
         int num2 = CDC.GetDeviceCaps(pDC, 6) * 100;
         int num3 = 0;
         int num4 = 0;
-        num3 = num3 + utu(pThis);
-        num -= utw(pThis);
-        num4 = num4 + uty(pThis);
-        num2 -= uua(pThis);
+        num3 = num3 + PrinterDataGetLeftMargin(pThis);
+        num -= PrinterDataGetRightMargin(pThis);
+        num4 = num4 + PrinterDataGetTopMargin(pThis);
+        num2 -= PrinterDataGetBottomMargin(pThis);
         tagRECT.SetRect(_Result, num3, num4, num, num2);
 
         CRect* result = _Result;
@@ -366,7 +366,7 @@ internal partial class Module1
     /// <summary>
     /// Millimetres to hundredths of a millimetre. Example: 25 becomes 2500.
     /// </summary>
-    internal static unsafe CRect* uus(CRect* _Result, CRect* rect)
+    internal static unsafe CRect* RectMillimetersToHundredths(CRect* _Result, CRect* rect)
     {
         tagRECT.SetRect(_Result, rect->left * 100, rect->top * 100, rect->right * 100, rect->bottom * 100);
 
@@ -378,7 +378,7 @@ internal partial class Module1
     /// Hundredths of a millimetre to millimetres. Integer division truncates toward zero, so 2599
     /// becomes 25.
     /// </summary>
-    internal static unsafe CRect* uut(CRect* _Result, CRect* rect)
+    internal static unsafe CRect* RectHundredthsToMillimeters(CRect* _Result, CRect* rect)
     {
         tagRECT.SetRect(_Result, rect->left / 100, rect->top / 100, rect->right / 100, rect->bottom / 100);
 
@@ -787,7 +787,7 @@ internal partial class Module1
         int num4 = GetMenuItemCount(pMainMenu_i);
         for (int num = 0; num < num4; num++)
         {
-            CMenu* ptr = utd(pMainMenu_i, num);
+            CMenu* ptr = MenuGetSubMenu(pMainMenu_i, num);
             if (0 != (nint)ptr)
             {
                 int num2 = GetMenuItemCount(ptr);
