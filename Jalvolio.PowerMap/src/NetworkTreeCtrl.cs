@@ -2411,13 +2411,6 @@ namespace Jalvolio.PowerMap
 
             if (dialog.ShowDialog(this) == DialogResult.OK)
             {
-                PMTreeNode node = selectedNode;
-
-                while (node.Parent != null)
-                {
-                    node = (PMTreeNode)node.Parent;
-                }
-
                 FileInfo file = (FileInfo)fileInfo[dialog.getSelectedIndex()];
                 String path = filePath[0] + "\\$" + fieldBusData[activeNetwork].GetNetworkName() + "$";
                 String src = file.FullName;
@@ -2437,10 +2430,7 @@ namespace Jalvolio.PowerMap
                     File.Copy(src, dest);
                 }
 
-                // "C:\p\Net1\Pump_00.dcf" gives "Pump_00".
-                String name = dest.Substring((dest.LastIndexOf("\\") + 1), (dest.LastIndexOf(".") - dest.LastIndexOf("\\") - 1));
-
-                int elementId = fieldBusData[activeNetwork].AddNode(dest, true);
+                fieldBusData[activeNetwork].AddNode(dest, true);
                 // AddNode raises UpdateVisibleData, whose handler shows the device as "name (id)"
                 // under its network.
             }
