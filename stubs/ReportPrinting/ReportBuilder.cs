@@ -1,7 +1,8 @@
-// Stand-in for the third-party report library that the network report (002,
-// NetworkInformationReportMaker) prints with; that library is not served. Only the members the
-// report maker calls: a builder collects text and table sections, and ReportDocument lays them out
-// onto the pages of a PrintDocument, with a page header and footer on every page.
+// Stand-in for the third-party report library that the network report
+// (NetworkInformationReportMaker in Jalvolio.PowerMap) prints with; that library is not served.
+// Only the members the report maker calls: a builder collects text and table sections, and
+// ReportDocument lays them out onto the pages of a PrintDocument, with a page header and footer on
+// every page.
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
