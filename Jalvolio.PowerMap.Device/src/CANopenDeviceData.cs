@@ -5,7 +5,6 @@ using System.IO;
 using System.Collections;
 using System.Resources;
 
-
 namespace Jalvolio.PowerMap.Device
 {
 	/// <summary>
@@ -2530,7 +2529,7 @@ namespace Jalvolio.PowerMap.Device
 					// RPDO:
 					if (idx.Equals("14"))
 					{
-						if ((id % 256 > 128) && (id % 256 <= 255))
+						if (id % 256 > 128)
 							continue;
 						node.Attributes["actualValue"].Value = hexValue; 
 						isSet = nodeSet = true;
