@@ -509,39 +509,42 @@ namespace Jalvolio.PowerMap.Device
                 // one.
                 string XPath = "//parameter[@uniqueID='" + node.Attributes["uniqueID"].Value + "']";
                 paramNode = m_XmlDoc.SelectSingleNode(XPath);
-                if (paramNode != null && paramNode.Attributes["access"] != null)
-                {
-                    string sAccess = Defines.ConvertParamAccess2ObjectAccessType(paramNode.Attributes["access"].Value);
-                    // Values from the referenced parameter are written after those taken from the
-                    // object's attributes. The same key can therefore appear twice in one section.
-                    WriteIniValue("AccessType", sAccess);
-                }
-
                 if (paramNode != null)
-                foreach (XmlNode node2 in paramNode.ChildNodes)
                 {
-                    if (node2.Name == "actualValue")
+                    if (paramNode.Attributes["access"] != null)
                     {
-                        WriteIniValue("ParameterValue", node2.Attributes["value"].Value);
+                        string sAccess = Defines.ConvertParamAccess2ObjectAccessType(paramNode.Attributes["access"].Value);
+                        // Values from the referenced parameter are written after those taken from
+                        // the object's attributes. The same key can therefore appear twice in one
+                        // section.
+                        WriteIniValue("AccessType", sAccess);
                     }
-                    if (node2.Name == "DefaultValue")
+
+                    foreach (XmlNode node2 in paramNode.ChildNodes)
                     {
-                        WriteIniValue("DefaultValue", node2.Attributes["value"].Value);
-                    }
-                    if (node2.Name == "allowedValues")
-                    {
-                        try
+                        if (node2.Name == "actualValue")
                         {
-                            // "//" after the parameter path matches the first minValue at any
-                            // depth below it. Both limits share one try: a missing minValue skips
-                            // both, while a missing maxValue keeps LowLimit.
-                            XmlNode currNode = m_XmlDoc.SelectSingleNode(XPath + "//minValue");
-                            WriteIniValue("LowLimit", currNode.Attributes["value"].Value); 
-                            currNode = m_XmlDoc.SelectSingleNode(XPath + "//maxValue");
-                            WriteIniValue("HighLimit", currNode.Attributes["value"].Value); 
+                            WriteIniValue("ParameterValue", node2.Attributes["value"].Value);
                         }
-                        catch
+                        if (node2.Name == "DefaultValue")
                         {
+                            WriteIniValue("DefaultValue", node2.Attributes["value"].Value);
+                        }
+                        if (node2.Name == "allowedValues")
+                        {
+                            try
+                            {
+                                // "//" after the parameter path matches the first minValue at any
+                                // depth below it. Both limits share one try: a missing minValue
+                                // skips both, while a missing maxValue keeps LowLimit.
+                                XmlNode currNode = m_XmlDoc.SelectSingleNode(XPath + "//minValue");
+                                WriteIniValue("LowLimit", currNode.Attributes["value"].Value); 
+                                currNode = m_XmlDoc.SelectSingleNode(XPath + "//maxValue");
+                                WriteIniValue("HighLimit", currNode.Attributes["value"].Value); 
+                            }
+                            catch
+                            {
+                            }
                         }
                     }
                 }
