@@ -202,20 +202,19 @@ namespace Jalvolio.PowerMap.Device
                 }
             }
 
-            string[] INIBaudRates = new string[]{"10 kbps" , "20 kbps" , "50 kbps" , "125 kbps" , "250 kbps" , "500 kbps" , "800 kbps" , "1000 kbps"};
-            // INIBaudRates holds the XML attribute values and XMLBaudRates the INI keys. The two
-            // arrays are parallel, so "250 kbps" being present gives BaudRate_250=1.
-            string[] XMLBaudRates = new string[]{"BaudRate_10","BaudRate_20","BaudRate_50","BaudRate_125","BaudRate_250","BaudRate_500","BaudRate_800","BaudRate_1000"};
+            string[] xmlBaudRateValues = new string[]{"10 kbps" , "20 kbps" , "50 kbps" , "125 kbps" , "250 kbps" , "500 kbps" , "800 kbps" , "1000 kbps"};
+            // The two arrays are parallel, so "250 kbps" being present gives BaudRate_250=1.
+            string[] iniBaudRateKeys = new string[]{"BaudRate_10","BaudRate_20","BaudRate_50","BaudRate_125","BaudRate_250","BaudRate_500","BaudRate_800","BaudRate_1000"};
             string baudRate = "0";
             //Set every Baudrate either to 1 or 0 depending on the available transmission rate.
-            for (int i = 0; i < INIBaudRates.Length; i++)
+            for (int i = 0; i < xmlBaudRateValues.Length; i++)
             {
-                string XPathQuery = "//supportedBaudRate[@value='" + INIBaudRates[i] +"']";
+                string XPathQuery = "//supportedBaudRate[@value='" + xmlBaudRateValues[i] +"']";
                 if ( m_XmlDoc.SelectSingleNode(XPathQuery) != null)
                 {
                     baudRate = "1";
                 }
-                m_IniFile.WriteIniValue("DeviceInfo", XMLBaudRates[i], baudRate);
+                m_IniFile.WriteIniValue("DeviceInfo", iniBaudRateKeys[i], baudRate);
                 // Reset so the next rate starts at 0. All eight keys are always written, even when
                 // DeviceIdentity is absent.
                 baudRate = "0";
@@ -393,8 +392,8 @@ namespace Jalvolio.PowerMap.Device
                 // The character code of the first index digit decides the section: 50 to 53 are
                 // '2' to '5', so an index such as "2000" or "5FFF" counts as a manufacturer
                 // object.
-                Int32 chatVal = System.Convert.ToInt32(node.Attributes["index"].Value[0]);
-                if(chatVal >= 50 && chatVal <= 53)
+                Int32 firstIndexDigitCode = System.Convert.ToInt32(node.Attributes["index"].Value[0]);
+                if(firstIndexDigitCode >= 50 && firstIndexDigitCode <= 53)
                 {
                     nManufacturerCounter++;
                     // The index is stored without a prefix, so "0x" is added here. Each section
