@@ -639,14 +639,14 @@ namespace Jalvolio.PowerMap.Device
                     // A gap met once the bound has reached 256 marks the file invalid and stops
                     // the loop.
                     int supportednr = System.Convert.ToInt16(attr.Value);
-                    string parspnrOfEntries = iniFile.GetIniValue(CurrSection + "sub0", "ParameterValue");
-                    if (parspnrOfEntries == null || parspnrOfEntries == "")
+                    string subIndexCountText = iniFile.GetIniValue(CurrSection + "sub0", "ParameterValue");
+                    if (subIndexCountText == null || subIndexCountText == "")
                     {
-                        parspnrOfEntries = iniFile.GetIniValue(CurrSection + "sub0", "DefaultValue");
+                        subIndexCountText = iniFile.GetIniValue(CurrSection + "sub0", "DefaultValue");
                     }
-                    if (parspnrOfEntries != null)
+                    if (subIndexCountText != null)
                     {
-                        int countnrOfEntries = System.Convert.ToInt32(Defines.ConvertToDecimal(parspnrOfEntries));
+                        int countnrOfEntries = System.Convert.ToInt32(Defines.ConvertToDecimal(subIndexCountText));
                     }
 
                     XmlNode canopenSubObjectNode = null;
