@@ -24,10 +24,10 @@ namespace LanguageSwitch
         public void SetLogFilePath()
         {
             string sLogfilePath = GetLogFilePath("OpenPCS");
-            string sTimeString = "DLLlog_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
+            string sLogFileName = "DLLlog_" + DateTime.Now.ToString("yyyyMMdd_HHmmss") + ".txt";
             // The registry "logfile" value is joined directly to the file name, so it must end
             // with a path separator.
-            sLogfilePath = sLogfilePath + sTimeString;
+            sLogfilePath = sLogfilePath + sLogFileName;
             // Removes any file with the same name, so the log starts empty.
             File.Delete(sLogfilePath);
 
