@@ -647,6 +647,9 @@ namespace Jalvolio.PowerMap.PMCData
             return GetComParameterIndices(internalID, true);
         }
 
+        /// <summary>
+        /// Removes the TxPDO or RxPDO communication entry with that index.
+        /// </summary>
         public void RemoveTxPDOComParameter(int internalID, string comIndex)
         {
             XmlElement com = GetChild(GetNode(internalID), "PDOCom", "Index", comIndex);
@@ -865,7 +868,8 @@ namespace Jalvolio.PowerMap.PMCData
         }
 
         /// <summary>
-        /// The child elements of that name, as a list that stays valid while they are removed.
+        /// The elements the XPath selects below parent, as a list that stays valid while they are
+        /// removed.
         /// </summary>
         private ArrayList SelectElements(XmlElement parent, string xpath)
         {
@@ -963,7 +967,8 @@ namespace Jalvolio.PowerMap.PMCData
         }
 
         /// <summary>
-        /// Communication indices 14xx and 15xx are RxPDOs, 18xx and 19xx TxPDOs.
+        /// Communication indices 14xx to 17xx count as RxPDOs, all others (18xx and 19xx) as
+        /// TxPDOs.
         /// </summary>
         private string[] GetComParameterIndices(int internalID, bool rPDO)
         {
