@@ -605,8 +605,6 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
                 case "CANopen":
                     CANopenConfiguration canConfig = LoadConfiguration() as CANopenConfiguration;
                     canConfig.SetSynchronisationObject(sWindowLength, sCyclePeriode, sSyncManager);
-                    // The modified state is read after the change, so a change that marks the
-                    // configuration modified is saved here.
                     bDoSave = canConfig.IsModified();
                     break;
                 case "EPL":                    
@@ -629,8 +627,6 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
                 case "CANopen":
                     CANopenConfiguration canConfig = LoadConfiguration() as CANopenConfiguration;
                     canConfig.RemoveSynchronisationObject();
-                    // Same rule as SetSynchronistion: the state is read after the removal, so a
-                    // removal that marks the configuration modified is saved here.
                     bDoSave = canConfig.IsModified();
                     break;
                 case "EPL":

@@ -37,9 +37,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		{
 			set
 			{
-				// The modified flag is combined, not overwritten: a later call that changes
-				// nothing keeps it set while earlier edits are still unsaved. The same holds for
-				// every setter in this class.
+				// The modified flag accumulates: a call that changes nothing leaves earlier
+				// unsaved edits marked. Every change method of this class does the same; only
+				// SaveConfiguration clears it.
 				bIsModified |= deviceSerialize.SetNodeID(value);
 			}
 		}
@@ -354,8 +354,6 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		/// <param name="values">A string array with index and his possible attributes.</param>
 		public void AppendObject(string[] values)
 		{
-			// The result is combined with the flag; a false result keeps earlier unsaved
-			// state.
 			this.bIsModified |= this.deviceSerialize.AppendCANopenObject(values);
 		}
 
@@ -405,8 +403,6 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 					}
 				}
 			}
-			// Set after the event, and combined with the result, so a failed append keeps
-			// earlier unsaved state.
 			this.bIsModified |= returnValue;
             return returnValue;		
 		}
@@ -439,8 +435,6 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 		/// <param name="isManager">Flag, if the device is a managing node or not</param>
 		public void SetDeviceCommisioning(int nodeID, string nodeName, int networkNumber, string sNetworkName, bool isManager)
 		{
-			// The commissioning result is combined with the modified flag; the same rule
-			// applies.
 			this.bIsModified |= this.deviceSerialize.SetDeviceCommisioning(nodeID, nodeName, networkNumber, sNetworkName, isManager);
 		}
 
