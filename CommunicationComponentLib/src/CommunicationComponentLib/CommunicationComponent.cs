@@ -230,40 +230,40 @@ namespace CommunicationComponentLib
             if (VariablesListFromOpenPCSOnlineServer != null)
             {
                 IVariable OneVar = null;
-                foreach (tPADT_VarTab_Entry OneAbb in VariablesListFromOpenPCSOnlineServer)
+                foreach (tPADT_VarTab_Entry varTabEntry in VariablesListFromOpenPCSOnlineServer)
                 {
                     OneVar = null;
-                    switch (OneAbb.wType)
+                    switch (varTabEntry.wType)
                     {
                         case (int)TypeCodes.BOOL:
-                            OneVar = new VariableBool(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableBool(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.UINT:
-                            OneVar = new VariableUInt16(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableUInt16(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.UDINT:
-                            OneVar = new VariableUInt32(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableUInt32(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.INT:
-                            OneVar = new VariableInt16(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableInt16(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.DINT:
-                            OneVar = new VariableInt32(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableInt32(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.REAL:
-                            OneVar = new VariableReal(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableReal(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.ULINT:
-                            OneVar = new VariableUInt64(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableUInt64(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.LINT:
-                            OneVar = new VariableInt64(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableInt64(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         case (int)TypeCodes.LREAL:
-                            OneVar = new VariableLReal(OneAbb.bstrInstancePath, OneAbb.wSize, OneAbb.wType);
+                            OneVar = new VariableLReal(varTabEntry.bstrInstancePath, varTabEntry.wSize, varTabEntry.wType);
                             break;
                         default:
-                            strErrorMessage = strErrorMessage + " Variable " + OneAbb.bstrInstancePath.ToString() + " can not be shown to CDA ";
+                            strErrorMessage = strErrorMessage + " Variable " + varTabEntry.bstrInstancePath.ToString() + " can not be shown to CDA ";
                             break;
                     }
                     if (OneVar != null)
