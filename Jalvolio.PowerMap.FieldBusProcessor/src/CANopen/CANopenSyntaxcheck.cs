@@ -383,9 +383,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
                     // range.
                     for (int i = 0; i < rpdoSubIndices.Length; i++)
                     {
-                        int iMappedObjLength = GetObjectsBitLengthFromMappedObject(rpdoSubIndices[i], first_data_conf);
-                        int sMappedObjLength = GetObjectsBitLengthFromMappedObject(tpdoSubIndices[i], sec_data_conf);
-                        if (iMappedObjLength != sMappedObjLength)
+                        int rpdoObjBitLength = GetObjectsBitLengthFromMappedObject(rpdoSubIndices[i], first_data_conf);
+                        int tpdoObjBitLength = GetObjectsBitLengthFromMappedObject(tpdoSubIndices[i], sec_data_conf);
+                        if (rpdoObjBitLength != tpdoObjBitLength)
                         {
                             // i + 1 gives the 1-based mapping entry number shown to the user.
                             sErrorMsg = string.Format(stringTable.GetString("ERR_INVALID_RPDO_MAPPING_OBJECT"), sDeviceName_1, rPDOindex, i + 1);
