@@ -68,9 +68,9 @@ namespace LanguageSwitch
     }
 
     [RunInstaller(true)]
-    public class TestWinInstaller : System.Configuration.Install.Installer
+    public class LanguageSwitchServiceInstaller : System.Configuration.Install.Installer
     {
-        public TestWinInstaller()
+        public LanguageSwitchServiceInstaller()
         {
             m_ThisService = new ServiceInstaller();
             m_ThisServiceProcess = new ServiceProcessInstaller();
