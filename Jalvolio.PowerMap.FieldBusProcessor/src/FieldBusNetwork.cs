@@ -27,7 +27,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
         string sFileName = "";
         int networkID = -1;
         string workingPath = "";
-        int maxDevicesNumber = 128;
+        int maxDevicesNumber = Defines.MAX_CANOPEN_DEVICES;
 
         int masterNodeID = -1;
 
@@ -140,7 +140,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                 // 128.
                 if (GetBusProtocolName().Equals("EPL"))
                 {
-                    maxDevicesNumber = 256;
+                    maxDevicesNumber = Defines.MAX_EPL_DEVICES;
                     busProtocol = eProtocolType.EPL;
                     eplFieldBus = new EplFieldBus(this);
                 }

@@ -115,10 +115,10 @@ namespace Jalvolio.PowerMap
             // errormessages
             errorMessages = new ErrorMessageList();
 
-            // The root "Networks" node (image 0, PowerMap) has to exist before LoadData, because
+            // The root "Networks" node (PowerMap image) has to exist before LoadData, because
             // BuildNetworkTree adds every network under Nodes[0].
             PMTreeNode treeNode = new PMTreeNode("Networks");
-            treeNode.ImageIndex = 0;
+            treeNode.ImageIndex = (int)eNodeTypes.PowerMap;
             treeNetwork.Nodes.Add(treeNode);
 
             LoadData();
