@@ -486,7 +486,7 @@ namespace Jalvolio.PowerMap
             {
                 long lHelp = (long)Math.Pow(16, i);
 
-                long lHelp2 = (long)(number / lHelp);
+                long lHelp2 = number / lHelp;
                 char c;
                 if (lHelp2 < 10)
                 {

@@ -1302,7 +1302,7 @@ namespace Jalvolio.PowerMap.Device
 					// Keeps only the number before the first space, dropping any unit that
 					// follows.
 					string[] baudrateValueUnits = node.Attributes["value"].Value.Split(' ');
-					baudrates.Add((string)baudrateValueUnits[0]);
+					baudrates.Add(baudrateValueUnits[0]);
 				}
 				return baudrates;
 			}

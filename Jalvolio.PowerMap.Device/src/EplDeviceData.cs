@@ -522,7 +522,7 @@ namespace Jalvolio.PowerMap.Device
                 for (int i = 0; i < indexList.Count; i++)
                 {
                     pos += indexList[i].ChildNodes.Count;
-                    if ((String)"0" == indexList[i].ChildNodes[0].Attributes["subIndex"].Value)
+                    if ("0" == indexList[i].ChildNodes[0].Attributes["subIndex"].Value)
                         pos--;
                 }
 
@@ -547,7 +547,7 @@ namespace Jalvolio.PowerMap.Device
                 for (int i = 0; i < indexList.Count; i++)
                 {
                     pos += indexList[i].ChildNodes.Count;
-                    if ((String)"0" == indexList[i].ChildNodes[0].Attributes["subIndex"].Value)
+                    if ("0" == indexList[i].ChildNodes[0].Attributes["subIndex"].Value)
                         pos--;
                 }
 
@@ -560,7 +560,7 @@ namespace Jalvolio.PowerMap.Device
                     {
                         // j is never incremented and pos is never negative here, so the pos check
                         // does not limit the list.
-                        if ((String)"0" != indexList[i].ChildNodes[nodeCount].Attributes["subIndex"].Value &&
+                        if ("0" != indexList[i].ChildNodes[nodeCount].Attributes["subIndex"].Value &&
                             indexList[i].ChildNodes[nodeCount] != null && pos >= j)
                         {
                             retur.Add(indexList[i].Attributes["index"].Value + "sub" + indexList[i].ChildNodes[nodeCount].Attributes["subIndex"].Value);

@@ -56,7 +56,7 @@ namespace Jalvolio.PowerMap.Device
         public String GetIniValue(String section, String key)
         {
             // Section names match without regard to case.
-            IniFileSection IniFileSection = (IniFileSection)SectionDict[section.ToUpper()];
+            IniFileSection IniFileSection = SectionDict[section.ToUpper()];
             if (IniFileSection == null)
                 return null;
 
@@ -78,7 +78,7 @@ namespace Jalvolio.PowerMap.Device
 			else
 			{
 				//is already a Section
-				IniFileSection = (IniFileSection)SectionDict [section.ToUpper()];
+				IniFileSection = SectionDict [section.ToUpper()];
 			}
 			IniFileSection.WriteValue (key, value);
 			return true;

@@ -82,9 +82,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
 		/// <returns>Always 0.</returns>
 		public int GetChildLevelCount(int ParentLevel)
 		{
-			int nCount = 0;
-
-			return nCount;
+			return 0;
 		}
 
 		/// <summary>

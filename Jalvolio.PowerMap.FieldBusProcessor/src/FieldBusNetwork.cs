@@ -874,7 +874,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor
                 FileInfo file = new FileInfo(elemToAppend.GetConfigurationFile());
                 // The node is appended to the network data before its number is set and the
                 // configuration is evaluated, because later calls address it by nIndex.
-                pmcData.AppendNode(file.Name, (int)nIndex);
+                pmcData.AppendNode(file.Name, nIndex);
                 pmcData.ChangeNodeNumber(nIndex, elem.GetDeviceNodeID());
                                 
                 UpdateCANopenConfigFile(elemToAppend, true);

@@ -1836,7 +1836,7 @@ namespace Jalvolio.PowerMap
         {
             for (int i = 0; i < this.fieldBusData.Count; i++)
             {
-                ((PMTreeNode)this.treeNetwork.Nodes[0].Nodes[i]).SetIndex(((IFieldBus)this.fieldBusData[i]).GetNetworkID());
+                ((PMTreeNode)this.treeNetwork.Nodes[0].Nodes[i]).SetIndex(this.fieldBusData[i].GetNetworkID());
             }
             // inform frame that network has changed
             //
@@ -1888,7 +1888,7 @@ namespace Jalvolio.PowerMap
                         {
                             // The name is checked against device names of the active network, for
                             // network renames as well.
-                            if (((IFieldBusDataInfo)fieldBusData[activeNetwork].GetDataInfoAtByCountIdx(j)).GetConfigurationName().Equals(e.Label))
+                            if (fieldBusData[activeNetwork].GetDataInfoAtByCountIdx(j).GetConfigurationName().Equals(e.Label))
                             {
                                 MessageBox.Show(this, e.Label + "\n\n" + stringTable.GetString("TXT_FILE_EXISTS"), stringTable.GetString("TXT_ERROR"), MessageBoxButtons.OK);
 
@@ -2467,7 +2467,7 @@ namespace Jalvolio.PowerMap
         {
             for (int i = 0; i < fieldBusData.Count; i++)
             {
-                string tmp = ((IFieldBus)fieldBusData[i]).GetNetworkFile();
+                string tmp = fieldBusData[i].GetNetworkFile();
                 if (strFileName.Equals(tmp))
                 {
                     return true;
@@ -2534,7 +2534,7 @@ namespace Jalvolio.PowerMap
         {
             for (int i = 0; i < fieldBusData.Count; i++)
             {
-                if (((IFieldBus)fieldBusData[i]).GetNetworkID() == internalIndex)
+                if (fieldBusData[i].GetNetworkID() == internalIndex)
                 {
                     return i;
                 }
@@ -2722,7 +2722,7 @@ namespace Jalvolio.PowerMap
                 newNode.SetIndex(pDataInfo.GetInternalIndex());
                 for (int j = 0; j < pDataInfo.GetDataInfoCount(); j++)
                 {
-                    IFieldBusDataInfo tmpInfo = (IFieldBusDataInfo)pDataInfo.GetDataInfoAtByCountIdx(j);
+                    IFieldBusDataInfo tmpInfo = pDataInfo.GetDataInfoAtByCountIdx(j);
                     PMTreeNode tmpNode = CreateNode(tmpInfo, level);
                     newNode.Nodes.Add(tmpNode);
                 }

@@ -166,7 +166,7 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.EPL
 
 			// Update device commissioning			
 			this.eplConfig.SetDeviceCommisioning(this.currentDataInfoElement.GetDeviceNodeID(),
-														(string)this.currentDataInfoElement.GetConfigurationName(),
+														this.currentDataInfoElement.GetConfigurationName(),
 														this.network.GetNetworkID(),
 														this.network.GetNetworkName(),
 														this.currentDataInfoElement.IsMaster());
