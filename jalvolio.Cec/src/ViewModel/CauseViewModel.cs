@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Windows;
-using System.Windows.Data;
 using System.Windows.Input;
 using jalvolio.Cec.CeContracts;
 using jalvolio.Cec.DataModel;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Windows.Data;
 using System.Windows.Input;
 using jalvolio.Cec.Configuration;
 using jalvolio.Cec.CeContracts;
