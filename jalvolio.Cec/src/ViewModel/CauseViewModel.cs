@@ -73,11 +73,7 @@ namespace jalvolio.Cec.ViewModel {
             // With no configured functions, a fixed fallback list is shown. Its first entry stands
             // for "no function".
             if (CecRepository.AllMatrixConfigEntries.ConfigFunctions == null) {
-                FunctionList = 
-                    new List<string> {"[null]",
-                                      "OR",
-                                      "AND",
-                                      "XOR"};
+                FunctionList = new List<string> { "[null]", "OR", "AND", "XOR" };
             }
             else {
                 // The first entry is always the configured null string, so index 0 always means
@@ -96,11 +92,7 @@ namespace jalvolio.Cec.ViewModel {
                 FunctionList = funclist;
             }
             if (CecRepository.AllMatrixConfigEntries.ConfigTimeFunctions == null) {
-                TimeFunctionList = 
-                    new List<string> { "[null]",
-                                       "TON",
-                                       "TOF",
-                                       "TP"};
+                TimeFunctionList = new List<string> { "[null]", "TON", "TOF", "TP" };
             }
             else {
                 var timefunclist = new List<string>();

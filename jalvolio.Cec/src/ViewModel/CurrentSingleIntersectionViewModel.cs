@@ -116,7 +116,7 @@ namespace jalvolio.Cec.ViewModel
             {
                 // Fallback choices when no matrix configuration is loaded; InterList stays null,
                 // so no descriptions are shown.
-                IntersectionValueList = new List<string> { string.Empty, "R", "S", "N" }; 
+                IntersectionValueList = new List<string> { string.Empty, "R", "S", "N" };
             }
             
         }

@@ -77,7 +77,7 @@ namespace jalvolio.Cec.ViewModel
             if (CecRepository.AllMatrixConfigEntries.ConfigTimeFunctions == null)
             {
                 // Fallback choices used when the configuration holds no time functions.
-                TimeFunctionList = new List<string>{"no","TON","TOF","TP"} ;   
+                TimeFunctionList = new List<string>{"no","TON","TOF","TP"};
             }
             else
             {
@@ -93,7 +93,7 @@ namespace jalvolio.Cec.ViewModel
                         TFList.Add(tf2.TimeFunctionValue);
                     }
                 }
-                TimeFunctionList = TFList;   
+                TimeFunctionList = TFList;
             }
         }
 
