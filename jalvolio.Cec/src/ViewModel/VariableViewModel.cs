@@ -265,7 +265,7 @@ namespace jalvolio.Cec.ViewModel
             this.EffectVariableNameList = effvariablenames;
         }
 
-        #region ListCollectionView_VariableProperties
+        #region VariableProperties
 
         /// <summary>
         /// List of IEC variables
