@@ -199,11 +199,8 @@ namespace NsPIVEditor
         /// <returns>True for success else False</returns>
         public bool IsUniqueIdentifier(string name, IoVariable variable)
         {
-            bool unique = false;
             // The variable being updated does not count against its own new name.
-            unique = !this.Any(v => v != variable && v.Name.ToUpper() == name.ToUpper());
-
-            return unique;
+            return !this.Any(v => v != variable && v.Name.ToUpper() == name.ToUpper());
         }
     }
 }
