@@ -347,9 +347,9 @@ namespace jalvolio.Cec.CeEditorControl
 
         private void UpdateOptions()
         {
-            GuiViewOptionsViewModel cloneGuiVm = new GuiViewOptionsViewModel(this.CeRepository, myMediator);
-            cloneGuiVm.OptionChanged += this.cloneGuiVm_OptionChanged;
-            this.optionsView.DataContext = cloneGuiVm;
+            GuiViewOptionsViewModel optionsVm = new GuiViewOptionsViewModel(this.CeRepository, myMediator);
+            optionsVm.OptionChanged += this.cloneGuiVm_OptionChanged;
+            this.optionsView.DataContext = optionsVm;
         }
 
         private void UpdateGroups()
@@ -635,8 +635,8 @@ namespace jalvolio.Cec.CeEditorControl
 		/// <summary>
         /// react to exception
         /// </summary>
-        /// <param name="wex"></param>
-        private void OnCommandExceptionOccurred(Exception wex)
+        /// <param name="ex"></param>
+        private void OnCommandExceptionOccurred(Exception ex)
         {
             // Any unexpected command error puts the chart into editable_error, which blocks
             // editing commands until a new chart is created or opened.
@@ -645,7 +645,7 @@ namespace jalvolio.Cec.CeEditorControl
 
             if (this.CeVMCommandExecuted != null)
             {
-                this.CeVMCommandExecuted(this, new CeCommandExecutedEventArgs(wex.Message, CommandType.Menu,ExceptionType.UnknownException));
+                this.CeVMCommandExecuted(this, new CeCommandExecutedEventArgs(ex.Message, CommandType.Menu,ExceptionType.UnknownException));
             }
          
         }
