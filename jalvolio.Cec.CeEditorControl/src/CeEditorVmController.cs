@@ -2834,33 +2834,33 @@ namespace jalvolio.Cec.CeEditorControl
             this.AllOpcVarVm.IsReadOnlyMode = isreadonly;
             this.opcvarView.DataContext=this.AllOpcVarVm;
 
-            (this.optionsView.DataContext as GuiViewOptionsViewModel).IsReadOnlyMode = isreadonly;
+            ((GuiViewOptionsViewModel)this.optionsView.DataContext).IsReadOnlyMode = isreadonly;
 
             // The flag is pushed down to every cause, effect, variable and intersection view
             // model, so all editable fields follow the mode.
             foreach (CauseViewModel viewModel in this.AllCausesVm.AllCauses)
             {
-                (viewModel as CEObjectViewModel).IsReadOnlyMode = isreadonly;
-                foreach (VariableViewModel varviewModel in (viewModel as CEObjectViewModel).VarVmList)
+                viewModel.IsReadOnlyMode = isreadonly;
+                foreach (VariableViewModel varviewModel in viewModel.VarVmList)
                 {
-                    (varviewModel as VariableViewModel).IsReadOnlyMode = isreadonly;
+                    varviewModel.IsReadOnlyMode = isreadonly;
                 }
             }
 
             foreach (EffectViewModel viewModel in this.AllEffectsVm.AllEffects)
             {
-                (viewModel as CEObjectViewModel).IsReadOnlyMode = isreadonly;
-                foreach (VariableViewModel varviewModel in (viewModel as CEObjectViewModel).VarVmList)
+                viewModel.IsReadOnlyMode = isreadonly;
+                foreach (VariableViewModel varviewModel in viewModel.VarVmList)
                 {
-                    (varviewModel as VariableViewModel).IsReadOnlyMode = isreadonly;
+                    varviewModel.IsReadOnlyMode = isreadonly;
                 }
             }
 
             foreach (CurrentRowIntersectionViewModel viewModel in this.AllIntersectionsVm.AllIntersections)
             {
-                foreach (CurrentSingleIntersectionViewModel displayviewModel in (viewModel as CurrentRowIntersectionViewModel).CurrentSingleIntersectionVMList)
+                foreach (CurrentSingleIntersectionViewModel displayviewModel in viewModel.CurrentSingleIntersectionVMList)
                 {
-                    (displayviewModel as CurrentSingleIntersectionViewModel).IsReadOnlyMode = isreadonly;
+                    displayviewModel.IsReadOnlyMode = isreadonly;
                 }
             }
         }
