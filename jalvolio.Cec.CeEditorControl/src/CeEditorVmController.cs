@@ -638,7 +638,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// <param name="ex"></param>
         private void OnCommandExceptionOccurred(Exception ex)
         {
-            // Any unexpected command error puts the chart into editable_error, which blocks
+            // Any unexpected command error puts the chart into ST_INVALID, which blocks
             // editing commands until a new chart is created or opened.
             this.CeChartState = CEChartState.ST_INVALID; 
             OnPropertyChanged("CeChartState");
@@ -666,8 +666,8 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         private void OnDataChanged()
         {
-            // challenged marks unsaved edits in a detail view, and the grids are disabled until
-            // that edit is saved, verified or canceled. Once challenged, or in read-only mode,
+            // ST_CHANGED_MODE marks unsaved edits in a detail view, and the grids are disabled until
+            // that edit is saved, verified or canceled. Once in ST_CHANGED_MODE, or in read-only mode,
             // further change notices are ignored, so DisableGrids runs only once per edit.
             if (CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState == CEChartState.ST_READONLY_MODE)
             {
@@ -677,7 +677,7 @@ namespace jalvolio.Cec.CeEditorControl
            this.DisableGrids();
         }
         /// <summary>
-        /// The same rule applies to option changes: the first change moves the chart to challenged
+        /// The same rule applies to option changes: the first change moves the chart to ST_CHANGED_MODE
         /// and locks the grids.
         /// </summary>
         private void cloneGuiVm_OptionChanged(object sender, ObjectEditedEventArgs e)
@@ -808,7 +808,7 @@ namespace jalvolio.Cec.CeEditorControl
 
             CauseViewModel viewModel = iviewModel as CauseViewModel;
             // The handler is attached on every edit of this view model, so each change to the
-            // cause can move the chart to challenged.
+            // cause can move the chart to ST_CHANGED_MODE.
             viewModel.CauseChanged += this.CauseViewModel_CauseChanged;
             viewModel.CecRepository = this.CeRepository;
             viewModel.InitIecVars();
@@ -1741,9 +1741,9 @@ namespace jalvolio.Cec.CeEditorControl
         /// <returns></returns>
         private bool IsFunctionAvailible()
         {
-            // Editing commands are refused while an edit is pending (challenged), in read-only
+            // Editing commands are refused while an edit is pending (ST_CHANGED_MODE), in read-only
             // mode, after an error, and while online. New, open, close and save check only
-            // challenged, so they stay available after an error.
+            // ST_CHANGED_MODE, so they stay available after an error.
             if(CeChartState == CEChartState.ST_CHANGED_MODE || CeChartState ==CEChartState.ST_READONLY_MODE || CeChartState == CEChartState.ST_INVALID || CeChartState ==CEChartState.ST_ONLINE_MODE)
             {
                 return false;
@@ -2157,7 +2157,7 @@ namespace jalvolio.Cec.CeEditorControl
                 this.CeRepository.GetExternalCEConfig();
             
                 this.myCeReader.SetSource(mystream);
-                // A false result from OpenCeChart puts the chart into editable_error.
+                // A false result from OpenCeChart puts the chart into ST_INVALID.
                 // InitializeController is then skipped, and the view models stay bound to whatever
                 // the repository now holds.
                 if (!this.CeRepository.OpenCeChart(this.myCeReader))
@@ -2293,7 +2293,7 @@ namespace jalvolio.Cec.CeEditorControl
         /// </summary>
         public void SaveAsCEC(Stream mystream)
         {
-            // Save As only adds the challenged check. SaveCEC does not require unsaved changes,
+            // Save As only adds the ST_CHANGED_MODE check. SaveCEC does not require unsaved changes,
             // unlike CanSaveCEC.
             if (this.CanSaveAsCEC())
             {
@@ -2349,7 +2349,7 @@ namespace jalvolio.Cec.CeEditorControl
         {
             if (!this.IsFunctionAvailible()) { return false; }
 
-            // IsFunctionAvailible already excludes challenged. An undo is never allowed while an
+            // IsFunctionAvailible already excludes ST_CHANGED_MODE. An undo is never allowed while an
             // edit is pending.
             if (this.CeChartState == CEChartState.ST_CHANGED_MODE)
             {
@@ -2626,7 +2626,7 @@ namespace jalvolio.Cec.CeEditorControl
             {
                 // The checksums of the whole repository are checked before anything is pasted. On
                 // a mismatch, WrongCrcException skips the paste command and puts the chart into
-                // editable_error.
+                // ST_INVALID.
                 this.CeRepository.CheckAllCRC();
 
                 if (this.isCauseCopy == true && this.IsCauseEdited == true)
@@ -2656,7 +2656,7 @@ namespace jalvolio.Cec.CeEditorControl
 
                 // A cut paste leaves isPasted false, so a later save or cancel of the pasted
                 // object does not call RemoveLastUndoCommand and the paste command stays on the
-                // undo stack. A copy paste sets isPasted and marks the chart as challenged through
+                // undo stack. A copy paste sets isPasted and moves the chart to ST_CHANGED_MODE through
                 // OnDataChanged. The user must then save or cancel the pasted cause or effect.
                 // Either path removes the paste command from the undo history again, because the
                 // save path pushes its own SaveCause or SaveEffect command.
@@ -3040,7 +3040,7 @@ namespace jalvolio.Cec.CeEditorControl
             {
                 tabItem.IsEnabled = true;
             }
-            // Enabling the grids also ends the challenged state by forcing editable. Every save,
+            // Enabling the grids also ends ST_CHANGED_MODE by setting ST_EDIT_MODE. Every save,
             // verify and cancel handler relies on this to unlock the editor.
             this.CeChartState = CEChartState.ST_EDIT_MODE;
             this.allCausesView.IsHitTestVisible = true;

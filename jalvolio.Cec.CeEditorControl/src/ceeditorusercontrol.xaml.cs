@@ -1229,7 +1229,7 @@ namespace jalvolio.Cec.CeEditorControl
             if (this.vmcontroller != null)
             {
                 // Read-only mode is refused while there are unsaved changes. It is allowed only
-                // from the OnlineModeRawDataLoaded state.
+                // from the ST_EDIT_MODE state.
                 if (this.vmcontroller.CanSaveCEC())
                 {
                     returnValue = false;
@@ -1269,7 +1269,7 @@ namespace jalvolio.Cec.CeEditorControl
             bool returnValue = false;
             if (this.vmcontroller != null)
             {
-                // Edit mode can be entered only from ReadDateMode or OnlineMode.
+                // Edit mode can be entered only from ST_READONLY_MODE or ST_ONLINE_MODE.
                 if (this.vmcontroller.CeChartState == CEChartState.ST_READONLY_MODE || this.vmcontroller.CeChartState == CEChartState.ST_ONLINE_MODE)
                 {
                     returnValue = true;
@@ -1329,7 +1329,7 @@ namespace jalvolio.Cec.CeEditorControl
             if (this.vmcontroller != null)
             {
                 // Online mode requires that nothing is waiting to be saved, the state is
-                // OnlineModeRawDataLoaded and the view model agrees.
+                // ST_EDIT_MODE and the view model agrees.
                 if (this.vmcontroller.CanSaveCEC())
                 {
                     returnValue = false;
