@@ -228,8 +228,8 @@ namespace jalvolio.Cec.ViewModel
                     return CEObjectState.ST_CHANGED;
                 }
                 // Verified wins over empty only when a value is set; a verified but empty cell
-                // falls through and reports EMPTY. Validity and change are checked first, so an
-                // invalid or changed cell never shows as verified.
+                // falls through and reports ST_VERIFIED_EMPTY. Validity and change are checked
+                // first, so an invalid or changed cell never shows as verified.
                 if (CurrentSingleIntersection.IsVerified && CurrentSingleIntersection.IntersectionValue != string.Empty)
                 {
                     return CEObjectState.ST_VERIFIED;
@@ -307,7 +307,7 @@ namespace jalvolio.Cec.ViewModel
             {
                 isEdited = value;
                 // Only setting true touches the model; setting false leaves IsChanged and
-                // IsVerified as they are, so a saved cell keeps its CHANGED state until it is
+                // IsVerified as they are, so a saved cell keeps its ST_CHANGED state until it is
                 // verified.
                 if (value)
                 {

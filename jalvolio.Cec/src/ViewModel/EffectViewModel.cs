@@ -320,7 +320,7 @@ namespace jalvolio.Cec.ViewModel
         {
             get
             {
-                // While the effect row is being edited it reports NORMAL, hiding invalid or
+                // While the effect row is being edited it reports ST_UNDEFINED, hiding invalid or
                 // changed states until the edit ends.
                 if (IsEdited)
                 {

@@ -175,8 +175,8 @@ namespace jalvolio.Cec.ViewModel
             get
             {
                 // An edit in progress hides every other state, so validity is checked only once
-                // IsEdited is false. After that the order gives the priority: ERROR before CHANGED
-                // before VERIFIED, and NORMAL when none of them applies.
+                // IsEdited is false. After that the order gives the priority: ST_INVALID before
+                // ST_CHANGED before ST_VERIFIED, and ST_UNDEFINED when none of them applies.
                 if (this.IsEdited == true)
                 {
                     return CEObjectState.ST_UNDEFINED;
@@ -264,7 +264,7 @@ namespace jalvolio.Cec.ViewModel
                     }
                     
                     this.CurrentIecVariable.CecName = value;
-                    // Marking the view model as edited makes CeState report NORMAL until IsEdited
+                    // Marking the view model as edited makes CeState report ST_UNDEFINED until IsEdited
                     // is cleared, whatever the stored validity, change or verification flags say.
                     this.IsEdited = true;
                     OnPropertyChanged("CecName");
