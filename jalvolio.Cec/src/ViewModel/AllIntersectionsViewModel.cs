@@ -265,8 +265,7 @@ namespace jalvolio.Cec.ViewModel
             {
 
             }
-            // Guards against a column index beyond this row's intersections. A value of -1 does
-            // not pass this check.
+            // Guards against a column index outside this row's intersections.
             if (currentColIdx >= 0 && currentColIdx < rowvm.CurrentSingleIntersectionVMList.Count)
             {
                 // A copy is sent, so the editor works on its own view model and not on the row's
