@@ -186,8 +186,8 @@ namespace jalvolio.Cec.PostProcessorST
             {
                 // outputStream must be a FileStream, otherwise this cast throws. The program name
                 // is the file name without folder or extension, so C:\out\Plant1.st gives Plant1.
-                FileStream awaFileStream = (FileStream)outputStream; // convert sourceString to FileSteam
-                string outputPath = awaFileStream.Name; // complete filename of the source
+                FileStream outputFileStream = (FileStream)outputStream; // outputStream as a FileStream, for its file name
+                string outputPath = outputFileStream.Name; // complete filename of the output file
                 outputFileName = outputPath.Substring(0, outputPath.LastIndexOf('.'));
                 outputFileName = outputFileName.Substring(outputFileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             }
