@@ -196,27 +196,27 @@ namespace jalvolio.Cec.PostProcessorST
             outputSTData += "PROGRAM ";
             outputSTData += outputFileName + "\r\n\r\n";
 
-            // To sourceString add declaration of IO variables
+            // To outputSTData add declaration of IO variables
             outputSTData += "VAR_EXTERNAL\r\n";
             outputSTData += varDeklarationGlobalExternalSTcode;
             outputSTData += "END_VAR\r\n\r\n\r\n";
 
-            // To outputStlData add all declarated variables.
+            // To outputSTData add all declarated variables.
             outputSTData += "VAR\r\n";
             outputSTData += varDeklarationSTcode;
             outputSTData += "END_VAR\r\n\r\n\r\n";
 
-            // To sourceString generated code for causeOutput
+            // To outputSTData generated code for causeOutput
             outputSTData += causeEqualeffect;
             outputSTData += causeOutputSTcode;
 
-            // To sourceString generated code for internalEffect
+            // To outputSTData generated code for internalEffect
             outputSTData += internalEffectSTcode;
 
-            // To sourceString generated code for outputTags
+            // To outputSTData generated code for outputTags
             outputSTData += outputTagsSTcode;
                        
-            // To sourceString generated code for POU-end
+            // To outputSTData generated code for POU-end
             outputSTData += "END_PROGRAM\r\n";
 
             // The writer is closed here, which also closes outputStream.
