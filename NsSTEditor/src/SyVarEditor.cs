@@ -663,12 +663,12 @@ namespace NsSTEditor
             CommonTokenStream commonTokenStream = new CommonTokenStream(lexer);
             PrototypeParser parser = new PrototypeParser(commonTokenStream);
 
-            PrototypeParser.PouContext CONTEXT = parser.pou();
+            PrototypeParser.PouContext pouContext = parser.pou();
 
-            PrototypeVisitor parser2 = new PrototypeVisitor();
+            PrototypeVisitor visitor = new PrototypeVisitor();
 
-            parser2.Visit((IParseTree)CONTEXT);
-            Prototype pt = parser2.parsedPT;
+            visitor.Visit((IParseTree)pouContext);
+            Prototype pt = visitor.parsedPT;
 
             string prototypeCode = "";
 
