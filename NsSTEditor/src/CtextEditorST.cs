@@ -391,9 +391,9 @@ namespace NsSTEditor
     {
 
       AntlrInputStream stream = new AntlrInputStream(text_i);
-      PrototypeLexer lexer = new PrototypeLexer((ICharStream)stream);
-      CommonTokenStream cts = new CommonTokenStream((ITokenSource)lexer);
-      PrototypeParser parser = new PrototypeParser((ITokenStream)cts);
+      PrototypeLexer lexer = new PrototypeLexer(stream);
+      CommonTokenStream cts = new CommonTokenStream(lexer);
+      PrototypeParser parser = new PrototypeParser(cts);
 
       var pou = parser.pou();
 

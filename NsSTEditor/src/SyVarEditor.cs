@@ -52,7 +52,7 @@ namespace NsSTEditor
             this.FontFamily = new System.Windows.Media.FontFamily((string)BaseEditor.GetSetting("Fontfamily", "Courier New"));
             // The setting is unboxed as int, so a stored Fontsize must be an int and not, for
             // example, a double.
-            this.FontSize = (int)BaseEditor.GetSetting("Fontsize", (int)13);
+            this.FontSize = (int)BaseEditor.GetSetting("Fontsize", 13);
 
             this.FontWeight = BaseEditor.GetSetting("Bold", "False").Equals("True") ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Regular;
 
@@ -667,7 +667,7 @@ namespace NsSTEditor
 
             PrototypeVisitor visitor = new PrototypeVisitor();
 
-            visitor.Visit((IParseTree)pouContext);
+            visitor.Visit(pouContext);
             Prototype pt = visitor.parsedPT;
 
             string prototypeCode = "";
