@@ -180,84 +180,84 @@ namespace NsSTEditor
 
             this.ContextMenu = new ContextMenu();
 
-            MenuItem m0 = new MenuItem();
-            m0.Header = stringTable.GetString("CONTEXT_INSERT_VAR");
-            m0.Click += new RoutedEventHandler(MiInsertVariable_Click);
-            this.ContextMenu.Items.Add(m0);
+            MenuItem insertVariableItem = new MenuItem();
+            insertVariableItem.Header = stringTable.GetString("CONTEXT_INSERT_VAR");
+            insertVariableItem.Click += new RoutedEventHandler(MiInsertVariable_Click);
+            this.ContextMenu.Items.Add(insertVariableItem);
 
-            MenuItem m1 = new MenuItem();
-            m1.Header = stringTable.GetString("CONTEXT_INSERT_FUN");
-            m1.Click += new RoutedEventHandler(MiInsertFunction_Click);
-            this.ContextMenu.Items.Add(m1);
+            MenuItem insertFunctionItem = new MenuItem();
+            insertFunctionItem.Header = stringTable.GetString("CONTEXT_INSERT_FUN");
+            insertFunctionItem.Click += new RoutedEventHandler(MiInsertFunction_Click);
+            this.ContextMenu.Items.Add(insertFunctionItem);
 
-            MenuItem m2 = new MenuItem();
-            m2.Header = stringTable.GetString("CONTEXT_INSERT_FUB");
-            m2.Click += new RoutedEventHandler(MiInsertFUB_Click);
-            this.ContextMenu.Items.Add(m2);
-
-            this.ContextMenu.Items.Add(new Separator());
-
-            MenuItem m3 = new MenuItem();
-            m3.Header = stringTable.GetString("CONTEXT_UNDO");
-            m3.Command = ApplicationCommands.Undo;
-            this.ContextMenu.Items.Add(m3);
-
-            MenuItem m4 = new MenuItem();
-            m4.Header = stringTable.GetString("CONTEXT_REDO");
-            m4.Command = ApplicationCommands.Redo;
-            this.ContextMenu.Items.Add(m4);
+            MenuItem insertFubItem = new MenuItem();
+            insertFubItem.Header = stringTable.GetString("CONTEXT_INSERT_FUB");
+            insertFubItem.Click += new RoutedEventHandler(MiInsertFUB_Click);
+            this.ContextMenu.Items.Add(insertFubItem);
 
             this.ContextMenu.Items.Add(new Separator());
 
-            MenuItem m5 = new MenuItem();
-            m5.Header = stringTable.GetString("CONTEXT_FIND");
-            m5.Command = ApplicationCommands.Find;
-            this.ContextMenu.Items.Add(m5);
+            MenuItem undoItem = new MenuItem();
+            undoItem.Header = stringTable.GetString("CONTEXT_UNDO");
+            undoItem.Command = ApplicationCommands.Undo;
+            this.ContextMenu.Items.Add(undoItem);
 
-            MenuItem m6 = new MenuItem();
-            m6.Header = stringTable.GetString("CONTEXT_REPLACE");
-            m6.Command = ApplicationCommands.Replace;
-            this.ContextMenu.Items.Add(m6);
-
-            this.ContextMenu.Items.Add(new Separator());
-
-            MenuItem m7 = new MenuItem();
-            m7.Header = stringTable.GetString("CONTEXT_CUT");
-            m7.Command = ApplicationCommands.Cut;
-            this.ContextMenu.Items.Add(m7);
-
-            MenuItem m8 = new MenuItem();
-            m8.Header = stringTable.GetString("CONTEXT_COPY");
-            m8.Command = ApplicationCommands.Copy;
-            this.ContextMenu.Items.Add(m8);
-
-            MenuItem m9 = new MenuItem();
-            m9.Header = stringTable.GetString("CONTEXT_PASTE");
-            m9.Command = ApplicationCommands.Paste;
-            this.ContextMenu.Items.Add(m9);
+            MenuItem redoItem = new MenuItem();
+            redoItem.Header = stringTable.GetString("CONTEXT_REDO");
+            redoItem.Command = ApplicationCommands.Redo;
+            this.ContextMenu.Items.Add(redoItem);
 
             this.ContextMenu.Items.Add(new Separator());
 
-            MenuItem m10 = new MenuItem();
-            m10.Header = stringTable.GetString("CONTEXT_SELECT_ALL");
-            m10.Command = ApplicationCommands.SelectAll;
-            this.ContextMenu.Items.Add(m10);
+            MenuItem findItem = new MenuItem();
+            findItem.Header = stringTable.GetString("CONTEXT_FIND");
+            findItem.Command = ApplicationCommands.Find;
+            this.ContextMenu.Items.Add(findItem);
 
-            MenuItem m11 = new MenuItem();
-            m11.Header = stringTable.GetString("CONTEXT_TOGGLE_BM");
-            m11.Click += new RoutedEventHandler(MiToggleBM_Click);
-            this.ContextMenu.Items.Add(m11);
+            MenuItem replaceItem = new MenuItem();
+            replaceItem.Header = stringTable.GetString("CONTEXT_REPLACE");
+            replaceItem.Command = ApplicationCommands.Replace;
+            this.ContextMenu.Items.Add(replaceItem);
 
             this.ContextMenu.Items.Add(new Separator());
 
-            MenuItem m12 = new MenuItem();
-            m12.Header = stringTable.GetString("CONTEXT_DECLARE_VAR");
+            MenuItem cutItem = new MenuItem();
+            cutItem.Header = stringTable.GetString("CONTEXT_CUT");
+            cutItem.Command = ApplicationCommands.Cut;
+            this.ContextMenu.Items.Add(cutItem);
+
+            MenuItem copyItem = new MenuItem();
+            copyItem.Header = stringTable.GetString("CONTEXT_COPY");
+            copyItem.Command = ApplicationCommands.Copy;
+            this.ContextMenu.Items.Add(copyItem);
+
+            MenuItem pasteItem = new MenuItem();
+            pasteItem.Header = stringTable.GetString("CONTEXT_PASTE");
+            pasteItem.Command = ApplicationCommands.Paste;
+            this.ContextMenu.Items.Add(pasteItem);
+
+            this.ContextMenu.Items.Add(new Separator());
+
+            MenuItem selectAllItem = new MenuItem();
+            selectAllItem.Header = stringTable.GetString("CONTEXT_SELECT_ALL");
+            selectAllItem.Command = ApplicationCommands.SelectAll;
+            this.ContextMenu.Items.Add(selectAllItem);
+
+            MenuItem toggleBookmarkItem = new MenuItem();
+            toggleBookmarkItem.Header = stringTable.GetString("CONTEXT_TOGGLE_BM");
+            toggleBookmarkItem.Click += new RoutedEventHandler(MiToggleBM_Click);
+            this.ContextMenu.Items.Add(toggleBookmarkItem);
+
+            this.ContextMenu.Items.Add(new Separator());
+
+            MenuItem declareVariableItem = new MenuItem();
+            declareVariableItem.Header = stringTable.GetString("CONTEXT_DECLARE_VAR");
             // The binding is attached to the menu item itself, not to the editor, so
             // declareVarCommand can only be executed and enabled from this menu entry.
             CommandBinding cb_declareVar = new CommandBinding(declareVarCommand, ExecutedDeclareVarCommand, CanExecuteDeclareVarCommand);
-            m12.CommandBindings.Add(cb_declareVar);
-            m12.Command = declareVarCommand;
-            this.ContextMenu.Items.Add(m12);
+            declareVariableItem.CommandBindings.Add(cb_declareVar);
+            declareVariableItem.Command = declareVarCommand;
+            this.ContextMenu.Items.Add(declareVariableItem);
 
             //-----------------------------------------------------------------
             // other stuff...
