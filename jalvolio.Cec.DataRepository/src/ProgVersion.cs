@@ -33,8 +33,8 @@ namespace jalvolio.Cec.DataRepository
             {
                 // GetExecutingAssembly returns the assembly that contains this class, not the
                 // started executable, so the version shown is this library's.
-                Version sV = Assembly.GetExecutingAssembly().GetName().Version;
-                return sV.Major.ToString() + "." + sV.Minor.ToString();
+                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                return version.Major.ToString() + "." + version.Minor.ToString();
             }
             private set { }
         }
@@ -47,8 +47,8 @@ namespace jalvolio.Cec.DataRepository
             {
                 // The version is read fresh on each call and is not cached. It must stay
                 // consistent with ProgID.
-                Version sV = Assembly.GetExecutingAssembly().GetName().Version;
-                return sV.Build.ToString() + "." + sV.Revision.ToString();
+                Version version = Assembly.GetExecutingAssembly().GetName().Version;
+                return version.Build.ToString() + "." + version.Revision.ToString();
             }
             private set { }
         }
