@@ -45,7 +45,7 @@ namespace jalvolio.Cec.DataRepository
         //------------------------------------------------------------------------------------------
         #region private methods
 
-        private void GetXDocument() 
+        private void LoadXDocument() 
         {
             // Only SetSource sets both the stream and IsInit, so this guards against calling the
             // loader before a source is given.
@@ -147,7 +147,7 @@ namespace jalvolio.Cec.DataRepository
             IsInit = true;
             // Loading happens at once, so a bad CRC surfaces as an exception from SetSource
             // itself.
-            GetXDocument();
+            LoadXDocument();
         }
 
         public IGuiViewOptions GetGuiViewOptions() 

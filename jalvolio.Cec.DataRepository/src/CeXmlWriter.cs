@@ -34,7 +34,7 @@ namespace jalvolio.Cec.DataRepository
         /// <summary>
         ///     Loads the xdocument into memory
         /// </summary>
-        private void GetXDocument()
+        private void CreateXDocument()
         {
             // Both a stream and the init flag are required; SetTarget sets them together, so this
             // only fires if the document is built before a target was supplied.
@@ -76,8 +76,8 @@ namespace jalvolio.Cec.DataRepository
         {
             currentstream = stream;
             IsInit = true;
-            // GetXDocument checks IsInit, so the flag must be set before this call.
-            GetXDocument();
+            // CreateXDocument checks IsInit, so the flag must be set before this call.
+            CreateXDocument();
         }
 
         /// <summary>

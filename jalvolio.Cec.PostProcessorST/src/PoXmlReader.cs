@@ -38,7 +38,7 @@ namespace jalvolio.Cec.PostProcessorST
     }
 
     /// <summary>Gets the x document.</summary>
-    private void GetXDocument()
+    private void LoadXDocument()
     {
       if (this.currentstream == null || !this.IsInit)
         throw new Exception("Reader must be initialized ...");
@@ -73,7 +73,7 @@ namespace jalvolio.Cec.PostProcessorST
     {
       this.currentstream = stream;
       this.IsInit = true;
-      GetXDocument();
+      LoadXDocument();
     }
 
     /// <summary>Gets all causes.</summary>
