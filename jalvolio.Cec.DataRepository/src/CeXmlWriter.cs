@@ -32,7 +32,7 @@ namespace jalvolio.Cec.DataRepository
         }
 
         /// <summary>
-        ///     Loads the xdocument into memory
+        ///     Builds a new, empty xdocument skeleton in memory
         /// </summary>
         private void CreateXDocument()
         {

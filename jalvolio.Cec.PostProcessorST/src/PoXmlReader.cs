@@ -37,7 +37,7 @@ namespace jalvolio.Cec.PostProcessorST
       }
     }
 
-    /// <summary>Gets the x document.</summary>
+    /// <summary>Loads the x document from the source stream and checks its CRC.</summary>
     private void LoadXDocument()
     {
       if (this.currentstream == null || !this.IsInit)
