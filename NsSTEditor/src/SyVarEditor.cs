@@ -52,7 +52,7 @@ namespace NsSTEditor
             this.FontFamily = new System.Windows.Media.FontFamily((string)BaseEditor.GetSetting("Fontfamily", "Courier New"));
             // The setting is unboxed as int, so a stored Fontsize must be an int and not, for
             // example, a double.
-            this.FontSize = (int)BaseEditor.GetSetting("Fontsize", (int)13);
+            this.FontSize = (int)BaseEditor.GetSetting("Fontsize", 13);
 
             this.FontWeight = BaseEditor.GetSetting("Bold", "False").Equals("True") ? System.Windows.FontWeights.Bold : System.Windows.FontWeights.Regular;
 
@@ -663,12 +663,12 @@ namespace NsSTEditor
             CommonTokenStream commonTokenStream = new CommonTokenStream(lexer);
             PrototypeParser parser = new PrototypeParser(commonTokenStream);
 
-            PrototypeParser.PouContext CONTEXT = parser.pou();
+            PrototypeParser.PouContext pouContext = parser.pou();
 
-            PrototypeVisitor parser2 = new PrototypeVisitor();
+            PrototypeVisitor visitor = new PrototypeVisitor();
 
-            parser2.Visit((IParseTree)CONTEXT);
-            Prototype pt = parser2.parsedPT;
+            visitor.Visit(pouContext);
+            Prototype pt = visitor.parsedPT;
 
             string prototypeCode = "";
 

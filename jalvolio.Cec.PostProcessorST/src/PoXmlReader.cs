@@ -37,8 +37,8 @@ namespace jalvolio.Cec.PostProcessorST
       }
     }
 
-    /// <summary>Gets the x document.</summary>
-    private void GetXDocument()
+    /// <summary>Loads the x document from the source stream and checks its CRC.</summary>
+    private void LoadXDocument()
     {
       if (this.currentstream == null || !this.IsInit)
         throw new Exception("Reader must be initialized ...");
@@ -73,7 +73,7 @@ namespace jalvolio.Cec.PostProcessorST
     {
       this.currentstream = stream;
       this.IsInit = true;
-      GetXDocument();
+      LoadXDocument();
     }
 
     /// <summary>Gets all causes.</summary>

@@ -186,8 +186,8 @@ namespace jalvolio.Cec.PostProcessorST
             {
                 // outputStream must be a FileStream, otherwise this cast throws. The program name
                 // is the file name without folder or extension, so C:\out\Plant1.st gives Plant1.
-                FileStream awaFileStream = (FileStream)outputStream; // convert sourceString to FileSteam
-                string outputPath = awaFileStream.Name; // complete filename of the source
+                FileStream outputFileStream = (FileStream)outputStream; // outputStream as a FileStream, for its file name
+                string outputPath = outputFileStream.Name; // complete filename of the output file
                 outputFileName = outputPath.Substring(0, outputPath.LastIndexOf('.'));
                 outputFileName = outputFileName.Substring(outputFileName.LastIndexOfAny(new[] { '\\', '/' }) + 1);
             }
@@ -196,27 +196,27 @@ namespace jalvolio.Cec.PostProcessorST
             outputSTData += "PROGRAM ";
             outputSTData += outputFileName + "\r\n\r\n";
 
-            // To sourceString add declaration of IO variables
+            // To outputSTData add declaration of IO variables
             outputSTData += "VAR_EXTERNAL\r\n";
             outputSTData += varDeklarationGlobalExternalSTcode;
             outputSTData += "END_VAR\r\n\r\n\r\n";
 
-            // To outputStlData add all declarated variables.
+            // To outputSTData add all declarated variables.
             outputSTData += "VAR\r\n";
             outputSTData += varDeklarationSTcode;
             outputSTData += "END_VAR\r\n\r\n\r\n";
 
-            // To sourceString generated code for causeOutput
+            // To outputSTData generated code for causeOutput
             outputSTData += causeEqualeffect;
             outputSTData += causeOutputSTcode;
 
-            // To sourceString generated code for internalEffect
+            // To outputSTData generated code for internalEffect
             outputSTData += internalEffectSTcode;
 
-            // To sourceString generated code for outputTags
+            // To outputSTData generated code for outputTags
             outputSTData += outputTagsSTcode;
                        
-            // To sourceString generated code for POU-end
+            // To outputSTData generated code for POU-end
             outputSTData += "END_PROGRAM\r\n";
 
             // The writer is closed here, which also closes outputStream.

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Windows.Data;
 using System.Windows.Input;
 using jalvolio.Cec.CeContracts;
 using jalvolio.Cec.Configuration;
@@ -78,7 +77,7 @@ namespace jalvolio.Cec.ViewModel
             if (CecRepository.AllMatrixConfigEntries.ConfigTimeFunctions == null)
             {
                 // Fallback choices used when the configuration holds no time functions.
-                TimeFunctionList = new List<string>{"no","TON","TOF","TP"} ;   
+                TimeFunctionList = new List<string>{"no","TON","TOF","TP"};
             }
             else
             {
@@ -94,7 +93,7 @@ namespace jalvolio.Cec.ViewModel
                         TFList.Add(tf2.TimeFunctionValue);
                     }
                 }
-                TimeFunctionList = TFList;   
+                TimeFunctionList = TFList;
             }
         }
 
@@ -321,7 +320,7 @@ namespace jalvolio.Cec.ViewModel
         {
             get
             {
-                // While the effect row is being edited it reports NORMAL, hiding invalid or
+                // While the effect row is being edited it reports ST_UNDEFINED, hiding invalid or
                 // changed states until the edit ends.
                 if (IsEdited)
                 {

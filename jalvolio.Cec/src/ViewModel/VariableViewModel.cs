@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Windows.Data;
 using System.Windows.Input;
 using jalvolio.Cec.Configuration;
 using jalvolio.Cec.CeContracts;
@@ -266,7 +265,7 @@ namespace jalvolio.Cec.ViewModel
             this.EffectVariableNameList = effvariablenames;
         }
 
-        #region ListCollectionView_VariableProperties
+        #region VariableProperties
 
         /// <summary>
         /// List of IEC variables
