@@ -7,7 +7,7 @@ namespace jalvolio.Cec.DataRepository
     {
         /// <summary>
         /// "Readonly" auto property zur sprachneutralen Ermittlung der Anwendungsversion
-        /// f438827 Ermittlung der Editorversion
+        /// Ermittlung der Editorversion
         /// </summary>
         public static string ProgInformation
         {
