@@ -12,7 +12,7 @@ using Xunit;
 namespace Jalvolio.Tests
 {
     /// <summary>
-    /// The chart editor's plain C# part (006): view models, Mediator, CommandManager and the
+    /// The chart editor's plain C# part (jalvolio.Cec): view models, Mediator, CommandManager and the
     /// undo/redo commands against a real Repository, joined the way CeEditorVmController joins
     /// them (its Register lines are repeated here, since the controller itself is WPF). The
     /// importers hold static state, so this class shares the collection of CecChartTests and never

@@ -13,7 +13,8 @@ using Xunit;
 namespace Jalvolio.Tests
 {
     /// <summary>
-    /// Device descriptions (019) and the field bus network model (001) on hand-made EDS files:
+    /// Device descriptions (Jalvolio.PowerMap.Device) and the field bus network model
+    /// (Jalvolio.PowerMap.FieldBusProcessor) on hand-made EDS files:
     /// Controller.eds (node 1, network variables A000, TxPDO $NODEID+0x180, RxPDO 0x181),
     /// Pump.eds (node 5, TxPDO 0x181, no 500 kBit/s), Broken.eds (lists an object it lacks),
     /// Sensor.dcf (node 3, RxPDO linked to 0x185, an inactive TxPDO that maps an object) and the

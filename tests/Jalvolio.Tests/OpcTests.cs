@@ -10,8 +10,9 @@ using Client = jalvolio.Lanmerex.OpcClient;
 namespace Jalvolio.Tests
 {
     /// <summary>
-    /// OPC watch control (007) in a form under Xvfb and the OPC client library (013), both against
-    /// the simulated DA server of stubs/OpcNetApi loaded from Data/Opc/opcsim.txt.
+    /// OPC watch control (jalvolio.Opc.OpcWatch) in a form under Xvfb and the OPC client library
+    /// (jalvolio.Lanmerex.OpcClient), both against the simulated DA server of stubs/OpcNetApi
+    /// loaded from Data/Opc/opcsim.txt.
     /// </summary>
     [Collection("WinForms")]
     public class OpcTests

@@ -14,7 +14,7 @@ using Xunit;
 namespace Jalvolio.Tests
 {
     /// <summary>
-    /// The network browser control (002) on a project folder made from the EDS files in
+    /// The network browser control (Jalvolio.PowerMap) on a project folder made from the EDS files in
     /// Data/PowerMap: one CANopen network "Net1" with the devices Gateway (master, two network
     /// variables) and Valve. Its modal dialogs run beside no other WinForms test class, so it
     /// shares the WinForms collection of OpcTests.
