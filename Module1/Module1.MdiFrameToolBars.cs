@@ -6,14 +6,15 @@ using System.Security;
 internal partial class Module1
 {
 	/// <summary>
-	/// Steps the tree iterator one node back; the head node (flag byte at offset 13 non-zero) is
-	/// left where it is.
+	/// Steps the tree iterator one node back; from the head node (flag byte at offset 13 non-zero)
+	/// it moves to that node's wek link, the rightmost node.
 	/// </summary>
 	internal unsafe static std.art* wex(std.art* pThis)
 	{
 		std.aru* parent;
 		if (*wfa(*(std.aru**)pThis) != 0)
 		{
+			*(std.aru**)pThis = *(std.aru**)wek(*(std.aru**)pThis);
 		}
 		else if (*wfa(*(std.aru**)wei(*(std.aru**)pThis)) == 0)
 		{
