@@ -988,6 +988,10 @@ namespace NsPIVEditor
         private void IoVarDataGrid_PreviewKeyDown(object sender, KeyEventArgs e)
         {
             IoVarDataGrid.BeginEdit();
+            // Delete in a cell text box is applied by hand on key-up only, so the text box must
+            // not apply it on key-down as well.
+            if (e.Key == Key.Delete && e.OriginalSource is TextBox)
+                e.Handled = true;
         }
 
         private void IoVarDataGrid_PreviewMouseLeftButtonDown(object sender, MouseButtonEventArgs e)
