@@ -281,6 +281,9 @@ namespace jalvolio.Lanmerex.OpcClient
 		/// <param name="newValue"></param>
 		internal void Write(OpcVariable variable, object newValue)
 		{
+			// Like Read, does nothing once disconnected.
+			if (server == null)
+				return;
 			ItemValue value = new ItemValue(variable.Item);
 			value.Value = newValue;
 			IdentifiedResult[] results = subscription.Write(new ItemValue[] { value });

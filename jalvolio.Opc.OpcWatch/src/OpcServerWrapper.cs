@@ -118,8 +118,8 @@ namespace jalvolio.Opc.OpcWatch
                 // The OpcCom factory gives access to COM based DA servers.
                 server = new global::Opc.Da.Server(factory, serverUrl);
 				server.Connect();
-				// On a shutdown notice everything is released. After that, Unsubscribe does
-				// nothing and Read returns null.
+				// On a shutdown notice everything is released. After that, Unsubscribe and Write
+				// do nothing and Read returns null.
 				server.ServerShutdown += new ServerShutdownEventHandler(HandleServerShutdown);
 
 				// create server subscription
@@ -255,6 +255,9 @@ namespace jalvolio.Opc.OpcWatch
 		// writes a value to this variable
 		internal void Write(OpcVariable variable, object newValue)
 		{
+			// Like Read, does nothing once disconnected.
+			if(server == null)
+				return;
             ItemValue value = new ItemValue((ItemIdentifier)variable.Item);
 			// The value is written as given, for example the string typed by the user. No
 			// conversion happens here.

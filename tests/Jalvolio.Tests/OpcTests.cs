@@ -199,6 +199,26 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void ReadAndWriteAfterDisconnect_DoNothing()
+        {
+            OpcServerWrapper server = new OpcServerWrapper(Url);
+            server.Connect();
+            OpcVariable level = server.Subscribe("Plant.Tank.Level");
+            server.Disconnect();
+
+            Assert.Null(level.Value);
+            level.Value = 3.5;
+
+            Client.OpcServerWrapper client = new Client.OpcServerWrapper(Url);
+            client.Connect();
+            Client.OpcVariable speed = client.Subscribe("Plant.Pump.Speed");
+            client.Disconnect();
+
+            Assert.Null(speed.Value);
+            speed.Value = 1500;
+        }
+
+        [Fact]
         public void OpcClient_SubscribeReadWriteRoundTrip()
         {
             Client.OpcConfiguration.SubsriptionUpdateRate = 100;
