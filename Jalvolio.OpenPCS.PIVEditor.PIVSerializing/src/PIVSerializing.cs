@@ -164,9 +164,9 @@ namespace Jalvolio.OpenPCS.PIVEditor.PIVSerializing
 			}
 			catch (Exception)
 			{
-				// A load failure leaves pivXmlDoc empty or partly set and nsManager possibly null.
-				// Later queries throw, and most of them turn that into "" or 0.
-				;
+				// A missing or malformed file is passed on to the caller, not hidden behind
+				// queries that answer "" or 0.
+				throw;
 			}
 		}
 

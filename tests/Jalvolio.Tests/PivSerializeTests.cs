@@ -30,6 +30,15 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void LoadFile_MissingOrMalformedFile_Throws()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".piv");
+            Assert.Throws<FileNotFoundException>(() => new PIVSerialize().LoadFile(file));
+            File.WriteAllText(file, "<piv");
+            Assert.Throws<System.Xml.XmlException>(() => new PIVSerialize().LoadFile(file));
+        }
+
+        [Fact]
         public void AddVariable_IsSavedAndDuplicatesAreReported()
         {
             string file = CopyOfPlant();
