@@ -707,7 +707,8 @@ namespace Jalvolio.OpenPCS.PIVEditor.PIVSerializing
 			}
 			catch
 			{
-				;
+				// A failed write is passed on to the caller, so it is not taken for a save.
+				throw;
 			}
 		}
 

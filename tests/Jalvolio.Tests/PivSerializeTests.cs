@@ -39,6 +39,15 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void Save_ToMissingFolder_Throws()
+        {
+            var piv = new PIVSerialize();
+            piv.LoadFile(CopyOfPlant());
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "plant.piv");
+            Assert.ThrowsAny<IOException>(() => piv.Save(file));
+        }
+
+        [Fact]
         public void AddVariable_IsSavedAndDuplicatesAreReported()
         {
             string file = CopyOfPlant();
