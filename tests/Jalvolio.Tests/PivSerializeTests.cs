@@ -30,6 +30,24 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void LoadFile_MissingOrMalformedFile_Throws()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".piv");
+            Assert.Throws<FileNotFoundException>(() => new PIVSerialize().LoadFile(file));
+            File.WriteAllText(file, "<piv");
+            Assert.Throws<System.Xml.XmlException>(() => new PIVSerialize().LoadFile(file));
+        }
+
+        [Fact]
+        public void Save_ToMissingFolder_Throws()
+        {
+            var piv = new PIVSerialize();
+            piv.LoadFile(CopyOfPlant());
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "plant.piv");
+            Assert.ThrowsAny<IOException>(() => piv.Save(file));
+        }
+
+        [Fact]
         public void AddVariable_IsSavedAndDuplicatesAreReported()
         {
             string file = CopyOfPlant();
