@@ -606,7 +606,7 @@ namespace Jalvolio.PowerMap.Device
 					else if (xmlAttrName.Equals("DefaultValue"))
 						attributeValue = GetParameterDefaultValue(uniqueID)[1];
 					else if (xmlAttrName.Equals("LowLimit"))
-						attributeValue = GetParameterRangeValues(uniqueID)[0];
+						attributeValue = GetParameterRangeValues(uniqueID)[1];
 					else if (xmlAttrName.Equals("HighLimit"))
 						attributeValue = GetParameterRangeValues(uniqueID)[4];
 

@@ -324,7 +324,7 @@ namespace Jalvolio.PowerMap.Device
 
                     // search unique id for low limit
                     if (xmlAttrName.Equals("LowLimit")) 
-                        return GetParameterRangeValues(uniqueID)[0];
+                        return GetParameterRangeValues(uniqueID)[1];
 
                     // search unique id for high limit
                     if (xmlAttrName.Equals("HighLimit"))

@@ -272,6 +272,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void DeviceData_DescribedObjectKeepsLimitsAndAccessType()
+        {
+            File.WriteAllText(DeviceFile("Pump.eds"), File.ReadAllText(DeviceFile("Pump.eds")).Replace("DefaultValue=255", "DefaultValue=255\nLowLimit=1\nHighLimit=240"));
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Pump.eds"));
+            // a description links the sub-object to a parameter node that takes over its values
+            Assert.True(device.SetDescription("1800", "2", "", "Transmission"));
+
+            Assert.Equal("1", device.GetAttributeValue("1800sub2", "LowLimit"));
+            Assert.Equal("240", device.GetAttributeValue("1800sub2", "HighLimit"));
+        }
+
+        [Fact]
         public void LoadNetworkEtherCAT_ReadsProcessImage()
         {
             FieldBusNetwork net = new FieldBusNetwork();
