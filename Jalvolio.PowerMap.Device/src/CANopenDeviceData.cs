@@ -588,18 +588,16 @@ namespace Jalvolio.PowerMap.Device
 				XmlNode attrNode = deviceXmlDoc.SelectSingleNode(path);
 				// Once a node carries a uniqueID, its DefaultValue, AccessType and limits have
 				// been moved to the parameter node by CreateParameterNode, so they must be read
-				// there.
+				// there; AccessType is the parameter's access attribute.
 				if (attrNode.Attributes["uniqueID"] != null)
 				{
 					string uniqueID = attrNode.Attributes["uniqueID"].Value;
 					if (xmlAttrName.Equals("AccessType"))
 					{
-						path = "//CANopenObject[@index='" + index + "']";
-						if (split[split.Length-1] != "")
-							path = path + "/*[@subIndex='" + split[split.Length-1] + "']";
+						path = "//parameter[@uniqueID='" + uniqueID + "']";
 						attrNode = deviceXmlDoc.SelectSingleNode(path);
 						attributeValue = Defines.ConvertParamAccess2ObjectAccessType(
-							GetParameterAccessType(attrNode));
+							attrNode.Attributes["access"].Value);
 					}
 					else if (xmlAttrName.Equals("actualValue"))
 						attributeValue = GetParameterActualValue(uniqueID)[1];

@@ -304,15 +304,10 @@ namespace Jalvolio.PowerMap.Device
                     // get the access type
                     if (xmlAttrName.Equals("AccessType"))
                     {
-                        // This path uses the index exactly as passed, including any "sub" text and
-                        // without upper-casing, unlike the lookup above.
-                        xpath = "//CANopenObject[@index='" + index + "']";
-                        // For an index without "sub", the last part is the whole index, so the
-                        // sub-index step is still appended.
-                        if (parts[parts.Length - 1] != "")
-                            xpath = xpath + "/*[@subIndex='" + parts[parts.Length - 1] + "']";
+                        // CreateParameterNode moved it into the parameter's access attribute.
+                        xpath = "//parameter[@uniqueID='" + uniqueID + "']";
                         Node = deviceXmlDoc.SelectSingleNode(xpath);
-                        return Defines.ConvertParamAccess2ObjectAccessType(GetParameterAccessType(Node));
+                        return Defines.ConvertParamAccess2ObjectAccessType(Node.Attributes["access"].Value);
                     }
                     // search unique id for actual value
                     if (xmlAttrName.Equals("actualValue"))

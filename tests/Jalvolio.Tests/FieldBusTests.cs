@@ -282,6 +282,7 @@ namespace Jalvolio.Tests
 
             Assert.Equal("1", device.GetAttributeValue("1800sub2", "LowLimit"));
             Assert.Equal("240", device.GetAttributeValue("1800sub2", "HighLimit"));
+            Assert.Equal("rw", device.GetAttributeValue("1800sub2", "AccessType"));
         }
 
         [Fact]
