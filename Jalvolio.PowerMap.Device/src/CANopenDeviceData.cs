@@ -647,18 +647,18 @@ namespace Jalvolio.PowerMap.Device
 							"//CANopenSubObject[@subIndex='" + split[split.Length-1].ToUpper() + "']";
 				attrNode = deviceXmlDoc.SelectSingleNode(path);
 				// Objects linked to a parameter node keep only some values locally. Writes to
-				// values that have moved go to the parameter children instead.
+				// values that have moved go to the parameter node instead.
 				if (attrNode.Attributes["uniqueID"] != null)
 				{
 					string uniqueID = attrNode.Attributes["uniqueID"].Value;
 
 					if (xmlAttrName.Equals("AccessType"))
 					{
-						path = "//CANopenObject[@index='" + index + "']";
-						if (split[split.Length-1] != "")
-							path = path + "/*[@subIndex='" + split[split.Length-1] + "']";
+						// Stored as given in the parameter's access attribute; readers convert
+						// read/Write/readWrite/noAccess and pass object codes such as rwr through.
+						path = "//parameter[@uniqueID='" + uniqueID + "']";
 						attrNode = deviceXmlDoc.SelectSingleNode(path);
-						attrNode.Attributes["AccessType"].Value = value;
+						attrNode.Attributes["access"].Value = value;
 					}
 					else
 					{

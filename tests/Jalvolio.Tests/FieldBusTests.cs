@@ -283,6 +283,8 @@ namespace Jalvolio.Tests
             Assert.Equal("1", device.GetAttributeValue("1800sub2", "LowLimit"));
             Assert.Equal("240", device.GetAttributeValue("1800sub2", "HighLimit"));
             Assert.Equal("rw", device.GetAttributeValue("1800sub2", "AccessType"));
+            Assert.True(device.SetAttributeValue("1800sub2", "AccessType", "ro"));
+            Assert.Equal("ro", device.GetAttributeValue("1800sub2", "AccessType"));
         }
 
         [Fact]
