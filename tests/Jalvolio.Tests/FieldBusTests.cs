@@ -142,6 +142,22 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void SyntaxCheck_RxPdosOfTwoDevicesMayShareOneCobId()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            Assert.Equal(3, net.AddNode(DeviceFile("Sensor.dcf"), true));
+            // the sensor receives the pump's TxPDO 0x181 as the controller does
+            ((ICANopenConfiguration)net.GetFieldBusDataInfoAt(3).LoadConfiguration()).SetAttributeValue("1400sub1", "actualValue", "0x181");
+            Assert.True(net.SetNodeInformation(3));
+            ErrorMessageList messages = new ErrorMessageList();
+            net.SetErrorMessageList(messages);
+
+            new CANopenSyntaxcheck(net, -1).CheckSyntax();
+
+            Assert.DoesNotContain(messages.ToArray(), m => ((string)m).Contains("'Sensor'"));
+        }
+
+        [Fact]
         public void SyntaxCheck_OfOneDeviceReportsItsOwnPdoFaults()
         {
             FieldBusNetwork net = NewNetworkWithTwoNodes();

@@ -62,9 +62,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
                         if (countInternIndexFirst != countInternIndexSec &&
                             secNodeElem.CobID.Equals(firstNodeElem.CobID))
                         {
-                            //check if both indices are TxPDO or both are RxPDO communication parameters
-                            if ((IsIndexATxPDOcomParameter(secNodeElem.Index) && IsIndexATxPDOcomParameter(firstNodeElem.Index))
-                                || (IsIndexARxPDOcomParameter(secNodeElem.Index) && IsIndexARxPDOcomParameter(firstNodeElem.Index)))
+                            //check if both indices are TxPDO communication parameters: two producers clash,
+                            //while any number of RxPDOs may consume one producer's COB-ID
+                            if (IsIndexATxPDOcomParameter(secNodeElem.Index) && IsIndexATxPDOcomParameter(firstNodeElem.Index))
                             {
                                 string sSecNodeName = secNodeElem.DataInfoElement.GetConfigurationName();
                                 sErrorMsg = string.Format(stringTable.GetString("ERR_COBID_ALREADY_IN_NETWORK"), sFirstNodeName,
