@@ -113,8 +113,9 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
                 }
                 if (sBusProtocol.Equals("EPL")) {                    
                     EplConfiguration eplConfig = new EplConfiguration();
-                    // Only the new-data-point event is wired for EPL; removal, update and COB ID
-                    // changes are tracked for CANopen alone.
+                    // Only the new-data-point event is wired for EPL, and its handler ignores it;
+                    // new data points, removal, update and COB ID changes are tracked for CANopen
+                    // alone.
                     eplConfig.createNetworkVaraiable_event += onNewDataPoint;
                     eplConfig.LoadConfiguration(WorkingPath + configurationFile);
                     configurationData = eplConfig;
@@ -773,9 +774,10 @@ namespace Jalvolio.PowerMap.FieldBusProcessor {
         /// </summary>
         /// <param name="index"></param>
         private void onNewDataPoint(String index) {
-            // This handler is only subscribed for CANopen, but EPL raises the same event; with EPL
-            // the cast gives null and the attribute reads throw.
+            // EplConfiguration raises the same event; an EPL element returns here, since
+            // EplFieldBus.UpdateEplConfigFile registers its network variables.
             CANopenConfiguration localCanConfig = LoadConfiguration() as CANopenConfiguration;
+            if (localCanConfig == null) return;
             DataPointElement dataPoint = new DataPointElement();
             dataPoint.SetAdress(index);
             dataPoint.SetName(localCanConfig.GetAttributeValue(index, "name"));

@@ -263,6 +263,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void EplNetwork_NewNetworkVariableRaisesNoFault()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.Equal("", net.NewNetwork(dir + "Net1.pmc", "EPL"));
+            net = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal(1, net.AddNode(DeviceFile("Drive.dcf"), true));
+            IEplConfiguration config = (IEplConfiguration)net.GetFieldBusDataInfoAt(1).LoadConfiguration();
+            config.AppendObject(new[] { "A000", "NetVarArray", "", "0x0006", "0x8", "rw" });
+
+            Assert.True(config.AppendSubObject(new[] { "A000", "1", "Setpoint", "0x1", "0x0006", "0x7", "rw" }));
+        }
+
+        [Fact]
         public void EplConfiguration_FailedEditKeepsEarlierChangesModified()
         {
             EplConfiguration config = new EplConfiguration();
