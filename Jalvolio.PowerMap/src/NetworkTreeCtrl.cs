@@ -85,7 +85,7 @@ namespace Jalvolio.PowerMap
         string sLinkedNetworks = "";
 
         /// <summary>
-        /// Win32 key-down message number, compared in PreProcessMessage.
+        /// Win32 key-down message number.
         /// </summary>
         private const int WM_KEYDOWN = 0x0100;
 
@@ -2813,10 +2813,6 @@ namespace Jalvolio.PowerMap
 
         public override bool PreProcessMessage(ref Message msg)
         {
-            if (msg.Msg == WM_KEYDOWN)
-            {
-                MessageBox.Show("Key");
-            }
             return base.PreProcessMessage(ref msg);
         }
 

@@ -247,6 +247,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void KeyPress_OpensNoMessageBox()
+        {
+            NetworkTreeCtrl ctrl = Open();
+            ctrl.CreateControl();
+            AnswerDialogs(DialogResult.OK);
+
+            Message key = Message.Create(ctrl.Handle, 0x0100, (IntPtr)Keys.A, IntPtr.Zero);
+            ctrl.PreProcessMessage(ref key);
+
+            Assert.Empty(answered);
+        }
+
+        [Fact]
         public void NetworkReport_RendersPagesWithTheNodes()
         {
             NetworkTreeCtrl ctrl = Open();
