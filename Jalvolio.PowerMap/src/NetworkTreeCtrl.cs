@@ -1717,9 +1717,13 @@ namespace Jalvolio.PowerMap
             if (clipboardCut)
             {
                 // Cut removes the original through the delete handler, which reads selectedNode
-                // and asks the user, and then saves the origin network.
+                // and activeNetwork (pointed at the origin for the call) and asks the user, and
+                // then saves the origin network.
                 selectedNode = clipboardNode;
+                int pasteNetwork = activeNetwork;
+                activeNetwork = clipboardOriginNetwork;
                 this.menuDeleteNode_Click(null, null);
+                activeNetwork = pasteNetwork;
 
                 this.fieldBusData[clipboardOriginNetwork].SaveNetwork(Defines.eSaveReason.DeleteNode);
             }

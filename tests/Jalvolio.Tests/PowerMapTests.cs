@@ -260,6 +260,41 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void CutAndPaste_MovesDeviceIntoOtherNetwork()
+        {
+            IFieldBus line = new FieldBusNetwork();
+            line.WorkingPath = projectDir;
+            Assert.Equal("", line.NewNetwork(Path.Combine(projectDir, "Net2.pmc"), "CANopen"));
+            Assert.Equal("", line.LoadNetwork(Path.Combine(projectDir, "Net2.pmc")));
+            line.SetErrorMessageList(new ErrorMessageList());
+            line.SetNetworkID(2);
+            Directory.CreateDirectory(Path.Combine(projectDir, "$Net2$"));
+            File.Copy(Path.Combine(DataDir, "Pump.eds"), Path.Combine(projectDir, "$Net2$", "Pump.dcf"));
+            Assert.Equal(1, line.AddNode(Path.Combine(projectDir, "$Net2$", "Pump.dcf"), true));
+            NetworkTreeCtrl ctrl = Open();
+            TreeView tree = ctrl.Controls.OfType<TreeView>().Single();
+            Func<string, TreeNode> row = text => tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == text);
+            AnswerDialogs(DialogResult.No);
+
+            // the user cuts Valve (index 2) in Net1 and pastes it into Net2, where Pump has index 1
+            RightClick(ctrl, row("Net1 (CANopen)").Nodes[1]);
+            typeof(NetworkTreeCtrl).GetMethod("menuEditCut_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctrl, new object[] { null, EventArgs.Empty });
+            RightClick(ctrl, row("Net2 (CANopen)"));
+            typeof(NetworkTreeCtrl).GetMethod("menuEditPaste_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(ctrl, new object[] { null, EventArgs.Empty });
+
+            Assert.Equal(new[] { "Gateway (2)" }, row("Net1 (CANopen)").Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
+            Func<string, string[]> devices = net =>
+            {
+                IFieldBus bus = new FieldBusNetwork();
+                bus.WorkingPath = projectDir;
+                Assert.Equal("", bus.LoadNetwork(Path.Combine(projectDir, net + ".pmc")));
+                return Enumerable.Range(0, bus.GetDataInfoCount()).Select(i => bus.GetDataInfoAtByCountIdx(i).GetConfigurationName()).ToArray();
+            };
+            Assert.Equal(new[] { "Gateway" }, devices("Net1"));
+            Assert.Equal(new[] { "Pump", "Valve" }, devices("Net2"));
+        }
+
+        [Fact]
         public void NetworkReport_RendersPagesWithTheNodes()
         {
             NetworkTreeCtrl ctrl = Open();
