@@ -588,25 +588,23 @@ namespace Jalvolio.PowerMap.Device
 				XmlNode attrNode = deviceXmlDoc.SelectSingleNode(path);
 				// Once a node carries a uniqueID, its DefaultValue, AccessType and limits have
 				// been moved to the parameter node by CreateParameterNode, so they must be read
-				// there.
+				// there; AccessType is the parameter's access attribute.
 				if (attrNode.Attributes["uniqueID"] != null)
 				{
 					string uniqueID = attrNode.Attributes["uniqueID"].Value;
 					if (xmlAttrName.Equals("AccessType"))
 					{
-						path = "//CANopenObject[@index='" + index + "']";
-						if (split[split.Length-1] != "")
-							path = path + "/*[@subIndex='" + split[split.Length-1] + "']";
+						path = "//parameter[@uniqueID='" + uniqueID + "']";
 						attrNode = deviceXmlDoc.SelectSingleNode(path);
 						attributeValue = Defines.ConvertParamAccess2ObjectAccessType(
-							GetParameterAccessType(attrNode));
+							attrNode.Attributes["access"].Value);
 					}
 					else if (xmlAttrName.Equals("actualValue"))
 						attributeValue = GetParameterActualValue(uniqueID)[1];
 					else if (xmlAttrName.Equals("DefaultValue"))
 						attributeValue = GetParameterDefaultValue(uniqueID)[1];
 					else if (xmlAttrName.Equals("LowLimit"))
-						attributeValue = GetParameterRangeValues(uniqueID)[0];
+						attributeValue = GetParameterRangeValues(uniqueID)[1];
 					else if (xmlAttrName.Equals("HighLimit"))
 						attributeValue = GetParameterRangeValues(uniqueID)[4];
 
@@ -649,18 +647,18 @@ namespace Jalvolio.PowerMap.Device
 							"//CANopenSubObject[@subIndex='" + split[split.Length-1].ToUpper() + "']";
 				attrNode = deviceXmlDoc.SelectSingleNode(path);
 				// Objects linked to a parameter node keep only some values locally. Writes to
-				// values that have moved go to the parameter children instead.
+				// values that have moved go to the parameter node instead.
 				if (attrNode.Attributes["uniqueID"] != null)
 				{
 					string uniqueID = attrNode.Attributes["uniqueID"].Value;
 
 					if (xmlAttrName.Equals("AccessType"))
 					{
-						path = "//CANopenObject[@index='" + index + "']";
-						if (split[split.Length-1] != "")
-							path = path + "/*[@subIndex='" + split[split.Length-1] + "']";
+						// Stored as given in the parameter's access attribute; readers convert
+						// read/Write/readWrite/noAccess and pass object codes such as rwr through.
+						path = "//parameter[@uniqueID='" + uniqueID + "']";
 						attrNode = deviceXmlDoc.SelectSingleNode(path);
-						attrNode.Attributes["AccessType"].Value = value;
+						attrNode.Attributes["access"].Value = value;
 					}
 					else
 					{

@@ -85,7 +85,7 @@ namespace Jalvolio.PowerMap
         string sLinkedNetworks = "";
 
         /// <summary>
-        /// Win32 key-down message number, compared in PreProcessMessage.
+        /// Win32 key-down message number.
         /// </summary>
         private const int WM_KEYDOWN = 0x0100;
 
@@ -1717,9 +1717,13 @@ namespace Jalvolio.PowerMap
             if (clipboardCut)
             {
                 // Cut removes the original through the delete handler, which reads selectedNode
-                // and asks the user, and then saves the origin network.
+                // and activeNetwork (pointed at the origin for the call) and asks the user, and
+                // then saves the origin network.
                 selectedNode = clipboardNode;
+                int pasteNetwork = activeNetwork;
+                activeNetwork = clipboardOriginNetwork;
                 this.menuDeleteNode_Click(null, null);
+                activeNetwork = pasteNetwork;
 
                 this.fieldBusData[clipboardOriginNetwork].SaveNetwork(Defines.eSaveReason.DeleteNode);
             }
@@ -2813,10 +2817,6 @@ namespace Jalvolio.PowerMap
 
         public override bool PreProcessMessage(ref Message msg)
         {
-            if (msg.Msg == WM_KEYDOWN)
-            {
-                MessageBox.Show("Key");
-            }
             return base.PreProcessMessage(ref msg);
         }
 

@@ -142,6 +142,22 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void SyntaxCheck_RxPdosOfTwoDevicesMayShareOneCobId()
+        {
+            FieldBusNetwork net = NewNetworkWithTwoNodes();
+            Assert.Equal(3, net.AddNode(DeviceFile("Sensor.dcf"), true));
+            // the sensor receives the pump's TxPDO 0x181 as the controller does
+            ((ICANopenConfiguration)net.GetFieldBusDataInfoAt(3).LoadConfiguration()).SetAttributeValue("1400sub1", "actualValue", "0x181");
+            Assert.True(net.SetNodeInformation(3));
+            ErrorMessageList messages = new ErrorMessageList();
+            net.SetErrorMessageList(messages);
+
+            new CANopenSyntaxcheck(net, -1).CheckSyntax();
+
+            Assert.DoesNotContain(messages.ToArray(), m => ((string)m).Contains("'Sensor'"));
+        }
+
+        [Fact]
         public void SyntaxCheck_OfOneDeviceReportsItsOwnPdoFaults()
         {
             FieldBusNetwork net = NewNetworkWithTwoNodes();
@@ -247,6 +263,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void EplNetwork_NewNetworkVariableRaisesNoFault()
+        {
+            FieldBusNetwork net = new FieldBusNetwork();
+            Assert.Equal("", net.NewNetwork(dir + "Net1.pmc", "EPL"));
+            net = OpenNetwork(dir + "Net1.pmc");
+            Assert.Equal(1, net.AddNode(DeviceFile("Drive.dcf"), true));
+            IEplConfiguration config = (IEplConfiguration)net.GetFieldBusDataInfoAt(1).LoadConfiguration();
+            config.AppendObject(new[] { "A000", "NetVarArray", "", "0x0006", "0x8", "rw" });
+
+            Assert.True(config.AppendSubObject(new[] { "A000", "1", "Setpoint", "0x1", "0x0006", "0x7", "rw" }));
+        }
+
+        [Fact]
         public void EplConfiguration_FailedEditKeepsEarlierChangesModified()
         {
             EplConfiguration config = new EplConfiguration();
@@ -269,6 +298,22 @@ namespace Jalvolio.Tests
             xdc.Load(DeviceFile("Pump.eds") + ".xdc");
             Assert.Equal(new[] { "Dummy0001=0", "Dummy0005=1" },
                 xdc.SelectNodes("//dummyUsage/Dummy/@entry").Cast<XmlNode>().Select(a => a.Value).ToArray());
+        }
+
+        [Fact]
+        public void DeviceData_DescribedObjectKeepsLimitsAndAccessType()
+        {
+            File.WriteAllText(DeviceFile("Pump.eds"), File.ReadAllText(DeviceFile("Pump.eds")).Replace("DefaultValue=255", "DefaultValue=255\nLowLimit=1\nHighLimit=240"));
+            CANopenDeviceData device = new CANopenDeviceData();
+            device.LoadConfiguration(DeviceFile("Pump.eds"));
+            // a description links the sub-object to a parameter node that takes over its values
+            Assert.True(device.SetDescription("1800", "2", "", "Transmission"));
+
+            Assert.Equal("1", device.GetAttributeValue("1800sub2", "LowLimit"));
+            Assert.Equal("240", device.GetAttributeValue("1800sub2", "HighLimit"));
+            Assert.Equal("rw", device.GetAttributeValue("1800sub2", "AccessType"));
+            Assert.True(device.SetAttributeValue("1800sub2", "AccessType", "ro"));
+            Assert.Equal("ro", device.GetAttributeValue("1800sub2", "AccessType"));
         }
 
         [Fact]
