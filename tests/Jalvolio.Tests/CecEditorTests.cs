@@ -249,6 +249,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void EditedIntersectionViewModelIsBuiltAndCopied()
+        {
+            repo.AddNewCause();
+            repo.AddNewEffect();
+            var si = (SingleIntersection)repo.GetIntersections()[0].CurrentIntersectionList[0];
+            var edited = new CurrentSingleIntersectionViewModel(si, repo, true, 0, 0, mediator);
+            var copy = new CurrentSingleIntersectionViewModel(edited, repo, mediator);
+            Assert.True(copy.IsEdited);
+            Assert.True(copy.CurrentSingleIntersection.IsChanged);
+            Assert.False(copy.CurrentSingleIntersection.IsVerified);
+        }
+
+        [Fact]
         public void AcceptedViewOptionsAreSavedAndReported()
         {
             // CeEditorVmController hands GuiViewOptionsSaved on to the control as GuiViewChangedExecuted.

@@ -59,12 +59,12 @@ namespace jalvolio.Cec.ViewModel
             CurrentColIdx = colidx;
             CurrentRowIdx = rowidx;
             cecRepository = cecrepository;
-            IsEdited = isEdited;
             // The view model works on its own copy, and OldSingleIntersection is a second copy
             // taken before any edit, so the *Changed properties compare against the state at
-            // construction.
+            // construction. IsEdited is set last, as it marks the copy just made.
             CurrentSingleIntersection = new SingleIntersection(currentintersection);
             OldSingleIntersection = ((ICloneable)CurrentSingleIntersection).Clone() as SingleIntersection;
+            IsEdited = isEdited;
             
         }
 
