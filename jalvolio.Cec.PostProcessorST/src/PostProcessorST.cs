@@ -219,10 +219,14 @@ namespace jalvolio.Cec.PostProcessorST
             // To outputSTData generated code for POU-end
             outputSTData += "END_PROGRAM\r\n";
 
-            // The writer is closed here, which also closes outputStream.
-            StreamWriter writer = new StreamWriter(outputStream);
-            writer.Write(outputSTData);
-            writer.Close();
+            // The writer is closed here, which also closes outputStream. Without an output stream
+            // nothing is written; the sections stay readable through the getters below.
+            if (outputStream != null)
+            {
+                StreamWriter writer = new StreamWriter(outputStream);
+                writer.Write(outputSTData);
+                writer.Close();
+            }
 
 
             return true;

@@ -291,6 +291,17 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void PostProcessor_WithoutOutputStreamStillGenerates()
+        {
+            ImportAll();
+            var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
+            Assert.True(pp.Initialize(new MemoryStream(Save(BuildChart(new List<string>()))), null, null));
+            string error = string.Empty;
+            Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
+            Assert.Contains("Pressure_High : BOOL;", pp.GetVariableSection());
+        }
+
+        [Fact]
         public void PostProcessor_RefusesStoreWithoutReset()
         {
             ImportAll();
