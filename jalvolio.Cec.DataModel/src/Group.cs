@@ -130,11 +130,9 @@ namespace jalvolio.Cec.DataModel
 
           return true;
         }
-        // This setter assigns the property to itself and recurses until the stack overflows, so
-        // callers must only read IsValid.
+        // IsValid is computed from the validated properties, so the setter stores nothing.
         set
         {
-          IsValid = value;
         }
       }
 

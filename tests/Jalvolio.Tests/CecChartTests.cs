@@ -315,6 +315,15 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void Validation_GroupIsValidIgnoresAssignment()
+        {
+            ImportAll();
+            var group = new Group { Name = "G1", Description = "Pumps" };
+            group.IsValid = true;
+            Assert.False(group.IsValid);
+        }
+
+        [Fact]
         public void Validation_RejectsBadNamesWithConfiguredMessages()
         {
             ImportAll();
