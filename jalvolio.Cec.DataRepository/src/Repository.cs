@@ -522,12 +522,13 @@ namespace jalvolio.Cec.DataRepository
             }
             catch (WrongCrcException wEx)
             {
-                // CRC errors are passed on. Any other exception leaves the remaining steps
-                // incomplete, and the CRC check below still runs.
+                // CRC errors are passed on. Any other exception leaves the chart partly loaded,
+                // so the open fails.
                 throw wEx;
             }
             catch (Exception)
             {
+                return false;
             }
             
             // prüfe alle checksummen

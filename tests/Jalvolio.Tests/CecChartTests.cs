@@ -218,6 +218,21 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void ChartWithUnreadableGroups_FailsToOpen()
+        {
+            ImportAll();
+            var doc = XDocument.Load(new MemoryStream(Save(BuildChart(new List<string>()))));
+            doc.Root.Element("groups").Remove();
+            doc.Root.SetAttributeValue("crc", string.Empty);
+            doc.Root.SetAttributeValue("crc", IntegrityChecker.GetCrcFromString(doc.Root.ToString()));
+            var reader = new CeXmlReader();
+            reader.SetSource(new MemoryStream(Encoding.UTF8.GetBytes(doc.ToString())));
+            var repo = new Repository("OPC/Main/");
+            repo.GetExternalCEConfig();
+            Assert.False(repo.OpenCeChart(reader));
+        }
+
+        [Fact]
         public void PostProcessor_GeneratesStructuredText()
         {
             ImportAll();
