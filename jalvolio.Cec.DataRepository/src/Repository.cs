@@ -2488,7 +2488,7 @@ namespace jalvolio.Cec.DataRepository
                     continue;
                 }
 
-                FrameworkVariable fwvar = frameVars.Find(myv => myv.IecName.Equals(locVar.IecName)) as FrameworkVariable;
+                FrameworkVariable fwvar = frameVars.Find(myv => myv.IecName != null && myv.IecName.Equals(locVar.IecName)) as FrameworkVariable;
                 if (fwvar == null)
                 {
                     confl = true;

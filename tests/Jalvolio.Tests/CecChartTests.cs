@@ -418,6 +418,16 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void NewChart_SkipsFrameworkVariableWithoutIecName()
+        {
+            ImportAll();
+            VariableImporter.FrameVars.Insert(0, new FrameworkVariable { IecName = null, Datatype = "BOOL" });
+            var repo = new Repository("OPC/Main/");
+            Assert.True(repo.NewCecChart());
+            Assert.False(repo.GetIecVariables().Single(v => v.IecName == "Pressure01").IsConflict);
+        }
+
+        [Fact]
         public void OpenChart_MarksConflictWithFrameworkVariables()
         {
             ImportAll();
