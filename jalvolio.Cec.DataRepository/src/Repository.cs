@@ -44,6 +44,7 @@ namespace jalvolio.Cec.DataRepository
             this.IsAllVerified = false;
             this.isInitialized = false;
             this.IsFilter = false;
+            this.opcServerPath = string.Empty;
             this.InitializeRepository();
         }
         /// <summary>
@@ -2664,7 +2665,7 @@ namespace jalvolio.Cec.DataRepository
             };
 
             // This always overwrites opcPathName with the path given to the constructor, which is
-            // null for the parameterless constructor.
+            // empty for the parameterless constructor.
             newvar.OpcPathName = this.opcServerPath;
             newvar.CRC = IntegrityChecker.GetCrcFromString(newvar.ToString());
 

@@ -428,6 +428,19 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void RepositoryWithoutOpcPath_SavesRenamedCause()
+        {
+            ImportAll();
+            var repo = new Repository();
+            Assert.True(repo.NewCecChart());
+            repo.AddNewCause();
+            var cause = (Cause)repo.GetCauses()[0].Clone();
+            cause.Name = "Pressure_High";
+            repo.SaveCause(cause);
+            Assert.Equal("Pressure_High", repo.GetIecVariables().Single(v => v.CecName == "Pressure_High").OpcPathName);
+        }
+
+        [Fact]
         public void OpenChart_MarksConflictWithFrameworkVariables()
         {
             ImportAll();
