@@ -315,12 +315,13 @@ namespace jalvolio.Cec.PostProcessorST
                 }
 
                 
-                // For each variable of a cause with datatype INT/ REAL generate the corresponding state variable:
-                for (int TagCount = 0; TagCount < aktualCause.TagCount; TagCount++)
+                // For each enabled variable of a cause (in any slot) with datatype INT/ REAL generate the corresponding state variable:
+                for (int TagCount = 0; TagCount < aktualCause.Varlist.Count; TagCount++)
                 {
-                    if ((aktualCause.Varlist[TagCount].Datatype == "REAL") ||
+                    if (aktualCause.Varlist[TagCount].Enabled &&
+                        ((aktualCause.Varlist[TagCount].Datatype == "REAL") ||
                         (aktualCause.Varlist[TagCount].Datatype == "INT") ||
-                        (aktualCause.Varlist[TagCount].Datatype == "DINT"))
+                        (aktualCause.Varlist[TagCount].Datatype == "DINT")))
 
                     {
                         varDeklarationSTcode += aktualCause.Name + "_" + aktualCause.Varlist[TagCount].VariableName + "_State " + BOOL + ENDOFLINE;

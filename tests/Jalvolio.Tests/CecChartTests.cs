@@ -317,6 +317,22 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void PostProcessor_DeclaresStateOfNumericInputAfterDisabledSlot()
+        {
+            ImportAll();
+            var repo = BuildChart(new List<string>());
+            var c2 = (Cause)repo.GetCauses()[1].Clone();
+            c2.Varlist[0].Enabled = false;
+            SetVar(c2.Varlist[1], "Pressure01", "PT-100", "High Level", "12", "", "REAL");
+            repo.SaveCause(c2);
+            var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
+            Assert.True(pp.Initialize(new MemoryStream(Save(repo)), null, null));
+            string error = string.Empty;
+            Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
+            Assert.Contains("Manual_Stop_Pressure01_State  : BOOL;", pp.GetVariableSection());
+        }
+
+        [Fact]
         public void PostProcessor_RefusesStoreWithoutReset()
         {
             ImportAll();
