@@ -366,16 +366,17 @@ namespace jalvolio.Cec.PostProcessorST
 
                 foreach (PoCause aktualCause in allCauses)
                 {
-                    //Generate for each cause a local variable of a effect-variable when both variables names are the same.
-                    for (int EcTC = 0; EcTC < aktualEffect.TagCount; EcTC++)
+                    //Generate for each cause a local variable of a effect-variable when both enabled variables (in any slot) have the same name.
+                    for (int EcTC = 0; EcTC < aktualEffect.Varlist.Count; EcTC++)
                     {
-                        for (int CTC = 0; CTC < aktualCause.TagCount; CTC++)
+                        for (int CTC = 0; CTC < aktualCause.Varlist.Count; CTC++)
                         {
                             // A variable that appears both in a cause and as an effect output gets
                             // one local copy, however many causes or effects share it. The cause
                             // reads that copy, so the effect's output assignment later in the
                             // program does not change the cause's input during the same scan.
-                            if (aktualEffect.Varlist[EcTC].VariableName == aktualCause.Varlist[CTC].VariableName)
+                            if (aktualEffect.Varlist[EcTC].Enabled && aktualCause.Varlist[CTC].Enabled &&
+                                aktualEffect.Varlist[EcTC].VariableName == aktualCause.Varlist[CTC].VariableName)
                             {
                                 //For theses variables leftside equations are necessary.
                                 aktualCause.Varlist[CTC].isEffectVar = true;

@@ -322,14 +322,24 @@ namespace Jalvolio.Tests
             ImportAll();
             var repo = BuildChart(new List<string>());
             var c2 = (Cause)repo.GetCauses()[1].Clone();
-            c2.Varlist[0].Enabled = false;
+            c2.Varlist[0].Enabled = false; c2.Varlist[0].VariableName = "";
             SetVar(c2.Varlist[1], "Pressure01", "PT-100", "High Level", "12", "", "REAL");
             repo.SaveCause(c2);
+            // the effect's output also follows an empty slot, and a cause reads it
+            var e1 = (Effect)repo.GetEffects()[0].Clone();
+            e1.Varlist[0].Enabled = false; e1.Varlist[0].VariableName = "";
+            SetVar(e1.Varlist[1], "Pump_Run", "P-1", "DTT", "", "", "BOOL");
+            repo.SaveEffect(e1);
+            var c3 = (Cause)repo.GetCauses()[2].Clone();
+            SetVar(c3.Varlist[1], "Pump_Run", "P-1", "ETT", "", "", "BOOL");
+            repo.SaveCause(c3);
             var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
             Assert.True(pp.Initialize(new MemoryStream(Save(repo)), null, null));
             string error = string.Empty;
             Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
             Assert.Contains("Manual_Stop_Pressure01_State  : BOOL;", pp.GetVariableSection());
+            Assert.DoesNotContain("\n_local", pp.GetVariableSection());
+            Assert.Contains("Pump_Run_local : BOOL;", pp.GetVariableSection());
         }
 
         [Fact]
