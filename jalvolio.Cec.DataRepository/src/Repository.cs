@@ -44,6 +44,7 @@ namespace jalvolio.Cec.DataRepository
             this.IsAllVerified = false;
             this.isInitialized = false;
             this.IsFilter = false;
+            this.opcServerPath = string.Empty;
             this.InitializeRepository();
         }
         /// <summary>
@@ -522,12 +523,13 @@ namespace jalvolio.Cec.DataRepository
             }
             catch (WrongCrcException wEx)
             {
-                // CRC errors are passed on. Any other exception leaves the remaining steps
-                // incomplete, and the CRC check below still runs.
+                // CRC errors are passed on. Any other exception leaves the chart partly loaded,
+                // so the open fails.
                 throw wEx;
             }
             catch (Exception)
             {
+                return false;
             }
             
             // prüfe alle checksummen
@@ -2487,7 +2489,7 @@ namespace jalvolio.Cec.DataRepository
                     continue;
                 }
 
-                FrameworkVariable fwvar = frameVars.Find(myv => myv.IecName.Equals(locVar.IecName)) as FrameworkVariable;
+                FrameworkVariable fwvar = frameVars.Find(myv => myv.IecName != null && myv.IecName.Equals(locVar.IecName)) as FrameworkVariable;
                 if (fwvar == null)
                 {
                     confl = true;
@@ -2663,7 +2665,7 @@ namespace jalvolio.Cec.DataRepository
             };
 
             // This always overwrites opcPathName with the path given to the constructor, which is
-            // null for the parameterless constructor.
+            // empty for the parameterless constructor.
             newvar.OpcPathName = this.opcServerPath;
             newvar.CRC = IntegrityChecker.GetCrcFromString(newvar.ToString());
 

@@ -219,10 +219,14 @@ namespace jalvolio.Cec.PostProcessorST
             // To outputSTData generated code for POU-end
             outputSTData += "END_PROGRAM\r\n";
 
-            // The writer is closed here, which also closes outputStream.
-            StreamWriter writer = new StreamWriter(outputStream);
-            writer.Write(outputSTData);
-            writer.Close();
+            // The writer is closed here, which also closes outputStream. Without an output stream
+            // nothing is written; the sections stay readable through the getters below.
+            if (outputStream != null)
+            {
+                StreamWriter writer = new StreamWriter(outputStream);
+                writer.Write(outputSTData);
+                writer.Close();
+            }
 
 
             return true;
@@ -311,12 +315,13 @@ namespace jalvolio.Cec.PostProcessorST
                 }
 
                 
-                // For each variable of a cause with datatype INT/ REAL generate the corresponding state variable:
-                for (int TagCount = 0; TagCount < aktualCause.TagCount; TagCount++)
+                // For each enabled variable of a cause (in any slot) with datatype INT/ REAL generate the corresponding state variable:
+                for (int TagCount = 0; TagCount < aktualCause.Varlist.Count; TagCount++)
                 {
-                    if ((aktualCause.Varlist[TagCount].Datatype == "REAL") ||
+                    if (aktualCause.Varlist[TagCount].Enabled &&
+                        ((aktualCause.Varlist[TagCount].Datatype == "REAL") ||
                         (aktualCause.Varlist[TagCount].Datatype == "INT") ||
-                        (aktualCause.Varlist[TagCount].Datatype == "DINT"))
+                        (aktualCause.Varlist[TagCount].Datatype == "DINT")))
 
                     {
                         varDeklarationSTcode += aktualCause.Name + "_" + aktualCause.Varlist[TagCount].VariableName + "_State " + BOOL + ENDOFLINE;
@@ -361,16 +366,17 @@ namespace jalvolio.Cec.PostProcessorST
 
                 foreach (PoCause aktualCause in allCauses)
                 {
-                    //Generate for each cause a local variable of a effect-variable when both variables names are the same.
-                    for (int EcTC = 0; EcTC < aktualEffect.TagCount; EcTC++)
+                    //Generate for each cause a local variable of a effect-variable when both enabled variables (in any slot) have the same name.
+                    for (int EcTC = 0; EcTC < aktualEffect.Varlist.Count; EcTC++)
                     {
-                        for (int CTC = 0; CTC < aktualCause.TagCount; CTC++)
+                        for (int CTC = 0; CTC < aktualCause.Varlist.Count; CTC++)
                         {
                             // A variable that appears both in a cause and as an effect output gets
                             // one local copy, however many causes or effects share it. The cause
                             // reads that copy, so the effect's output assignment later in the
                             // program does not change the cause's input during the same scan.
-                            if (aktualEffect.Varlist[EcTC].VariableName == aktualCause.Varlist[CTC].VariableName)
+                            if (aktualEffect.Varlist[EcTC].Enabled && aktualCause.Varlist[CTC].Enabled &&
+                                aktualEffect.Varlist[EcTC].VariableName == aktualCause.Varlist[CTC].VariableName)
                             {
                                 //For theses variables leftside equations are necessary.
                                 aktualCause.Varlist[CTC].isEffectVar = true;

@@ -218,6 +218,21 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void ChartWithUnreadableGroups_FailsToOpen()
+        {
+            ImportAll();
+            var doc = XDocument.Load(new MemoryStream(Save(BuildChart(new List<string>()))));
+            doc.Root.Element("groups").Remove();
+            doc.Root.SetAttributeValue("crc", string.Empty);
+            doc.Root.SetAttributeValue("crc", IntegrityChecker.GetCrcFromString(doc.Root.ToString()));
+            var reader = new CeXmlReader();
+            reader.SetSource(new MemoryStream(Encoding.UTF8.GetBytes(doc.ToString())));
+            var repo = new Repository("OPC/Main/");
+            repo.GetExternalCEConfig();
+            Assert.False(repo.OpenCeChart(reader));
+        }
+
+        [Fact]
         public void PostProcessor_GeneratesStructuredText()
         {
             ImportAll();
@@ -291,6 +306,43 @@ namespace Jalvolio.Tests
         }
 
         [Fact]
+        public void PostProcessor_WithoutOutputStreamStillGenerates()
+        {
+            ImportAll();
+            var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
+            Assert.True(pp.Initialize(new MemoryStream(Save(BuildChart(new List<string>()))), null, null));
+            string error = string.Empty;
+            Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
+            Assert.Contains("Pressure_High : BOOL;", pp.GetVariableSection());
+        }
+
+        [Fact]
+        public void PostProcessor_DeclaresStateOfNumericInputAfterDisabledSlot()
+        {
+            ImportAll();
+            var repo = BuildChart(new List<string>());
+            var c2 = (Cause)repo.GetCauses()[1].Clone();
+            c2.Varlist[0].Enabled = false; c2.Varlist[0].VariableName = "";
+            SetVar(c2.Varlist[1], "Pressure01", "PT-100", "High Level", "12", "", "REAL");
+            repo.SaveCause(c2);
+            // the effect's output also follows an empty slot, and a cause reads it
+            var e1 = (Effect)repo.GetEffects()[0].Clone();
+            e1.Varlist[0].Enabled = false; e1.Varlist[0].VariableName = "";
+            SetVar(e1.Varlist[1], "Pump_Run", "P-1", "DTT", "", "", "BOOL");
+            repo.SaveEffect(e1);
+            var c3 = (Cause)repo.GetCauses()[2].Clone();
+            SetVar(c3.Varlist[1], "Pump_Run", "P-1", "ETT", "", "", "BOOL");
+            repo.SaveCause(c3);
+            var pp = new jalvolio.Cec.PostProcessorST.PostProcessorST();
+            Assert.True(pp.Initialize(new MemoryStream(Save(repo)), null, null));
+            string error = string.Empty;
+            Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
+            Assert.Contains("Manual_Stop_Pressure01_State  : BOOL;", pp.GetVariableSection());
+            Assert.DoesNotContain("\n_local", pp.GetVariableSection());
+            Assert.Contains("Pump_Run_local : BOOL;", pp.GetVariableSection());
+        }
+
+        [Fact]
         public void PostProcessor_RefusesStoreWithoutReset()
         {
             ImportAll();
@@ -301,6 +353,15 @@ namespace Jalvolio.Tests
             string error = string.Empty;
             Assert.False(pp.ExecutePostProcessorST(null, null, ref error));
             Assert.Contains("There is no R value to reset the S value: Pump_Off", error);
+        }
+
+        [Fact]
+        public void Validation_GroupIsValidIgnoresAssignment()
+        {
+            ImportAll();
+            var group = new Group { Name = "G1", Description = "Pumps" };
+            group.IsValid = true;
+            Assert.False(group.IsValid);
         }
 
         [Fact]
@@ -380,6 +441,29 @@ namespace Jalvolio.Tests
             Assert.Equal("Manual_Stop", restored.CurrentIntersectionList[0].CauseNameRef);
             repo.CheckAllCRC();
             Assert.True(repo.VerifyIntersection(restored.CurrentIntersectionList[0]));
+        }
+
+        [Fact]
+        public void NewChart_SkipsFrameworkVariableWithoutIecName()
+        {
+            ImportAll();
+            VariableImporter.FrameVars.Insert(0, new FrameworkVariable { IecName = null, Datatype = "BOOL" });
+            var repo = new Repository("OPC/Main/");
+            Assert.True(repo.NewCecChart());
+            Assert.False(repo.GetIecVariables().Single(v => v.IecName == "Pressure01").IsConflict);
+        }
+
+        [Fact]
+        public void RepositoryWithoutOpcPath_SavesRenamedCause()
+        {
+            ImportAll();
+            var repo = new Repository();
+            Assert.True(repo.NewCecChart());
+            repo.AddNewCause();
+            var cause = (Cause)repo.GetCauses()[0].Clone();
+            cause.Name = "Pressure_High";
+            repo.SaveCause(cause);
+            Assert.Equal("Pressure_High", repo.GetIecVariables().Single(v => v.CecName == "Pressure_High").OpcPathName);
         }
 
         [Fact]
