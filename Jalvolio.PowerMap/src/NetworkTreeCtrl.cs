@@ -84,11 +84,6 @@ namespace Jalvolio.PowerMap
 
         string sLinkedNetworks = "";
 
-        /// <summary>
-        /// Win32 key-down message number.
-        /// </summary>
-        private const int WM_KEYDOWN = 0x0100;
-
         public NetworkTreeCtrl()
         {
         }

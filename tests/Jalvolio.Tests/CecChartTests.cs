@@ -108,6 +108,16 @@ namespace Jalvolio.Tests
             return repo;
         }
 
+        // A reader of the chart with its file CRC stamped anew, so only the inner checks can fail.
+        static CeXmlReader RestampedReader(XDocument doc)
+        {
+            doc.Root.SetAttributeValue("crc", string.Empty);
+            doc.Root.SetAttributeValue("crc", IntegrityChecker.GetCrcFromString(doc.Root.ToString()));
+            var reader = new CeXmlReader();
+            reader.SetSource(new MemoryStream(Encoding.UTF8.GetBytes(doc.ToString())));
+            return reader;
+        }
+
         static string Text(IEnumerable<object> items)
         {
             return string.Join("|", items.Select(i => i.ToString()));
@@ -207,13 +217,9 @@ namespace Jalvolio.Tests
             Assert.False(new jalvolio.Cec.PostProcessorST.PostProcessorST().Initialize(new MemoryStream(tampered), null, null));
 
             // A changed value with a restamped file CRC: the cause's own CRC no longer matches.
-            edited.Root.SetAttributeValue("crc", string.Empty);
-            edited.Root.SetAttributeValue("crc", IntegrityChecker.GetCrcFromString(edited.Root.ToString()));
-            var reader = new CeXmlReader();
-            reader.SetSource(new MemoryStream(Encoding.UTF8.GetBytes(edited.ToString())));
             var repo = new Repository("OPC/Main/");
             repo.GetExternalCEConfig();
-            var ex = Assert.Throws<WrongCrcException>(() => repo.OpenCeChart(reader));
+            var ex = Assert.Throws<WrongCrcException>(() => repo.OpenCeChart(RestampedReader(edited)));
             Assert.Equal("Cause", ex.ObjectType);
         }
 
@@ -223,13 +229,9 @@ namespace Jalvolio.Tests
             ImportAll();
             var doc = XDocument.Load(new MemoryStream(Save(BuildChart(new List<string>()))));
             doc.Root.Element("groups").Remove();
-            doc.Root.SetAttributeValue("crc", string.Empty);
-            doc.Root.SetAttributeValue("crc", IntegrityChecker.GetCrcFromString(doc.Root.ToString()));
-            var reader = new CeXmlReader();
-            reader.SetSource(new MemoryStream(Encoding.UTF8.GetBytes(doc.ToString())));
             var repo = new Repository("OPC/Main/");
             repo.GetExternalCEConfig();
-            Assert.False(repo.OpenCeChart(reader));
+            Assert.False(repo.OpenCeChart(RestampedReader(doc)));
         }
 
         [Fact]

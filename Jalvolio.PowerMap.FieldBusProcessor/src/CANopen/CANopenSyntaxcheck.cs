@@ -453,13 +453,5 @@ namespace Jalvolio.PowerMap.FieldBusProcessor.CANopen
             if (sTempIndex.Equals("18") || sTempIndex.Equals("19")) return true;
             return false;
         }
-
-        private bool IsIndexARxPDOcomParameter(string index)
-        {
-            string sTempIndex = index.Substring(0, 2).ToUpper();
-            // Communication indices 14xx and 15xx are RxPDOs.
-            if (sTempIndex.Equals("14") || sTempIndex.Equals("15")) return true;
-            return false;
-        }
     }
 }
