@@ -192,14 +192,13 @@ namespace Jalvolio.OpenPCS.PIVEditor.PIVSerializing
 				// see if there is a node
 				strXPathQuery = "//piv:"
 					+ XML_VARIABLES + "[@" + XML_ID + "='" + nVar_i.ToString()
-					+ "']//piv:" + XML_NEW_TOOL;
+					+ "']//piv:" + XML_NEW_TOOL + "[@" + XML_TOOL + "='" + XML_OPENPCS + "']";
 
 				xnodes = pivXmlDoc.SelectNodes(strXPathQuery, nsManager);
 				for (int n= 0; n < xnodes.Count; ++n)
 				{
-					// Returns the first NewTool under the Variable with the given id, whatever its
-					// Tool attribute. It returns "" when there is none or when both its name and
-					// type are empty.
+					// Returns the OpenPCS NewTool under the Variable with the given id. It returns
+					// "" when there is none or when both its name and type are empty.
 					pstrType_o    = xnodes[n].Attributes[XML_TOOL_TYPE].Value;
 					pstrElemName_o = xnodes[n].Attributes[XML_TOOL_NAME].Value;
 					if (""==pstrElemName_o && ""==pstrType_o)

@@ -54,6 +54,7 @@ namespace Jalvolio.Tests
             var piv = new PIVSerialize();
             piv.LoadFile(file);
             piv.AddVariable("Plant.Valve.Open|VT_BOOL|RW|valve", "3");
+            piv.AddToolVariable("Logger", "ValveLog|WORD", "3");
             piv.AddToolVariable("OpenPCS", "ValveOpen|BOOL", "3");
             piv.Save(file);
             Assert.Equal(0, piv.GetMessageCount());
@@ -63,6 +64,7 @@ namespace Jalvolio.Tests
             Assert.Equal(3, reloaded.GetVariablesCount());
             Assert.True(reloaded.ExistVariableByName("VALVEOPEN"));
             Assert.Equal("Plant.Valve.Open", reloaded.GetAdressByOpenPCSName("ValveOpen"));
+            Assert.Equal("ValveOpen|BOOL|", reloaded.GetOpenPCSByName(3));
 
             // an existing OPC name only rewrites its attributes
             reloaded.AddVariable("Plant.Valve.Open|VT_BOOL|R|changed", "9");
