@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.IO;
 
@@ -96,6 +97,10 @@ namespace jalvolio.Cec.PostProcessorST
         /// <returns></returns>
         public bool ExecutePostProcessorST(Stream outputStream, Stream errorStream, ref string errorString)
         {
+            // Each run generates the code anew.
+            outputSTData = varDeklarationSTcode = causeOutputSTcode = internalEffectSTcode = outputTagsSTcode = causeEqualeffect
+                = errorData = varDeklarationGlobalSTcode = varDeklarationGlobalExternalSTcode = string.Empty;
+
             // Generate the needed variable declarations.
             if (!CreateVariables())
             {
@@ -456,12 +461,12 @@ namespace jalvolio.Cec.PostProcessorST
                             (c.Varlist[Inner].Datatype == "REAL") ||
                             (c.Varlist[Inner].Datatype == "DINT"))
                         {
-                            double highLevelValue = Convert.ToDouble(c.Varlist[Inner].Limit);
+                            double highLevelValue = Convert.ToDouble(c.Varlist[Inner].Limit, CultureInfo.InvariantCulture);
                             double hyst = 0;
 
                             if(c.Varlist[Inner].Hysterese.Length > 0)
                             {
-                                hyst = Convert.ToDouble(c.Varlist[Inner].Hysterese);
+                                hyst = Convert.ToDouble(c.Varlist[Inner].Hysterese, CultureInfo.InvariantCulture);
                             }
 
                             // REAL limits are printed with all their decimals (at least one) and
@@ -495,7 +500,7 @@ namespace jalvolio.Cec.PostProcessorST
                             // The first branch tests the plain limit to switch the state on. The
                             // ELSIF branch applies only while the state is already TRUE and keeps
                             // it on until the value crosses the hysteresis-shifted bound.
-                            causeOutputSTcode += "IF " + currentVarName + currentCondition + highLevelValue.ToString(datatypeDigits) + " THEN \r\n";
+                            causeOutputSTcode += "IF " + currentVarName + currentCondition + highLevelValue.ToString(datatypeDigits, CultureInfo.InvariantCulture) + " THEN \r\n";
 
                             string currentVariableState = c.Name + "_" + c.Varlist[Inner].VariableName + "_State";
 
@@ -504,7 +509,7 @@ namespace jalvolio.Cec.PostProcessorST
                             // After true now the condition for falls need to be proven
                             causeOutputSTcode += "ELSIF " + currentVariableState + " = TRUE THEN \r\n";
 
-                            causeOutputSTcode += SPACETAB + "IF " + currentVarName + currentCondition + conditionValue.ToString(datatypeDigits) + " THEN \r\n";
+                            causeOutputSTcode += SPACETAB + "IF " + currentVarName + currentCondition + conditionValue.ToString(datatypeDigits, CultureInfo.InvariantCulture) + " THEN \r\n";
 
                             causeOutputSTcode += SPACETAB + SPACETAB + currentVariableState + " := " + "TRUE" + ENDOFLINE;
 

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Threading;
 using System.Xml.Linq;
 using jalvolio.Cec.CeContracts;
 using jalvolio.Cec.Configuration;
@@ -293,7 +295,17 @@ namespace Jalvolio.Tests
             Assert.True(pp.Initialize(new MemoryStream(Save(repo)), null, null));
             string file = Path.Combine(Path.GetTempPath(), "cec" + Guid.NewGuid().ToString("N") + ".st");
             string error = string.Empty;
-            Assert.True(pp.ExecutePostProcessorST(new FileStream(file, FileMode.Create), null, ref error), error);
+            // the limits are written as ST literals under a comma-decimal locale too
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.True(pp.ExecutePostProcessorST(new FileStream(file, FileMode.Create), null, ref error), error);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
             string[] st = File.ReadAllLines(file);
             File.Delete(file);
 
@@ -316,6 +328,10 @@ namespace Jalvolio.Tests
             string error = string.Empty;
             Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
             Assert.Contains("Pressure_High : BOOL;", pp.GetVariableSection());
+            // a second run on the same instance gives the same code, not a repeat of it
+            string variableSection = pp.GetVariableSection();
+            Assert.True(pp.ExecutePostProcessorST(null, null, ref error), error);
+            Assert.Equal(variableSection, pp.GetVariableSection());
         }
 
         [Fact]
