@@ -607,7 +607,8 @@ namespace Jalvolio.PowerMap.Device
 						attributeValue = GetParameterRangeValues(uniqueID)[1];
 					else if (xmlAttrName.Equals("HighLimit"))
 						attributeValue = GetParameterRangeValues(uniqueID)[4];
-
+					else
+						attributeValue = attrNode.Attributes[xmlAttrName].Value;
 				}
 				else
 					attributeValue = attrNode.Attributes[xmlAttrName].Value;
@@ -693,7 +694,7 @@ namespace Jalvolio.PowerMap.Device
 							attrNode.Attributes["value"].Value = value;
 						}
 						else
-							return false;
+							attrNode.Attributes[xmlAttrName].Value = value;
 					}
 				}
 				else
@@ -1533,9 +1534,9 @@ namespace Jalvolio.PowerMap.Device
 			XmlNode node = deviceXmlDoc.SelectSingleNode(path);
 
 			bool bSaveFile = false;
-			// values[6] is the AccessType position in attrb. Sub-index 0 is created first with
-			// actualValue set to the sub-index being inserted.
-			bSaveFile |= CheckSubIndex0(node, values[0], values[6], values[1]);
+			// values[6] is the AccessType position in attrb. Sub-index 0 of an existing object is
+			// created first with actualValue set to the sub-index being inserted.
+			bSaveFile |= node != null && CheckSubIndex0(node, values[0], values[6], values[1]);
 			if (node != null)
 			{
 				// CANopenSubObject an CANopenObject anhängen.
@@ -2377,9 +2378,15 @@ namespace Jalvolio.PowerMap.Device
 			bool isSet=false;
 			
 			// erst alle DefaultValue-Attributes werden nach Texyt 'NODEID' abgesucht:
-			string path = "//CANopenSubObject[contains(translate(@DefaultValue, " + 
+			string path = "//CANopenObject[contains(translate(@DefaultValue, " + 
 				"'abcdefghijklmnopqrstuvwxyz', 'ABCDEFGHIJKLMNOPQRSTUVWXYZ'), 'NODEID')]";
 			XmlNodeList nodeList = deviceXmlDoc.SelectNodes(path);
+			if (nodeList != null)
+				isSet |= CalculateNodeIDValue(nodeID, nodeList);
+
+			path = "//CANopenSubObject[contains(translate(@DefaultValue, " + 
+				"'abcdefghijklmnopqrstuvwxyz', 'ABCDEFGHIJKLMNOPQRSTUVWXYZ'), 'NODEID')]";
+			nodeList = deviceXmlDoc.SelectNodes(path);
 			if (nodeList != null)
 				isSet |= CalculateNodeIDValue(nodeID, nodeList);
 

@@ -324,6 +324,9 @@ namespace Jalvolio.PowerMap.Device
                     // search unique id for high limit
                     if (xmlAttrName.Equals("HighLimit"))
                         return GetParameterRangeValues(uniqueID)[4];
+
+                    // name, dataType and the other attributes stay on the object node
+                    return Node.Attributes[xmlAttrName].Value;
                 }
             }
             catch
@@ -800,10 +803,8 @@ namespace Jalvolio.PowerMap.Device
             XmlNode parentNode = deviceXmlDoc.SelectSingleNode(sXPath);          
             bool bChanged = false;
 
-            // Sub 0 is checked before the parent null test. If the index is not found,
-            // CheckSubIndex0 is called with a null parent and throws, because nothing in this
-            // method catches exceptions.
-            bChanged |= this.CheckSubIndex0(parentNode, values[0]);            
+            // Sub 0 is checked only when the index is found; otherwise nothing is appended.
+            bChanged |= parentNode != null && this.CheckSubIndex0(parentNode, values[0]);            
 
             if (parentNode != null)
             {

@@ -76,15 +76,20 @@ namespace Jalvolio.Tests
             Assert.Equal(new[] { "1A00sub1" }, device.GetSubIndexList("1A00"));
             Assert.Equal(new ArrayList { "125", "250" }, device.GetSupportedBautrate());
             Assert.Equal("5", device.GetNodeID());
+            // a sub-object of a missing object is not appended
+            Assert.False(device.AppendCANopenSubObject(new[] { "B000", "1", "Missing", "0x0", "0x0005", "0x7", "rw", "0", "0" }));
         }
 
         [Fact]
         public void DeviceData_SetNodeIdEvaluatesNodeIdFormulaAndSaves()
         {
+            // an object without sub-objects whose default depends on the node ID as well
+            File.WriteAllText(DeviceFile("Controller.eds"), File.ReadAllText(DeviceFile("Controller.eds")).Replace("DefaultValue=0x191", "DefaultValue=$NODEID+0x80"));
             CANopenDeviceData device = new CANopenDeviceData();
             device.LoadConfiguration(DeviceFile("Controller.eds"));
             Assert.True(device.SetNodeID(3));
             Assert.Equal("0x183", device.GetAttributeValue("1800sub1", "actualValue"));
+            Assert.Equal("0x83", device.GetAttributeValue("1000", "actualValue"));
 
             CANopenDeviceData reloaded = new CANopenDeviceData();
             reloaded.LoadConfiguration(DeviceFile("Controller.eds"));
@@ -273,6 +278,7 @@ namespace Jalvolio.Tests
             config.AppendObject(new[] { "A000", "NetVarArray", "", "0x0006", "0x8", "rw" });
 
             Assert.True(config.AppendSubObject(new[] { "A000", "1", "Setpoint", "0x1", "0x0006", "0x7", "rw" }));
+            Assert.False(config.AppendSubObject(new[] { "B000", "1", "Missing", "0x1", "0x0006", "0x7", "rw" }));
         }
 
         [Fact]
@@ -314,6 +320,14 @@ namespace Jalvolio.Tests
             Assert.Equal("rw", device.GetAttributeValue("1800sub2", "AccessType"));
             Assert.True(device.SetAttributeValue("1800sub2", "AccessType", "ro"));
             Assert.Equal("ro", device.GetAttributeValue("1800sub2", "AccessType"));
+            Assert.Equal("0x0005", device.GetAttributeValue("1800sub2", "dataType"));
+            Assert.True(device.SetAttributeValue("1800sub2", "ParameterName", "Mode"));
+            Assert.Equal("Mode", device.GetAttributeValue("1800sub2", "name"));
+
+            EplConfiguration drive = new EplConfiguration();
+            drive.LoadConfiguration(DeviceFile("Drive.dcf"));
+            drive.SetDescription("6000", "1", "", "Speed");
+            Assert.Equal("0x0006", drive.GetAttributeValue("6000sub1", "dataType"));
         }
 
         [Fact]
