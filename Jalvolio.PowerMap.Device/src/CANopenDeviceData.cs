@@ -2378,15 +2378,9 @@ namespace Jalvolio.PowerMap.Device
 			bool isSet=false;
 			
 			// erst alle DefaultValue-Attributes werden nach Texyt 'NODEID' abgesucht:
-			string path = "//CANopenObject[contains(translate(@DefaultValue, " + 
+			string path = "//*[(self::CANopenObject or self::CANopenSubObject) and contains(translate(@DefaultValue, " + 
 				"'abcdefghijklmnopqrstuvwxyz', 'ABCDEFGHIJKLMNOPQRSTUVWXYZ'), 'NODEID')]";
 			XmlNodeList nodeList = deviceXmlDoc.SelectNodes(path);
-			if (nodeList != null)
-				isSet |= CalculateNodeIDValue(nodeID, nodeList);
-
-			path = "//CANopenSubObject[contains(translate(@DefaultValue, " + 
-				"'abcdefghijklmnopqrstuvwxyz', 'ABCDEFGHIJKLMNOPQRSTUVWXYZ'), 'NODEID')]";
-			nodeList = deviceXmlDoc.SelectNodes(path);
 			if (nodeList != null)
 				isSet |= CalculateNodeIDValue(nodeID, nodeList);
 
